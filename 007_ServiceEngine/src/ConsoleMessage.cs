@@ -1,0 +1,18 @@
+using System.Linq;
+using System.Data.SqlClient;
+
+using SecurApp;
+using System.Data.OleDb;
+
+namespace ServiceEngine
+{
+    /// <summary>
+    /// Class to deal with commands from Database
+    /// </summary>
+    public class ConsoleMessage
+    {
+        
+
+    }
+
+}
