@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using OPWEncryptDecrypt;
+using SYVELOREncryptDecrypt;
 using System.Security.Cryptography;
 using System.IO;
 using System.Text;
