@@ -1,12 +1,31 @@
 #!/usr/bin/env bash
-# Installs the Debian packages the build, the programs and the tests need.
+# Sets up this machine for the build, the programs and the tests: installs the Debian packages,
+# starts PostgreSQL, (re)creates the database from Database/ and starts the stand-ins in stubs/.
 set -euo pipefail
 cd "$(dirname "$0")"
+root=$(pwd)
 need=""
-for p in mono-complete xvfb; do
+for p in mono-complete xvfb postgresql; do
   dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
 fi
+
+# PostgreSQL 15 and the database.
+pg_ctlcluster 15 main start >/dev/null 2>&1 || true
+until pg_isready -q -h 127.0.0.1; do sleep 1; done
+psql_() { su postgres -c "psql -q -v ON_ERROR_STOP=1 $*"; }
+psql_ "-c \"ALTER USER postgres PASSWORD 'postgres'\""
+psql_ "-c 'DROP DATABASE IF EXISTS phoenixsql WITH (FORCE)'" 2>/dev/null
+psql_ "-c 'CREATE DATABASE phoenixsql'"
+for f in stubs/SqlServer/tsql.sql Database/Tables.sql Database/Procedures/*.sql; do
+  [ -f "$f" ] && psql_ "-d phoenixsql" <"$f" >/dev/null
+done
+
+# The SQL Server stand-in on 127.0.0.1:1433.
+pkill -f 'SqlServer.dll' 2>/dev/null || true
+dotnet build -nologo -v q -c Release stubs/SqlServer/SqlServer.csproj >/dev/null
+nohup dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 &
+until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done

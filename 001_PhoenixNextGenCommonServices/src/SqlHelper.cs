@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -7,7 +8,8 @@ namespace PhoenixNextGen.PhoenixDAL
     /// <summary>
     /// Data access helper: runs a stored procedure or a statement on a connection string.
     /// The SqlParameter overloads pass the caller's parameters, so output and return values
-    /// can be read from them after the call; the object[] overloads bind values by position.
+    /// can be read from them after the call; the object[] overloads bind values by position
+    /// to the procedure's parameters, and give no output.
     /// </summary>
     public class SqlHelper
     {
@@ -25,7 +27,7 @@ namespace PhoenixNextGen.PhoenixDAL
 
         public static int ExecuteNonQuery(string connectionString, string spName, params object[] parameterValues)
         {
-            return ExecuteNonQuery(connectionString, CommandType.StoredProcedure, spName, ToParameters(parameterValues));
+            return ExecuteNonQuery(connectionString, CommandType.StoredProcedure, spName, GetParameters(connectionString, spName, parameterValues));
         }
 
         public static DataSet ExecuteDataset(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
@@ -43,7 +45,7 @@ namespace PhoenixNextGen.PhoenixDAL
 
         public static DataSet ExecuteDataset(string connectionString, string spName, params object[] parameterValues)
         {
-            return ExecuteDataset(connectionString, CommandType.StoredProcedure, spName, ToParameters(parameterValues));
+            return ExecuteDataset(connectionString, CommandType.StoredProcedure, spName, GetParameters(connectionString, spName, parameterValues));
         }
 
         public static object ExecuteScalar(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
@@ -60,7 +62,7 @@ namespace PhoenixNextGen.PhoenixDAL
 
         public static object ExecuteScalar(string connectionString, string spName, params object[] parameterValues)
         {
-            return ExecuteScalar(connectionString, CommandType.StoredProcedure, spName, ToParameters(parameterValues));
+            return ExecuteScalar(connectionString, CommandType.StoredProcedure, spName, GetParameters(connectionString, spName, parameterValues));
         }
 
         /// <summary>The reader owns its connection: closing the reader closes the connection.</summary>
@@ -81,7 +83,7 @@ namespace PhoenixNextGen.PhoenixDAL
 
         public static SqlDataReader ExecuteReader(string connectionString, string spName, params object[] parameterValues)
         {
-            return ExecuteReader(connectionString, CommandType.StoredProcedure, spName, ToParameters(parameterValues));
+            return ExecuteReader(connectionString, CommandType.StoredProcedure, spName, GetParameters(connectionString, spName, parameterValues));
         }
 
         private static SqlCommand CreateCommand(SqlConnection cn, CommandType commandType, string commandText, SqlParameter[] commandParameters)
@@ -101,17 +103,38 @@ namespace PhoenixNextGen.PhoenixDAL
             return cmd;
         }
 
-        // Positional values: unnamed parameters, bound to the procedure's parameters in order.
-        // A value that is itself a parameter gives its Value.
-        private static SqlParameter[] ToParameters(object[] parameterValues)
+        private static readonly Hashtable parameterCache = Hashtable.Synchronized(new Hashtable());
+
+        // Positional values: the procedure's parameters, asked of the server once per procedure, take
+        // the values in order. A value that is itself a parameter gives its Value.
+        private static SqlParameter[] GetParameters(string connectionString, string spName, object[] parameterValues)
         {
-            if (parameterValues == null)
-                return null;
-            SqlParameter[] parameters = new SqlParameter[parameterValues.Length];
-            for (int i = 0; i < parameterValues.Length; i++)
+            string key = connectionString + ":" + spName;
+            SqlParameter[] cached = (SqlParameter[])parameterCache[key];
+            if (cached == null)
             {
+                using (SqlConnection cn = new SqlConnection(connectionString))
+                {
+                    SqlCommand cmd = new SqlCommand(spName, cn);
+                    cmd.CommandType = CommandType.StoredProcedure;
+                    cn.Open();
+                    SqlCommandBuilder.DeriveParameters(cmd);
+                    cmd.Parameters.RemoveAt(0);
+                    cached = new SqlParameter[cmd.Parameters.Count];
+                    cmd.Parameters.CopyTo(cached, 0);
+                    cmd.Parameters.Clear();
+                }
+                parameterCache[key] = cached;
+            }
+            int count = parameterValues == null ? 0 : parameterValues.Length;
+            if (count > cached.Length)
+                throw new ArgumentException("Parameter count does not match Parameter Value count.");
+            SqlParameter[] parameters = new SqlParameter[count];
+            for (int i = 0; i < count; i++)
+            {
+                parameters[i] = (SqlParameter)((ICloneable)cached[i]).Clone();
                 object value = parameterValues[i] is IDataParameter ? ((IDataParameter)parameterValues[i]).Value : parameterValues[i];
-                parameters[i] = new SqlParameter { Value = value ?? DBNull.Value };
+                parameters[i].Value = value ?? DBNull.Value;
             }
             return parameters;
         }
