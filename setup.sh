@@ -24,8 +24,30 @@ for f in stubs/SqlServer/tsql.sql Database/Tables.sql Database/Procedures/*.sql;
   [ -f "$f" ] && psql_ "-d phoenixsql" <"$f" >/dev/null
 done
 
+# What the web application's install leaves: the registry value "AP Path" (Mono's registry) and its
+# web.config holding the encrypted connection string, which PSQLWCFService reads.
+conn='PJTJQlf399ZXCW2s3vcq5FhNP68tvl7ldrVAj/iDF6qlbOZl+0+mPyak+slJzK2+BqEKJJ2ca9V8NeauIOP/nlTi7YiCPV/4SKzuLpK4htI='
+mkdir -p /tmp/PhoenixSQL
+cat >/tmp/PhoenixSQL/web.config <<XML
+<?xml version="1.0" encoding="utf-8"?>
+<configuration>
+  <location path="." inheritInChildApplications="false">
+    <appSettings>
+      <add key="ConnectionString" value="$conn" />
+    </appSettings>
+  </location>
+</configuration>
+XML
+csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYVELOR Fuel Management Systems\PhoenixSQL").SetValue("AP Path", "/tmp/PhoenixSQL");'
+
 # The SQL Server stand-in on 127.0.0.1:1433.
 pkill -f 'SqlServer.dll' 2>/dev/null || true
 dotnet build -nologo -v q -c Release stubs/SqlServer/SqlServer.csproj >/dev/null
 nohup dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 &
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
+
+# The programs, and the WCF service in its host on 127.0.0.1:8081.
+dotnet build -nologo -v q PhoenixNextGen.sln >/dev/null
+pkill -f 'PSQLWCFServiceHost.exe' 2>/dev/null || true
+(cd 006_PSQLWCFService/Host/bin/Debug/net48 && MONO_IOMAP=all nohup mono PSQLWCFServiceHost.exe >/tmp/wcf-host.log 2>&1 &)
+until (exec 3<>/dev/tcp/127.0.0.1/8081) 2>/dev/null; do sleep 1; done
