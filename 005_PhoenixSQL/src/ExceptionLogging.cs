@@ -1,4 +1,3 @@
-using PSQLCardImport.UserNotification;
 using System;
 using System.Configuration;
 using System.IO;

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace PSQLCardImport
+{
+    public partial class App : Application
+    {
+    }
+}
