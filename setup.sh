@@ -43,8 +43,13 @@ csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYVELOR
 # The SQL Server stand-in on 127.0.0.1:1433.
 pkill -f 'SqlServer.dll' 2>/dev/null || true
 dotnet build -nologo -v q -c Release stubs/SqlServer/SqlServer.csproj >/dev/null
+dotnet build -nologo -v q -c Release stubs/FscDevice/FscDevice.csproj >/dev/null
 nohup dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 &
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
+
+# A site controller on 127.0.0.1:7001 with the sample site of stubs/FscDevice/site.json.
+pkill -f 'FscDevice.dll' 2>/dev/null || true
+nohup dotnet stubs/FscDevice/bin/Release/net10.0/FscDevice.dll stubs/FscDevice/site.json >/tmp/fsc-device.log 2>&1 &
 
 # The programs, and the WCF service in its host on 127.0.0.1:8081.
 dotnet build -nologo -v q PhoenixNextGen.sln >/dev/null

@@ -46,6 +46,9 @@ namespace ServiceEngine
         public const string Scheduler = "Scheduler";
         public const string Reprice = "Reprice";
         public const string ATGData = "ATGData";
+        //Connection types (DefaultConn)
+        public const string MODEM = "MODEM";
+        public enum enumATGConnectionType { COM = 1, MODEM = 2 }
         public static bool bSchdulerRequestStarted = false;
         #endregion
 
@@ -6049,7 +6052,7 @@ namespace ServiceEngine
         /// letters are the second-last piece. They must include b, c, d, f, g, h and i. DateIndex
         /// becomes 2 when 'b' comes first, else 5.
         /// </summary>
-        private bool CheckHeader(string sHeader)
+        public bool CheckHeader(string sHeader)
         {
             #region Check Header
             char[] cSplit = { '/' };

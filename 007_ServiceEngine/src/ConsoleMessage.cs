@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Data.SqlClient;
 
-using SecurApp;
 using System.Data.OleDb;
 
 namespace ServiceEngine

@@ -3,7 +3,6 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 
-using SecurApp;
 using DataBaseLayer;
 
 namespace ServiceEngine

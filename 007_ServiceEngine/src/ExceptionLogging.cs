@@ -155,6 +155,11 @@ public static class ExceptionLogging
     #region Xmlog
 
 
+    public static void SaveExceptionToLogXML(Exception ex, string ModuleName, string EventName)
+    {
+        SaveExceptionToLogXML(ex, ModuleName, EventName, 0);
+    }
+
     public static void SaveExceptionToLogXML(Exception ex, string ModuleName, string EventName, int errMessage)
     {
 

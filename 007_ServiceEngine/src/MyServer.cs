@@ -51,7 +51,8 @@ namespace ServiceEngine
                 // Registers the handler on every call. Each pass adds a new delegate to the
                 // process list, and nothing keeps that delegate alive after the call, so the
                 // garbage collector may collect it while native code still holds it.
-                SetConsoleCtrlHandler(new ControlEventHandler(OnControlEvent), true);
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    SetConsoleCtrlHandler(new ControlEventHandler(OnControlEvent), true);
                 //start of service
 
                 SqlParameter[] aParametersRetrieves = new SqlParameter[36];

@@ -224,7 +224,7 @@ namespace SqlServerStandIn
 
         static bool ToBool(object v) => v is bool b ? b : v is string s ? (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)) : Convert.ToInt64(v) != 0;
 
-        static DateTime ToDate(object v) => v is DateTime d ? d : v is DateTimeOffset o ? o.DateTime : DateTime.Parse(ToText(v), CultureInfo.InvariantCulture);
+        static DateTime ToDate(object v) => v is DateTime d ? d : v is DateTimeOffset o ? o.DateTime : v is DateOnly day ? day.ToDateTime(TimeOnly.MinValue) : DateTime.Parse(ToText(v), CultureInfo.InvariantCulture);
 
         /// <summary>A value as text, in the invariant culture.</summary>
         public static string ToText(object v)

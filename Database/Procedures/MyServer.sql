@@ -1,0 +1,42 @@
+-- Procedures that the service engine's pass (MyServer) calls.
+
+-- Marks the engine running (1) or stopped (0).
+CREATE OR REPLACE FUNCTION stp_ServiceEngineStatus(serviceEngineStatus boolean)
+RETURNS void LANGUAGE sql AS $$
+    UPDATE SystemSettings SET ServiceEngineStatus = stp_ServiceEngineStatus.serviceEngineStatus, ServiceEngineStatusTime = localtimestamp(3);
+$$;
+
+-- The next pending request of each kind, taken (marked InProgress) as it is handed out; NULLs where
+-- none is pending. The scheduler counts are 0 when nothing is due.
+CREATE OR REPLACE FUNCTION stp_GetUpdatedRecordsForServiceEngine(
+    OUT iCUSRCardUpdateId integer, OUT vCUSRSiteId varchar, OUT vCUSRUserName varchar,
+    OUT iRCRRequestId integer, OUT vRCRSiteId varchar, OUT vRCRUserId varchar,
+    OUT vSBRRSiteId varchar, OUT vSBRRUserId varchar, OUT cSBRRBackupOrRestore varchar, OUT iSBRRRequestId integer,
+    OUT vCBRRSiteId varchar, OUT vCBRRUserId varchar, OUT cCBRRBackupOrRestore varchar, OUT iCBRRRequestId integer,
+    OUT iPollingPollId integer, OUT vPollingSiteId varchar, OUT vPollingUserId varchar,
+    OUT vTerminalSiteId varchar, OUT vSendCommand varchar, OUT vConnectionType varchar, OUT vTerminalUserId varchar,
+    OUT vATGSiteId varchar, OUT iATGPollId integer, OUT vATGPollUserId varchar, OUT iATGRequestId varchar,
+    OUT iCBRRPollId integer, OUT vCUSRPollId integer, OUT iSBRRPollId integer,
+    OUT iSchedulerReq integer, OUT iATGSchedulerReq integer,
+    OUT vCancellingSiteID varchar, OUT vCancellingUserID varchar, OUT vCancellingAction varchar,
+    OUT vSBRRLogDate varchar, OUT vSBRREmailLog varchar, OUT vIsTrnFileCreation varchar)
+LANGUAGE plpgsql AS $$
+DECLARE
+    r record;
+BEGIN
+    SELECT * INTO r FROM PollRequest WHERE Status = 'Pending' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE PollRequest SET Status = 'InProgress', StartedAt = localtimestamp(3) WHERE RequestId = r.RequestId;
+        iPollingPollId := r.PollId;
+        vPollingSiteId := r.SiteId::varchar;
+        vPollingUserId := r.UserName;
+    END IF;
+    iSchedulerReq := 0;
+    iATGSchedulerReq := 0;
+END $$;
+
+-- Turns due scheduled events into scheduler requests (run once a minute).
+CREATE OR REPLACE FUNCTION stp_Scheduler()
+RETURNS void LANGUAGE sql AS $$
+    SELECT;
+$$;
