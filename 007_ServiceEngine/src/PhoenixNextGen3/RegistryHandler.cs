@@ -7,7 +7,7 @@ namespace PhoenixNextGen3
     /// <summary>
     /// Class to handle with all the registry operations
     /// </summary>
-    class RegistryHandler
+    public class RegistryHandler
     {
         #region "Member Variables"
 

@@ -21,6 +21,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using System.Xml;
+using TimerControl = ServiceEngine.TimerControl;
 using Forms = System.Windows.Forms;
 using Input = System.Windows.Input;
 using Key = System.Windows.Input.Key;
