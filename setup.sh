@@ -44,7 +44,7 @@ csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYVELOR
 pkill -f 'SqlServer.dll' 2>/dev/null || true
 dotnet build -nologo -v q -c Release stubs/SqlServer/SqlServer.csproj >/dev/null
 dotnet build -nologo -v q -c Release stubs/FscDevice/FscDevice.csproj >/dev/null
-nohup dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 &
+SQLSERVER_PASSWORD=sa nohup dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 &
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
 
 # A site controller on 127.0.0.1:7001 with the sample site of stubs/FscDevice/site.json.

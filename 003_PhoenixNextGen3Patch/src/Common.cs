@@ -1,4 +1,5 @@
 using System;
+using PhoenixNextGen3;
 using System.Windows.Forms;
 using System.Messaging;
 using System.Net;
@@ -150,7 +151,7 @@ namespace PhoenixNextGen3Patch
 
                // The connection string is stored encrypted under the "DB Connection" registry
                // value and is decrypted only here.
-               SqlConnection conn = new SqlConnection(EncryptDecrypt.Decrypt(connString));
+               SqlConnection conn = new SqlConnection(PhoenixNextGen.CommonServices.CommonBL.Decrypt(connString));
                SqlCommand cmdEmail = new SqlCommand("SELECT PNG3IPAddress FROM SystemSettings", conn);
                conn.Open();
                Object sResult = cmdEmail.ExecuteScalar();

@@ -9,7 +9,6 @@ using Microsoft.SqlServer.Management;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.Win32;
-using Ionic.Zip;
 
 namespace PhoenixNextGen3Patch
 {

@@ -420,6 +420,14 @@ namespace PhoenixNextGen3Patch
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PhoenixSQL - Softwares Installation";
             this.Load += new System.EventHandler(this.PhoenixSQLInstallation_Load);
+            this.btnInstall.Click += new System.EventHandler(this.btnInstall_Click);
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnBack.Click += new System.EventHandler(this.btnBack_Click);
+            this.btnFrmWorkSP1.Click += new System.EventHandler(this.btnFrmWorkSP1_Click);
+            this.btnInstallIIS.Click += new System.EventHandler(this.btnInstallIIS_Click);
+            this.btnSharedManagement.Click += new System.EventHandler(this.btnSharedManagement_Click);
+            this.btnInstallBrowser.Click += new System.EventHandler(this.btnInstallBrowser_Click);
+            this.btnInstallSqlServer.Click += new System.EventHandler(this.btnInstallSqlServer_Click);
             ((System.ComponentModel.ISupportInitialize)(this.picBoxReportViewer)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PicBoxSql2008MgmtObject)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PicBoxSqlClr)).EndInit();

@@ -1,4 +1,5 @@
 using System;
+using PhoenixNextGen3;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -307,6 +308,9 @@ namespace PhoenixNextGen3Patch
             const string uninstallRegistryKeyPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
             using (RegistryKey uninstallRegistryKey = Registry.LocalMachine.OpenSubKey(uninstallRegistryKeyPath))
             {
+                // Off Windows the registry may have no uninstall list.
+                if (uninstallRegistryKey == null)
+                    return bIsBrowserInstalled;
                 foreach (string productName in uninstallRegistryKey.GetSubKeyNames())
                 {
                     using (RegistryKey productKey = uninstallRegistryKey.OpenSubKey(productName))
@@ -533,7 +537,7 @@ namespace PhoenixNextGen3Patch
         /// <returns></returns>
         public Version GetIisVersion()
         {
-            OSDetails objOSDetails = new OSDetails();
+            global::ServiceEngine.OS_Details objOSDetails = new global::ServiceEngine.OS_Details();
             string sOSName = objOSDetails.getOSInfo().ToString();
             if (sOSName.Contains("7 Ultimate") || sOSName.Contains("Vista Business"))
             {
@@ -656,7 +660,7 @@ namespace PhoenixNextGen3Patch
         {
             try
             {
-                OSDetails objOSDetails = new OSDetails();
+                global::ServiceEngine.OS_Details objOSDetails = new global::ServiceEngine.OS_Details();
                 string sOSName = objOSDetails.getOSInfo().ToString();
                 // On Vista and 7 the icon turns green once pkgmgr exits, whatever its exit code.
                 // Callers that need the real state re-run IsIISInstalled.
@@ -854,7 +858,7 @@ namespace PhoenixNextGen3Patch
 
             try
             {
-                OSDetails objOSDetails = new OSDetails();
+                global::ServiceEngine.OS_Details objOSDetails = new global::ServiceEngine.OS_Details();
                 string sOSName = objOSDetails.getOSInfo().ToString();
             }
             catch
@@ -1020,7 +1024,7 @@ namespace PhoenixNextGen3Patch
                         info.CreateNoWindow = true;
 
                         {
-                            OSDetails objOSDetails = new OSDetails();
+                            global::ServiceEngine.OS_Details objOSDetails = new global::ServiceEngine.OS_Details();
                             string sOSName = objOSDetails.getOSInfo().ToString();
                             // This package runs on every pass. It runs once more below when the
                             // CrystalReportWebFormViewer4 folder is still missing after the first
@@ -1283,7 +1287,7 @@ namespace PhoenixNextGen3Patch
         {
             try
             {
-                PhoenixSQLUserScreen phoenixUserForm = new PhoenixSQLUserScreen();
+                Welcome phoenixUserForm = new Welcome();
                 phoenixUserForm.Show();
                 // Hidden, not closed, so this form and its state live on behind the previous
                 // screen.

@@ -1,4 +1,5 @@
 using System;
+using PhoenixNextGen3;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
@@ -311,7 +312,7 @@ namespace PhoenixNextGen3Patch
                 string connectionString = rh2.ReadKeyValue("DB Connection");
                 // The registry holds the connection string encrypted, and it is decrypted before
                 // use, as in UpdateWebserviceUrlInConfigFile.
-                string DecryptedConnectionString = EncryptDecrypt.Decrypt(connectionString);
+                string DecryptedConnectionString = PhoenixNextGen.CommonServices.CommonBL.Decrypt(connectionString);
                 SqlConnection sqlConn = new SqlConnection(DecryptedConnectionString);
                 sqlConn.Open();
                 SqlCommand commGet = new SqlCommand("Select ServiceEngineIPAddress from SystemSettings", sqlConn);
@@ -429,7 +430,7 @@ namespace PhoenixNextGen3Patch
                 string RegConnValue = string.Empty;
                 RegistryHandler rh = new RegistryHandler();
                 RegConnValue = rh.ReadKeyValue("DB Connection");
-                RegConnValue = EncryptDecrypt.Decrypt(RegConnValue);
+                RegConnValue = PhoenixNextGen.CommonServices.CommonBL.Decrypt(RegConnValue);
                 // SqlDataAdapter opens and closes the connection itself from the connection
                 // string.
                 SqlDataAdapter da = new SqlDataAdapter("select PNG3IPAddress from systemsettings", RegConnValue);

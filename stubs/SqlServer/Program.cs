@@ -2,7 +2,8 @@
 // login and catalog and hands every call on to PostgreSQL through Npgsql. Stored procedures are
 // PostgreSQL functions of the same name (the contract is in Database/README.md); SQL batches and
 // sp_executesql are translated from the T-SQL the code uses (Translator.cs, tsql.sql).
-// Settings (environment): SQLSERVER_PORT (1433), SQLSERVER_PG (the PostgreSQL connection string).
+// Settings (environment): SQLSERVER_PORT (1433), SQLSERVER_PG (the PostgreSQL connection string),
+// SQLSERVER_PASSWORD (when set, the one password a login must give; else any is accepted).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,6 +94,19 @@ namespace SqlServerStandIn
             foreach (byte[] o in options) reply.W.Write(o);
         }
 
+        // LOGIN7 sends the password with each byte's nibbles swapped and XORed with 0xA5.
+        static string LoginPassword(byte[] msg)
+        {
+            int offset = BitConverter.ToUInt16(msg, 44), length = BitConverter.ToUInt16(msg, 46) * 2;
+            byte[] b = new byte[length];
+            for (int i = 0; i < length; i++)
+            {
+                int x = msg[offset + i] ^ 0xA5;
+                b[i] = (byte)((x << 4 | x >> 4) & 0xFF);
+            }
+            return Encoding.Unicode.GetString(b);
+        }
+
         void Login(byte[] msg, TdsReply reply)
         {
             uint tdsVersion = BitConverter.ToUInt32(msg, 4);
@@ -100,6 +114,14 @@ namespace SqlServerStandIn
             int dbOffset = BitConverter.ToUInt16(msg, 68), dbLength = BitConverter.ToUInt16(msg, 70);
             string database = Encoding.Unicode.GetString(msg, dbOffset, dbLength * 2);
             if (database.Length == 0) database = "master";
+            string password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD");
+            if (password != null && LoginPassword(msg) != password)
+            {
+                string user = Encoding.Unicode.GetString(msg, BitConverter.ToUInt16(msg, 40), BitConverter.ToUInt16(msg, 42) * 2);
+                reply.Error(18456, "Login failed for user '" + user + "'.", 14);
+                reply.Done(0xFD, TdsReply.DoneError, 0);
+                return;
+            }
             pg = new PgCaller(source);
             reply.EnvChange(1, database, "master");
             reply.EnvChange(7, TdsType.DefaultCollation, new byte[0]);

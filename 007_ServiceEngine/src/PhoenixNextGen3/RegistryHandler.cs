@@ -233,6 +233,27 @@ namespace PhoenixNextGen3
         }
 
         /// <summary>
+        /// The folder an installed program was installed to: the InstallLocation of the uninstall
+        /// entry whose DisplayName is sApplicationName, or empty when there is none.
+        /// </summary>
+        public string GetInstalledPath(string sApplicationName)
+        {
+            RegistryKey sk1 = baseRegistryKey.OpenSubKey(UninstallKey);
+            if (sk1 != null)
+            {
+                foreach (string sSubKey in sk1.GetSubKeyNames())
+                {
+                    RegistryKey sk2 = sk1.OpenSubKey(sSubKey);
+                    if (sApplicationName.Equals(sk2.GetValue("DisplayName")))
+                    {
+                        return Convert.ToString(sk2.GetValue("InstallLocation"));
+                    }
+                }
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
         /// Method to return the corresponding uninstall string for an application.
         /// </summary>
         /// <param name="sApplicationName">
