@@ -20,7 +20,7 @@ psql_() { su postgres -c "psql -q -v ON_ERROR_STOP=1 $*"; }
 psql_ "-c \"ALTER USER postgres PASSWORD 'postgres'\""
 psql_ "-c 'DROP DATABASE IF EXISTS phoenixsql WITH (FORCE)'" 2>/dev/null
 psql_ "-c 'CREATE DATABASE phoenixsql'"
-for f in stubs/SqlServer/tsql.sql Database/Tables.sql Database/Procedures/*.sql; do
+for f in stubs/SqlServer/tsql.sql Database/Tables.sql Database/Procedures/_Common.sql Database/Procedures/[!_]*.sql; do
   [ -f "$f" ] && psql_ "-d phoenixsql" <"$f" >/dev/null
 done
 
@@ -44,15 +44,15 @@ csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYVELOR
 pkill -f 'SqlServer.dll' 2>/dev/null || true
 dotnet build -nologo -v q -c Release stubs/SqlServer/SqlServer.csproj >/dev/null
 dotnet build -nologo -v q -c Release stubs/FscDevice/FscDevice.csproj >/dev/null
-SQLSERVER_PASSWORD=sa nohup dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 &
+SQLSERVER_PASSWORD=sa setsid dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 </dev/null &
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
 
 # A site controller on 127.0.0.1:7001 with the sample site of stubs/FscDevice/site.json.
 pkill -f 'FscDevice.dll' 2>/dev/null || true
-nohup dotnet stubs/FscDevice/bin/Release/net10.0/FscDevice.dll stubs/FscDevice/site.json >/tmp/fsc-device.log 2>&1 &
+setsid dotnet stubs/FscDevice/bin/Release/net10.0/FscDevice.dll stubs/FscDevice/site.json >/tmp/fsc-device.log 2>&1 </dev/null &
 
 # The programs, and the WCF service in its host on 127.0.0.1:8081.
 dotnet build -nologo -v q PhoenixNextGen.sln >/dev/null
 pkill -f 'PSQLWCFServiceHost.exe' 2>/dev/null || true
-(cd 006_PSQLWCFService/Host/bin/Debug/net48 && MONO_IOMAP=all nohup mono PSQLWCFServiceHost.exe >/tmp/wcf-host.log 2>&1 &)
+(cd 006_PSQLWCFService/Host/bin/Debug/net48 && MONO_IOMAP=all exec setsid mono PSQLWCFServiceHost.exe >/tmp/wcf-host.log 2>&1 </dev/null) &
 until (exec 3<>/dev/tcp/127.0.0.1/8081) 2>/dev/null; do sleep 1; done

@@ -9,7 +9,9 @@ CREATE TABLE SystemSettings (
     ServiceEngineIPAddress varchar(100), PNG3IPAddress varchar(100),
     DBBackup boolean NOT NULL DEFAULT false,
     ServiceEngineStatus boolean NOT NULL DEFAULT false,
-    ServiceEngineStatusTime timestamp
+    ServiceEngineStatusTime timestamp,
+    SystemType varchar(20) NOT NULL DEFAULT 'PHOENIXSQL',
+    CompanyName varchar(100)
 );
 -- One row, holding no licence.
 INSERT INTO SystemSettings (PSQL_INS) VALUES (localtimestamp(0));
@@ -91,4 +93,64 @@ CREATE TABLE Transactions (
     Record varchar(500) NOT NULL,
     Header varchar(200),
     PollDate timestamp NOT NULL
+);
+
+-- Security groups: what their members may do in each area (0 none, 1 view, 2 edit).
+CREATE TABLE SecurityGroups (
+    GroupID serial PRIMARY KEY,
+    Name varchar(50) NOT NULL UNIQUE,
+    Site smallint NOT NULL DEFAULT 0,
+    Accounts smallint NOT NULL DEFAULT 0,
+    Cards smallint NOT NULL DEFAULT 0,
+    Records smallint NOT NULL DEFAULT 0,
+    Transactions smallint NOT NULL DEFAULT 0,
+    Administrators smallint NOT NULL DEFAULT 0,
+    SitePermission varchar(4000),
+    AccountPermission varchar(4000)
+);
+INSERT INTO SecurityGroups (Name, Site, Accounts, Cards, Records, Transactions, Administrators) VALUES ('Administrators', 2, 2, 2, 2, 2, 2);
+
+-- The address book: everyone the system knows, users or not.
+CREATE TABLE AddressBook (
+    UserId uuid PRIMARY KEY,
+    FirstName varchar(50), LastName varchar(50), Title varchar(50),
+    Address1 varchar(200), Address2 varchar(200), City varchar(50), State varchar(50), ZipCode varchar(20),
+    Country varchar(50), Company varchar(100), EmpID varchar(50), SSN varchar(50), Email varchar(100),
+    HireDate varchar(30), Phone varchar(50), CellPhone varchar(50), Fax varchar(50), SMS varchar(50),
+    Manager boolean NOT NULL DEFAULT false, MainCont boolean NOT NULL DEFAULT false, Memo boolean NOT NULL DEFAULT false,
+    TimeStamp bigint NOT NULL DEFAULT 1
+);
+
+-- Users who log on; each is an address book entry.
+CREATE TABLE Users (
+    UserName varchar(50) PRIMARY KEY,
+    UserId uuid NOT NULL REFERENCES AddressBook (UserId) ON DELETE CASCADE,
+    Password varchar(50),
+    GroupID integer REFERENCES SecurityGroups (GroupID),
+    UserType varchar(20),
+    Status boolean NOT NULL DEFAULT true,
+    SiteId integer,
+    SiteAdmin boolean NOT NULL DEFAULT false,
+    udPageSize integer NOT NULL DEFAULT 50,
+    LanguageId integer NOT NULL DEFAULT 0,
+    SessionTime integer NOT NULL DEFAULT 20,
+    TimeStamp bigint NOT NULL DEFAULT 1
+);
+
+-- Who did what, and when.
+CREATE TABLE AuditTrail (
+    AuditId serial PRIMARY KEY,
+    EventDate timestamp NOT NULL DEFAULT localtimestamp(3),
+    UserName varchar(50),
+    Module varchar(50),
+    Description varchar(500)
+);
+
+-- Fuel providers and the products they supply.
+CREATE TABLE FuelProviders (
+    FProvId serial PRIMARY KEY,
+    Name varchar(50) NOT NULL,
+    Address1 varchar(100), Address2 varchar(100), City varchar(50), State varchar(50), ZipCode varchar(20),
+    Country varchar(50), ContactName varchar(50), Phone1 varchar(30), Phone2 varchar(30), Fax varchar(30),
+    Email varchar(100), Prod1 varchar(30), Prod2 varchar(30), Prod3 varchar(30), Prod4 varchar(30), Prod5 varchar(30)
 );
