@@ -154,3 +154,103 @@ CREATE TABLE FuelProviders (
     Country varchar(50), ContactName varchar(50), Phone1 varchar(30), Phone2 varchar(30), Fax varchar(30),
     Email varchar(100), Prod1 varchar(30), Prod2 varchar(30), Prod3 varchar(30), Prod4 varchar(30), Prod5 varchar(30)
 );
+
+-- Lookup codes: card statuses, products, product and quantity restrictions, reasonability codes,
+-- chip-key limits and methods, prompts.
+CREATE TABLE CardStatus (
+    StatCode varchar(10) PRIMARY KEY,
+    Description varchar(100)
+);
+CREATE TABLE Products (
+    ProdCode varchar(10) PRIMARY KEY,
+    Description varchar(100),
+    ShortName varchar(20),
+    AffectsMPG boolean NOT NULL DEFAULT false,
+    Price numeric(10, 4)
+);
+CREATE TABLE ProdRestrictions (
+    ProdRestrictCode varchar(10) PRIMARY KEY,
+    Description varchar(100),
+    Products varchar(500)
+);
+CREATE TABLE QtyRestrictions (
+    QtyRestrictCode varchar(10) PRIMARY KEY,
+    Description varchar(100),
+    Quantity numeric(12, 3)
+);
+CREATE TABLE Reasonability (
+    ReasonCode varchar(10) PRIMARY KEY,
+    Description varchar(100)
+);
+CREATE TABLE ChipKeyDailyLimits (
+    Code varchar(10) PRIMARY KEY,
+    Description varchar(100),
+    DailyLimit numeric(12, 3)
+);
+-- Odometer limits (Kind L: lower, H: upper) and fueling methods (Kind M).
+CREATE TABLE ChipKeyCodes (
+    Kind char(1) NOT NULL,
+    Code varchar(10) NOT NULL,
+    Description varchar(100),
+    PRIMARY KEY (Kind, Code)
+);
+INSERT INTO ChipKeyCodes VALUES ('L', '0', 'No Limit'), ('H', '0', 'No Limit'),
+    ('M', '0', 'Fueling Method 0'), ('M', '1', 'Fueling Method 1'), ('M', '2', 'Fueling Method 2'),
+    ('M', '3', 'Fueling Method 3'), ('M', '4', 'Fueling Method 4');
+CREATE TABLE Prompts (
+    PromptID varchar(10) PRIMARY KEY,
+    PromptName varchar(50)
+);
+
+-- Settings of the card and account pages and the user-defined titles.
+ALTER TABLE SystemSettings
+    ADD UOM boolean NOT NULL DEFAULT false, ADD Distance boolean NOT NULL DEFAULT false,
+    ADD AutoPin boolean NOT NULL DEFAULT false, ADD UseAcctsOnSys boolean NOT NULL DEFAULT false,
+    ADD K800CrdUsedInSys2 boolean NOT NULL DEFAULT false, ADD UpdateAnyModifiedCard boolean NOT NULL DEFAULT false,
+    ADD UpdateCards boolean NOT NULL DEFAULT false, ADD AutoImportAfterDwnld boolean NOT NULL DEFAULT false,
+    ADD LogCom boolean NOT NULL DEFAULT false, ADD Days2SaveTrans varchar(10),
+    ADD BadOd_SingleDigit boolean NOT NULL DEFAULT false, ADD BadOd_SameSeq boolean NOT NULL DEFAULT false,
+    ADD BadOd_Incremental boolean NOT NULL DEFAULT false, ADD BadOd_EstMPG boolean NOT NULL DEFAULT false,
+    ADD AcctUser1 varchar(50), ADD AcctUser2 varchar(50), ADD AcctUser3 varchar(50), ADD AcctUser4 varchar(50),
+    ADD CrdUser1 varchar(50), ADD CrdUser2 varchar(50), ADD Crd1Title varchar(50), ADD Crd2Title varchar(50),
+    ADD MiscKBTitle varchar(50), ADD TranCrd1Short varchar(20), ADD TranCrd2Short varchar(20);
+
+-- Fleet accounts.
+CREATE TABLE Accounts (
+    AcctNum varchar(20) PRIMARY KEY,
+    Name varchar(100), ContName varchar(100), Phone varchar(50), Mobile varchar(50), NumberOfCards smallint,
+    LastDate timestamp, Sys2Acct varchar(20), ShortName varchar(50), Address1 varchar(100), Address2 varchar(100),
+    City varchar(50), State varchar(50), ZipCode varchar(20), Fax varchar(50), OpenDate timestamp,
+    User1 varchar(50), User2 varchar(50), User3 varchar(50), User4 varchar(50), Memo text, EMail varchar(100),
+    Deleted boolean NOT NULL DEFAULT false, AlphaSort varchar(50), DelType smallint, PRCLV varchar(20),
+    NoSys2Status smallint, StatCode varchar(10), ProdRestrictCode varchar(10), QtyRestrictCode varchar(10),
+    DailyAlloc varchar(20), MonthAlloc varchar(20), ExpDate timestamp, PromptSeq varchar(20),
+    Verify1LetterCode varchar(10), Verify1Data varchar(50), Verify2LetterCode varchar(10), Verify2Data varchar(50),
+    Verify3LetterCode varchar(10), Verify3Data varchar(50), V1InvalidateBadData boolean, V2InvalidateBadData boolean,
+    V3InvalidateBadData boolean, Modified boolean NOT NULL DEFAULT false, IsNew boolean NOT NULL DEFAULT true,
+    UpdateFsc boolean NOT NULL DEFAULT false, Invalid boolean NOT NULL DEFAULT false, GroupID integer,
+    TimeStamp bigint NOT NULL DEFAULT 1
+);
+
+-- Fuel cards; each belongs to an account.
+CREATE TABLE Cards (
+    CardNumber varchar(20) PRIMARY KEY,
+    AcctNum varchar(20) REFERENCES Accounts (AcctNum) ON UPDATE CASCADE,
+    Name varchar(100),
+    CardType varchar(10),
+    StatCode varchar(10),
+    Deleted boolean NOT NULL DEFAULT false,
+    UpdateFsc boolean NOT NULL DEFAULT false,
+    TimeStamp bigint NOT NULL DEFAULT 1
+);
+
+-- The report catalogue: each report's file, module, kind and card filter.
+CREATE TABLE Reports (
+    ReportId serial PRIMARY KEY,
+    ReportName varchar(100) NOT NULL,
+    ModuleName varchar(50),
+    ReportFile varchar(200),
+    Type integer,
+    CardFilter varchar(100),
+    CreatedBy varchar(50)
+);
