@@ -26,7 +26,11 @@ CREATE TABLE Site (
     ShortName varchar(50),
     System integer REFERENCES Systemtypes (SysCode),
     UpdateCardAfterPoll boolean NOT NULL DEFAULT false,
-    ClearTransAfterPoll boolean NOT NULL DEFAULT false
+    ClearTransAfterPoll boolean NOT NULL DEFAULT false,
+    Name varchar(100), Phone1 varchar(50), Address1 varchar(100), Address2 varchar(100), Address3 varchar(100),
+    City varchar(50), State varchar(50), ZipCode varchar(20), Fax varchar(50), Email varchar(100), Notes varchar(500),
+    SiteManager varchar(100), FSCShortName varchar(50), Process varchar(30), FuelProvId integer, GroupID integer,
+    SiteCardRel integer NOT NULL DEFAULT 0, TimeStamp bigint NOT NULL DEFAULT 1
 );
 
 CREATE TABLE SiteConnectInfo (
@@ -35,12 +39,19 @@ CREATE TABLE SiteConnectInfo (
     comport varchar(10), DefaultConn varchar(10), phoneport varchar(10), ipaddress varchar(100),
     SitePhone varchar(50), LoginName varchar(50), PassWord1 varchar(50), PassWord2 varchar(50),
     ModemName varchar(100), ModemInitString varchar(100), PreDialStr varchar(50), PostDialStr varchar(50),
-    InactiveTimeout varchar(2), PDQLocation varchar(96), UserName varchar(50)
+    InactiveTimeout varchar(2), PDQLocation varchar(96), UserName varchar(50), Subnetmask varchar(50),
+    DefaultGateWay varchar(50)
 );
 
+-- A site's tank gauge (ATG): ConnectMethod 1 COM, 2 modem, 3 through the site controller, 4 TCP/IP.
 CREATE TABLE SiteGauge (
     SiteId integer PRIMARY KEY REFERENCES Site (SiteId) ON DELETE CASCADE,
-    ConnectMethod varchar(10)
+    ConnectMethod varchar(10),
+    GaugeType varchar(10), SwitchStr varchar(50), QueryAfterPoll boolean NOT NULL DEFAULT false, Port varchar(10),
+    Baud varchar(10), Parity varchar(10), Length varchar(10), StopBits varchar(10), GaugePhone varchar(50),
+    SecCode varchar(50), SupportsRec boolean NOT NULL DEFAULT false, Type varchar(20), Password varchar(50),
+    PreDialString varchar(50), PostDialString varchar(50), IpAddress varchar(100), SubNetMask varchar(50),
+    DefaultGateWay varchar(50), PrimaryFuelProvider varchar(50), ModemInit varchar(100)
 );
 
 CREATE TABLE SiteTanks (
@@ -152,7 +163,8 @@ CREATE TABLE FuelProviders (
     Name varchar(50) NOT NULL,
     Address1 varchar(100), Address2 varchar(100), City varchar(50), State varchar(50), ZipCode varchar(20),
     Country varchar(50), ContactName varchar(50), Phone1 varchar(30), Phone2 varchar(30), Fax varchar(30),
-    Email varchar(100), Prod1 varchar(30), Prod2 varchar(30), Prod3 varchar(30), Prod4 varchar(30), Prod5 varchar(30)
+    Email varchar(100), Prod1 varchar(30), Prod2 varchar(30), Prod3 varchar(30), Prod4 varchar(30), Prod5 varchar(30),
+    Memo text
 );
 
 -- Lookup codes: card statuses, products, product and quantity restrictions, reasonability codes,
@@ -197,6 +209,11 @@ CREATE TABLE ChipKeyCodes (
 INSERT INTO ChipKeyCodes VALUES ('L', '0', 'No Limit'), ('H', '0', 'No Limit'),
     ('M', '0', 'Fueling Method 0'), ('M', '1', 'Fueling Method 1'), ('M', '2', 'Fueling Method 2'),
     ('M', '3', 'Fueling Method 3'), ('M', '4', 'Fueling Method 4');
+CREATE TABLE CardTypes (
+    Code varchar(10) PRIMARY KEY,
+    Description varchar(50)
+);
+
 CREATE TABLE Prompts (
     PromptID varchar(10) PRIMARY KEY,
     PromptName varchar(50)
@@ -253,4 +270,74 @@ CREATE TABLE Reports (
     Type integer,
     CardFilter varchar(100),
     CreatedBy varchar(50)
+);
+
+-- Site zones and price zones: named lists of sites (comma-separated ids).
+CREATE TABLE SiteZones (
+    ID serial PRIMARY KEY,
+    ZoneName varchar(50) NOT NULL,
+    Sites varchar(2000) NOT NULL DEFAULT ''
+);
+CREATE TABLE PriceZones (
+    ID serial PRIMARY KEY,
+    ZoneName varchar(50) NOT NULL,
+    Sites varchar(2000) NOT NULL DEFAULT '',
+    Prices varchar(2000),
+    PendingChanges boolean NOT NULL DEFAULT false
+);
+
+-- Site system backup (B), restore (R) and log mail (L) requests for the service engine.
+CREATE TABLE SiteBackupRestoreRequests (
+    RequestId serial PRIMARY KEY,
+    SiteId integer NOT NULL,
+    UserId varchar(50),
+    BackupOrRestore char(1) NOT NULL,
+    LoginName varchar(50),
+    Parameter varchar(200),
+    Status varchar(20) NOT NULL DEFAULT 'Pending',
+    Message varchar(500),
+    RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+-- A site's stored system backup and card backup (XML).
+CREATE TABLE SiteBackups (
+    SiteId integer PRIMARY KEY,
+    BackupXml text,
+    UserId varchar(50),
+    BackupDate timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+CREATE TABLE CardBackups (
+    SiteId integer PRIMARY KEY,
+    BackupXml text,
+    UserId varchar(50),
+    BackupDate timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+
+-- Terminal sessions: commands from the terminal page to a site, and the site's replies.
+CREATE TABLE TerminalCommands (
+    CommandId serial PRIMARY KEY,
+    SiteId integer NOT NULL,
+    Command varchar(200),
+    ConnectionType varchar(20),
+    UserId varchar(50),
+    Status varchar(20) NOT NULL DEFAULT 'Pending',
+    RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+CREATE TABLE TerminalOutput (
+    OutputId serial PRIMARY KEY,
+    SiteId integer NOT NULL,
+    Output text,
+    Connected boolean,
+    OutputTime timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+
+-- A user's request to cancel a site's running job.
+CREATE TABLE CancelRequests (
+    CancelId serial PRIMARY KEY,
+    SiteId integer,
+    PollId integer,
+    UserId varchar(50),
+    Action varchar(50),
+    Status integer NOT NULL DEFAULT 1,
+    Logged boolean NOT NULL DEFAULT false,
+    RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
 );

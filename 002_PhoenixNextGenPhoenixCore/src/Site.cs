@@ -1194,7 +1194,7 @@ namespace PhoenixNextGen.PhoenixCore
                 // WriteXml(string) writes every table in the set without the schema and replaces
                 // any existing file. This file is Transactions.xml, while the text and CSV exports
                 // use Transaction.txt and Transaction.csv.
-                dsExportToXml.WriteXml(Location + "\\Transactions.xml");
+                dsExportToXml.WriteXml(Path.Combine(Location, "Transactions.xml"));
 
             }
             catch (Exception ex)
@@ -1260,7 +1260,7 @@ namespace PhoenixNextGen.PhoenixCore
 
             DataColumnCollection columns = dsExportToTxt.Tables[0].Columns;
             DataRowCollection rows = dsExportToTxt.Tables[0].Rows;
-            string strFileCSV = location + "\\" + TableName;
+            string strFileCSV = Path.Combine(location, TableName);
             // Creates the file, or empties an existing one, and closes the handle at once. The
             // handle has to be closed before the StreamWriter below opens the same path; otherwise
             // that open fails because the file is still in use.

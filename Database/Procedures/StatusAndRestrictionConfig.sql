@@ -12,7 +12,8 @@ DECLARE
         WHEN 'cardstatus' THEN 'CardStatus' WHEN 'products' THEN 'Products' WHEN 'prodrestrictions' THEN 'ProdRestrictions'
         WHEN 'prodrestriction' THEN 'ProdRestrictions' WHEN 'qtyrestrictions' THEN 'QtyRestrictions'
         WHEN 'qtyrestriction' THEN 'QtyRestrictions' WHEN 'reasonability' THEN 'Reasonability'
-        WHEN 'chipkeydailylimits' THEN 'ChipKeyDailyLimits' WHEN 'prompts' THEN 'Prompts' WHEN 'accounts' THEN 'Accounts' END;
+        WHEN 'chipkeydailylimits' THEN 'ChipKeyDailyLimits' WHEN 'prompts' THEN 'Prompts' WHEN 'accounts' THEN 'Accounts'
+        WHEN 'site' THEN 'Site' WHEN 'transactions' THEN 'Transactions' END;
 BEGIN
     IF t IS NULL THEN
         RAISE EXCEPTION 'Invalid table name %', vTableName;

@@ -208,18 +208,6 @@ BEGIN
     RETURN n;
 END $$;
 
--- Deletes a site: 1, or 0 when there is none.
-CREATE OR REPLACE FUNCTION stp_DeleteSites(vSiteId varchar, vUserName varchar)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    DELETE FROM Site WHERE SiteId = vSiteId::integer;
-    IF NOT FOUND THEN
-        RETURN 0;
-    END IF;
-    PERFORM audit_log(vUserName, 'Site', 'Site ' || vSiteId || ' deleted');
-    RETURN 1;
-END $$;
-
 -- Deletes a site's communication settings: 1, or 0 when it has none.
 CREATE OR REPLACE FUNCTION stp_DeleteCom(vSiteId varchar)
 RETURNS integer LANGUAGE plpgsql AS $$
