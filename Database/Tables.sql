@@ -103,7 +103,8 @@ CREATE TABLE Transactions (
     TransDate date,
     Record varchar(500) NOT NULL,
     Header varchar(200),
-    PollDate timestamp NOT NULL
+    PollDate timestamp NOT NULL,
+    Prices varchar(2000), RepricedAt timestamp, RepricedBy varchar(50)
 );
 
 -- Security groups: what their members may do in each area (0 none, 1 view, 2 edit).
@@ -258,7 +259,52 @@ CREATE TABLE Cards (
     StatCode varchar(10),
     Deleted boolean NOT NULL DEFAULT false,
     UpdateFsc boolean NOT NULL DEFAULT false,
-    TimeStamp bigint NOT NULL DEFAULT 1
+    TimeStamp bigint NOT NULL DEFAULT 1,
+    Odometer varchar(20), ExpDate timestamp, ShortName varchar(50), AllowMiscEntry boolean NOT NULL DEFAULT false,
+    AllowOdomEntry boolean NOT NULL DEFAULT false, MonthAlloc varchar(20), DailyAlloc varchar(20), ReasonCode varchar(10),
+    ProdRestrictCode varchar(10), QtyRestrictCode varchar(10), Pin varchar(20), PromptSeq varchar(20),
+    Verify1LetterCode varchar(10), Verify1Data varchar(50), Verify2LetterCode varchar(10), Verify2Data varchar(50),
+    Verify3LetterCode varchar(10), Verify3Data varchar(50), User1 varchar(50), User2 varchar(50), CKWarningOdom varchar(20),
+    CKNoFuelOdom varchar(20), CKMethod varchar(10), CKDailyLimit varchar(10), CKLowerOdom varchar(20), CKUpperOdom varchar(20),
+    Modified boolean NOT NULL DEFAULT false, Memo text, SecondLanguage boolean NOT NULL DEFAULT false,
+    IsNew boolean NOT NULL DEFAULT true, EstMPG varchar(10), MPGRange varchar(10), InvalOnBadPin boolean NOT NULL DEFAULT false,
+    FuelZoneId varchar(20), LastDate timestamp, Note text, IsGlobalCard boolean NOT NULL DEFAULT false,
+    IsChipKey boolean NOT NULL DEFAULT false, AllSites boolean NOT NULL DEFAULT false, Type varchar(10),
+    IsExpDate boolean NOT NULL DEFAULT false
+);
+
+-- The sites a card may be used at. UpdateFsc: the card still has to be sent to the site's controller;
+-- Deleted: it has to be deleted there (the row goes once it is).
+CREATE TABLE CardSites (
+    CardNumber varchar(20) NOT NULL REFERENCES Cards (CardNumber) ON DELETE CASCADE ON UPDATE CASCADE,
+    SiteId integer NOT NULL REFERENCES Site (SiteId) ON DELETE CASCADE,
+    UpdateFsc boolean NOT NULL DEFAULT true,
+    Deleted boolean NOT NULL DEFAULT false,
+    PRIMARY KEY (CardNumber, SiteId)
+);
+
+-- Requests to send a site its changed cards (U) or to resend all its cards (R), for the service engine.
+CREATE TABLE CardUpdateRequests (
+    RequestId serial PRIMARY KEY,
+    SiteId integer NOT NULL,
+    Kind char(1) NOT NULL,
+    UserName varchar(50),
+    PollId integer,
+    Status varchar(20) NOT NULL DEFAULT 'Pending',
+    Message varchar(500),
+    RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+
+-- Card file backup (B) and restore (R) requests for the service engine.
+CREATE TABLE CardBackupRestoreRequests (
+    RequestId serial PRIMARY KEY,
+    SiteId integer NOT NULL,
+    UserId varchar(50),
+    BackupOrRestore char(1) NOT NULL,
+    PollId integer,
+    Status varchar(20) NOT NULL DEFAULT 'Pending',
+    Message varchar(500),
+    RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
 );
 
 -- The report catalogue: each report's file, module, kind and card filter.

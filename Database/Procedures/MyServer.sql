@@ -31,6 +31,38 @@ BEGIN
         vPollingSiteId := r.SiteId::varchar;
         vPollingUserId := r.UserName;
     END IF;
+    SELECT * INTO r FROM CardUpdateRequests WHERE Status = 'Pending' AND Kind = 'U' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE CardUpdateRequests SET Status = 'InProgress' WHERE RequestId = r.RequestId;
+        iCUSRCardUpdateId := r.RequestId;
+        vCUSRSiteId := r.SiteId::varchar;
+        vCUSRUserName := r.UserName;
+        vCUSRPollId := r.PollId;
+    END IF;
+    SELECT * INTO r FROM CardUpdateRequests WHERE Status = 'Pending' AND Kind = 'R' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE CardUpdateRequests SET Status = 'InProgress' WHERE RequestId = r.RequestId;
+        iRCRRequestId := r.RequestId;
+        vRCRSiteId := r.SiteId::varchar;
+        vRCRUserId := r.UserName;
+    END IF;
+    SELECT * INTO r FROM SiteBackupRestoreRequests WHERE Status = 'Pending' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE SiteBackupRestoreRequests SET Status = 'InProgress' WHERE RequestId = r.RequestId;
+        vSBRRSiteId := r.SiteId::varchar;
+        vSBRRUserId := r.UserId;
+        cSBRRBackupOrRestore := r.BackupOrRestore;
+        iSBRRRequestId := r.RequestId;
+    END IF;
+    SELECT * INTO r FROM CardBackupRestoreRequests WHERE Status = 'Pending' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE CardBackupRestoreRequests SET Status = 'InProgress' WHERE RequestId = r.RequestId;
+        vCBRRSiteId := r.SiteId::varchar;
+        vCBRRUserId := r.UserId;
+        cCBRRBackupOrRestore := r.BackupOrRestore;
+        iCBRRRequestId := r.RequestId;
+        iCBRRPollId := r.PollId;
+    END IF;
     iSchedulerReq := 0;
     iATGSchedulerReq := 0;
 END $$;

@@ -199,7 +199,7 @@ $$;
 -- The number of cards that may be used at the site.
 CREATE OR REPLACE FUNCTION stp_GetCountSiteCardRelationship(vSiteId varchar)
 RETURNS TABLE ("CardCount" bigint) LANGUAGE sql AS $$
-    SELECT count(*) FROM Cards WHERE NOT Deleted;
+    SELECT count(*) FROM CardSites WHERE SiteId = vSiteId::integer AND NOT Deleted;
 $$;
 
 -- Site zones and price zones.
@@ -259,7 +259,7 @@ $$;
 -- The cards limited to a zone.
 CREATE OR REPLACE FUNCTION stp_CheckFuelZonesCard(ZONEID varchar)
 RETURNS TABLE ("CardNumber" varchar) LANGUAGE sql AS $$
-    SELECT CardNumber FROM Cards WHERE false;
+    SELECT CardNumber FROM Cards WHERE lower(Type) = 'zone' AND FuelZoneId = ZONEID AND NOT Deleted;
 $$;
 
 -- 1 when a request of the site is waiting or running, else 0.
