@@ -57,7 +57,55 @@ CREATE TABLE SiteGauge (
 CREATE TABLE SiteTanks (
     SiteId integer NOT NULL REFERENCES Site (SiteId) ON DELETE CASCADE,
     TankId varchar(10) NOT NULL,
+    ProdId varchar(10), PrimaryTankId varchar(10), PrimBlendPercentage real, SecondaryTankId varchar(10),
+    Ttype smallint NOT NULL DEFAULT 0, SSGrp varchar(20), TimeStamp bigint NOT NULL DEFAULT 1,
     PRIMARY KEY (SiteId, TankId)
+);
+
+-- A site's pumps: the tank each of its hoses draws from.
+CREATE TABLE SitePumps (
+    SiteId integer NOT NULL REFERENCES Site (SiteId) ON DELETE CASCADE,
+    PumpId varchar(10) NOT NULL,
+    Hose1 varchar(10), Hose2 varchar(10), Hose3 varchar(10), Hose4 varchar(10), Hose5 varchar(10), Hose6 varchar(10),
+    Hose7 varchar(10), Hose8 varchar(10),
+    TimeStamp bigint NOT NULL DEFAULT 1,
+    PRIMARY KEY (SiteId, PumpId)
+);
+
+-- Tank gauge kinds: 1 TLS-250; 2, 3, 4, 7, 8 and 9 TLS-350; 5 and 6 PV (as the service engine reads them).
+CREATE TABLE GaugeTypes (
+    Code smallint PRIMARY KEY,
+    Description varchar(50) NOT NULL
+);
+INSERT INTO GaugeTypes VALUES (1, 'TLS-250'), (2, 'TLS-350 (2)'), (3, 'TLS-350 (3)'), (4, 'TLS-350 (4)'), (5, 'PV (5)'),
+    (6, 'PV (6)'), (7, 'TLS-350 (7)'), (8, 'TLS-350 (8)'), (9, 'TLS-350 (9)');
+
+-- What the tank gauges report: inventory (Saved false while entered by hand and not yet saved),
+-- deliveries and alarms; and the on-demand gauge poll requests for the service engine.
+CREATE TABLE ATGInventory (
+    InventoryId serial PRIMARY KEY,
+    SiteId integer NOT NULL, TankId varchar(10) NOT NULL, InventoryDate timestamp NOT NULL,
+    Gross numeric, Net numeric, Ullage numeric, ProductHeight numeric, WaterHeight numeric, Temperature numeric,
+    WaterVolume numeric, UseInRec boolean NOT NULL DEFAULT true, Saved boolean NOT NULL DEFAULT true
+);
+CREATE TABLE ATGDeliveries (
+    DeliveryId serial PRIMARY KEY,
+    SiteId integer NOT NULL, TankId varchar(10) NOT NULL, StartDate timestamp, EndDate timestamp NOT NULL,
+    StartGross numeric, StartNet numeric, StartWater numeric, StartTemp numeric, EndGross numeric, EndNet numeric,
+    EndWater numeric, EndTemp numeric, StartHeight numeric, EndHeight numeric
+);
+CREATE TABLE ATGAlarms (
+    AlarmId serial PRIMARY KEY,
+    SiteId integer NOT NULL, TankId varchar(10), AlarmTime timestamp NOT NULL, AlarmType varchar(100)
+);
+CREATE TABLE ATGPollRequests (
+    RequestId serial PRIMARY KEY,
+    SiteId integer NOT NULL,
+    UserName varchar(50),
+    PollId integer,
+    Status varchar(20) NOT NULL DEFAULT 'Pending',
+    Message varchar(500),
+    RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
 );
 
 -- Poll requests for the service engine: Pending, then InProgress when the engine takes one, then

@@ -63,6 +63,14 @@ BEGIN
         iCBRRRequestId := r.RequestId;
         iCBRRPollId := r.PollId;
     END IF;
+    SELECT * INTO r FROM ATGPollRequests WHERE Status = 'Pending' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE ATGPollRequests SET Status = 'InProgress' WHERE RequestId = r.RequestId;
+        vATGSiteId := r.SiteId::varchar;
+        iATGPollId := r.PollId;
+        vATGPollUserId := r.UserName;
+        iATGRequestId := r.RequestId::varchar;
+    END IF;
     iSchedulerReq := 0;
     iATGSchedulerReq := 0;
 END $$;

@@ -13,7 +13,8 @@ DECLARE
         WHEN 'prodrestriction' THEN 'ProdRestrictions' WHEN 'qtyrestrictions' THEN 'QtyRestrictions'
         WHEN 'qtyrestriction' THEN 'QtyRestrictions' WHEN 'reasonability' THEN 'Reasonability'
         WHEN 'chipkeydailylimits' THEN 'ChipKeyDailyLimits' WHEN 'prompts' THEN 'Prompts' WHEN 'accounts' THEN 'Accounts'
-        WHEN 'site' THEN 'Site' WHEN 'transactions' THEN 'Transactions' END;
+        WHEN 'site' THEN 'Site' WHEN 'transactions' THEN 'Transactions' WHEN 'sitetanks' THEN 'SiteTanks'
+        WHEN 'sitepumps' THEN 'SitePumps' WHEN 'sitegauge' THEN 'SiteGauge' WHEN 'gaugetypes' THEN 'GaugeTypes' END;
 BEGIN
     IF t IS NULL THEN
         RAISE EXCEPTION 'Invalid table name %', vTableName;
