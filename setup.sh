@@ -24,8 +24,8 @@ for f in stubs/SqlServer/tsql.sql Database/Tables.sql Database/Procedures/_Commo
   [ -f "$f" ] && psql_ "-d phoenixsql" <"$f" >/dev/null
 done
 
-# What the web application's install leaves: the registry value "AP Path" (Mono's registry) and its
-# web.config holding the encrypted connection string, which PSQLWCFService reads.
+# What the web application's install leaves: the registry values "AP Path", "Version" and "Patch Version"
+# (Mono's registry) and its web.config holding the encrypted connection string, which PSQLWCFService reads.
 conn='PJTJQlf399ZXCW2s3vcq5FhNP68tvl7ldrVAj/iDF6qlbOZl+0+mPyak+slJzK2+BqEKJJ2ca9V8NeauIOP/nlTi7YiCPV/4SKzuLpK4htI='
 mkdir -p /tmp/PhoenixSQL
 cat >/tmp/PhoenixSQL/web.config <<XML
@@ -38,7 +38,7 @@ cat >/tmp/PhoenixSQL/web.config <<XML
   </location>
 </configuration>
 XML
-csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYVELOR Fuel Management Systems\PhoenixSQL").SetValue("AP Path", "/tmp/PhoenixSQL");'
+csharp -e 'var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYVELOR Fuel Management Systems\PhoenixSQL"); k.SetValue("AP Path", "/tmp/PhoenixSQL"); k.SetValue("Version", "3.0.0.0"); k.SetValue("Patch Version", "3.0.0.0");'
 
 # The SQL Server stand-in on 127.0.0.1:1433.
 pkill -f 'SqlServer.dll' 2>/dev/null || true

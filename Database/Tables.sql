@@ -186,7 +186,7 @@ CREATE TABLE Users (
     UserName varchar(50) PRIMARY KEY,
     UserId uuid NOT NULL REFERENCES AddressBook (UserId) ON DELETE CASCADE,
     Password varchar(50),
-    GroupID integer REFERENCES SecurityGroups (GroupID),
+    GroupID integer REFERENCES SecurityGroups (GroupID) ON DELETE SET NULL,
     UserType varchar(20),
     Status boolean NOT NULL DEFAULT true,
     SiteId integer,
@@ -265,7 +265,9 @@ CREATE TABLE CardTypes (
 
 CREATE TABLE Prompts (
     PromptID varchar(10) PRIMARY KEY,
-    PromptName varchar(50)
+    PromptName varchar(50),
+    PromptType varchar(10),
+    PromptLength varchar(10)
 );
 
 -- Settings of the card and account pages and the user-defined titles.
@@ -372,12 +374,56 @@ CREATE TABLE SiteZones (
     ZoneName varchar(50) NOT NULL,
     Sites varchar(2000) NOT NULL DEFAULT ''
 );
+-- Price zones take their ids from the security groups' sequence, so one id names either a group or a
+-- zone (Admin deletes both through stp_DeleteGroup).
 CREATE TABLE PriceZones (
-    ID serial PRIMARY KEY,
+    ID integer PRIMARY KEY DEFAULT nextval('securitygroups_groupid_seq'),
     ZoneName varchar(50) NOT NULL,
     Sites varchar(2000) NOT NULL DEFAULT '',
     Prices varchar(2000),
-    PendingChanges boolean NOT NULL DEFAULT false
+    PendingChanges boolean NOT NULL DEFAULT false,
+    TimeStamp bigint NOT NULL DEFAULT 1
+);
+ALTER TABLE SiteZones ADD TimeStamp bigint NOT NULL DEFAULT 1;
+
+-- Administration: security group and system settings, scheduled events (Event_Master for the site
+-- controllers, TGEvent_Master for the tank gauges, with one id sequence), what the scheduler did,
+-- MPG recalculations, the error log and the states of the country.
+ALTER TABLE SecurityGroups ADD CardPermission varchar(4000), ADD AccountAccess varchar(4000), ADD SiteAccess varchar(4000),
+    ADD IsPriceZone boolean NOT NULL DEFAULT false, ADD TimeStamp bigint NOT NULL DEFAULT 1;
+ALTER TABLE SystemSettings ADD Prod150 boolean NOT NULL DEFAULT false, ADD RWChipkey boolean NOT NULL DEFAULT false,
+    ADD PasswordLength varchar(10), ADD PasswordType integer NOT NULL DEFAULT 0, ADD DBBackupTime varchar(50),
+    ADD PSQL_CUD uuid, ADD TimeStamp bigint NOT NULL DEFAULT 1;
+CREATE TABLE Event_Master (
+    Poll_Id serial PRIMARY KEY,
+    Name varchar(50), EvPath varchar(50), Enable boolean NOT NULL DEFAULT true, Retries smallint NOT NULL DEFAULT 0,
+    LinkPrevious integer NOT NULL DEFAULT 0, LinkNext integer NOT NULL DEFAULT 0, LastResult varchar(50),
+    AfterSuccess boolean NOT NULL DEFAULT false, Execute integer, ExeInterval varchar(50), StartDate timestamp,
+    EndDate timestamp, Repeat boolean, Type text, Parameter text, Options text, LastUpdate text, Description text,
+    PollAfterSiteCtrler boolean, ExeDate timestamp, SiteId varchar(2000), UserName varchar(50), ScheduleType varchar(20),
+    PolledData boolean NOT NULL DEFAULT false, CardUpdate boolean NOT NULL DEFAULT false,
+    PollTank boolean NOT NULL DEFAULT false, ReportParameters varchar(4000), EmailId varchar(1000),
+    IsMail boolean NOT NULL DEFAULT false, IsPrint boolean NOT NULL DEFAULT false, TimeStamp bigint NOT NULL DEFAULT 1
+);
+CREATE TABLE TGEvent_Master (LIKE Event_Master INCLUDING ALL);
+CREATE TABLE SchedulerLog (
+    LogId serial PRIMARY KEY,
+    PollId integer, SiteId integer, Type varchar(10), Process varchar(50), IsSuccess boolean,
+    LogDate timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+CREATE TABLE MPGCalcStatus (
+    CalcId serial PRIMARY KEY,
+    StartDate timestamp, EndDate timestamp, AllCards boolean, Transactions integer,
+    Status varchar(20), CalculatedAt timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+CREATE TABLE ErrorLog (
+    ErrorId serial PRIMARY KEY,
+    ModuleName varchar(200), EventName varchar(200), Source varchar(200), StackTrace text, UserName varchar(50),
+    ErrorDate timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+CREATE TABLE States (
+    Code varchar(10) PRIMARY KEY,
+    Name varchar(50) NOT NULL
 );
 
 -- Site system backup (B), restore (R) and log mail (L) requests for the service engine.
