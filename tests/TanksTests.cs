@@ -34,6 +34,8 @@ namespace PhoenixNextGen.Tests
             Assert.Equal(2L, tanks.UpdateSiteTanks("41", "2", "02", "", "", "", "0", "1", "sysadmin", "1").Tables[0].Rows[0][0]);
             Assert.Equal(0L, tanks.UpdateSiteTanks("41", "2", "03", "", "", "", "0", "2", "sysadmin", "1").Tables[0].Rows[0][0]);
             Assert.Equal("02", tanks.GetSiteTankDetails("2", "41").Tables[0].Rows[0]["ProdId"]);
+            int listed;
+            Assert.Equal("2", new Site().GetTankConfiguration(0, 10, out listed, "tankid", "ASC", "41", "1").Tables[0].Rows[0]["tankid"]);
 
             gauge.InsertSiteGauge(new[] { "41", "2", "4", "", "false", "", "9600", "None", "8", "1", "", "", "true" });
             Assert.Equal(41, gauge.GetSitesForATG("1").Tables[0].Rows[0]["SiteId"]);

@@ -165,3 +165,20 @@ END $$;
 
 CREATE OR REPLACE FUNCTION stp_GetATGPollStatus(iRequestId integer) RETURNS varchar
 LANGUAGE sql AS $$ SELECT Status FROM ATGPollRequests WHERE RequestId = iRequestId; $$;
+
+-- One page of the tanks of a site (all sites of the group for an empty one), for Site's tank setup.
+CREATE OR REPLACE FUNCTION stp_AllTankConfig(vSiteId varchar, vSortBy varchar, vSortDirection varchar, vGroupId varchar,
+    Start_Record integer, End_Record integer, OUT c refcursor, OUT no_results_total integer)
+LANGUAGE sql AS $$
+    SELECT * FROM page_open(format('SELECT t.SiteId AS siteid, s.Name AS sitename, t.TankId AS tankid, t.ProdId AS prodid,
+            p.Description AS product, t.PrimaryTankId AS primarytankid, t.SecondaryTankId AS secondarytankid, t.Ttype AS ttype,
+            t.TimeStamp AS timestamp
+        FROM SiteTanks t JOIN Site s ON s.SiteId = t.SiteId LEFT JOIN Products p ON p.ProdCode = t.ProdId
+        WHERE (%L = %L OR t.SiteId::varchar = %L) AND (%L IN (%L, %L) OR s.GroupID::varchar = %L)',
+        coalesce(vSiteId, ''), '', vSiteId, coalesce(vGroupId, ''), '', '1', vGroupId),
+        coalesce(nullif(vSortBy, ''), 'tankid'), vSortDirection, Start_Record, End_Record);
+$$;
+
+CREATE OR REPLACE FUNCTION stp_PLite_AllTankConfig(vSiteId varchar, vSortBy varchar, vSortDirection varchar, vGroupId varchar,
+    Start_Record integer, End_Record integer, OUT c refcursor, OUT no_results_total integer)
+LANGUAGE sql AS $$ SELECT * FROM stp_AllTankConfig(vSiteId, vSortBy, vSortDirection, vGroupId, Start_Record, End_Record); $$;
