@@ -452,10 +452,12 @@ CREATE TABLE CardBackups (
     BackupDate timestamp NOT NULL DEFAULT localtimestamp(3)
 );
 
--- Terminal sessions: commands from the terminal page to a site, and the site's replies.
+-- Terminal sessions: commands from the terminal page to a site (Kind S opens a session, I is input to
+-- an open one), and the site's replies.
 CREATE TABLE TerminalCommands (
     CommandId serial PRIMARY KEY,
     SiteId integer NOT NULL,
+    Kind char(1) NOT NULL DEFAULT 'S',
     Command varchar(200),
     ConnectionType varchar(20),
     UserId varchar(50),
@@ -480,4 +482,32 @@ CREATE TABLE CancelRequests (
     Status integer NOT NULL DEFAULT 1,
     Logged boolean NOT NULL DEFAULT false,
     RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+
+-- What a poll pushed (backups, transaction data, errors).
+CREATE TABLE PollData (
+    PollDataId serial PRIMARY KEY,
+    PollId varchar(50), SiteId varchar(10), Backups varchar(1000), TransData varchar(1000), ErrorDescription varchar(50),
+    PushedAt timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+
+-- Custom exports: the kinds of data and the columns each offers, the file types, and the saved export
+-- definitions (FieldColumn: the chosen columns as XML).
+CREATE TABLE ExportColumns (
+    ExportTypeId varchar(30) NOT NULL,
+    ColumnName varchar(50) NOT NULL,
+    PRIMARY KEY (ExportTypeId, ColumnName)
+);
+INSERT INTO ExportColumns VALUES ('Transactions', 'SiteId'), ('Transactions', 'SequenceNumber'), ('Transactions', 'TransDate'),
+    ('Transactions', 'Record'), ('Transactions', 'PollDate');
+CREATE TABLE ExportFileTypes (
+    FileType varchar(10) PRIMARY KEY
+);
+INSERT INTO ExportFileTypes VALUES ('XML'), ('XLS'), ('CSV'), ('TXT'), ('SDF');
+CREATE TABLE CustomExports (
+    ID serial PRIMARY KEY,
+    FileName varchar(100) NOT NULL,
+    FieldColumn xml,
+    FileType varchar(10),
+    CreatedAt timestamp NOT NULL DEFAULT localtimestamp(3)
 );

@@ -71,6 +71,14 @@ BEGIN
         vATGPollUserId := r.UserName;
         iATGRequestId := r.RequestId::varchar;
     END IF;
+    SELECT * INTO r FROM TerminalCommands WHERE Status = 'Pending' AND Kind = 'S' ORDER BY CommandId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE TerminalCommands SET Status = 'Sent' WHERE CommandId = r.CommandId;
+        vTerminalSiteId := r.SiteId::varchar;
+        vSendCommand := r.Command;
+        vConnectionType := r.ConnectionType;
+        vTerminalUserId := r.UserId;
+    END IF;
     iSchedulerReq := 0;
     iATGSchedulerReq := 0;
 END $$;
