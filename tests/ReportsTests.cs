@@ -76,8 +76,28 @@ namespace PhoenixNextGen.Tests
             }
         }
 
+        // Mono's System.Web takes over the process's configuration once loaded, so the grid renders in a domain of its own.
         [Fact]
         public void GridFirstRowRendersItsColumnGroup()
+        {
+            AppDomain domain = AppDomain.CreateDomain("grid", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(RenderGrid);
+                string text = (string)domain.GetData("html");
+                Assert.Contains("<colgroup>", text);
+                Assert.Contains("<col width=\"40px\"", text);
+                Assert.Contains("<col width=\"100px\"", text);
+                Assert.Equal(1, text.Split(new[] { "<colgroup>" }, StringSplitOptions.None).Length - 1);
+                Assert.Equal(2, text.Split(new[] { "<col " }, StringSplitOptions.None).Length - 1);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        static void RenderGrid()
         {
             FirstRowGrid grid = new FirstRowGrid { AutoGenerateColumns = false };
             BoundField name = new BoundField { DataField = "Name" };
@@ -94,12 +114,7 @@ namespace PhoenixNextGen.Tests
             grid.DataBind();
             StringWriter html = new StringWriter();
             grid.RenderControl(new HtmlTextWriter(html));
-            string text = html.ToString();
-            Assert.Contains("<colgroup>", text);
-            Assert.Contains("<col width=\"40px\"", text);
-            Assert.Contains("<col width=\"100px\"", text);
-            Assert.Equal(1, text.Split(new[] { "<colgroup>" }, StringSplitOptions.None).Length - 1);
-            Assert.Equal(2, text.Split(new[] { "<col " }, StringSplitOptions.None).Length - 1);
+            AppDomain.CurrentDomain.SetData("html", html.ToString());
         }
     }
 }
