@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
 need=""
-for p in mono-complete xvfb postgresql; do
+for p in mono-complete xvfb postgresql python3-aiosmtpd; do
   dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then
@@ -47,9 +47,17 @@ dotnet build -nologo -v q -c Release stubs/FscDevice/FscDevice.csproj >/dev/null
 SQLSERVER_PASSWORD=sa setsid dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 </dev/null &
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
 
-# A site controller on 127.0.0.1:7001 with the sample site of stubs/FscDevice/site.json.
+# A site controller on 127.0.0.1:7001 with the sample site of stubs/FscDevice/site.json (it keeps its
+# state in the copy).
 pkill -f 'FscDevice.dll' 2>/dev/null || true
-setsid dotnet stubs/FscDevice/bin/Release/net10.0/FscDevice.dll stubs/FscDevice/site.json >/tmp/fsc-device.log 2>&1 </dev/null &
+cp stubs/FscDevice/site.json /tmp/fsc-site.json
+setsid dotnet stubs/FscDevice/bin/Release/net10.0/FscDevice.dll /tmp/fsc-site.json >/tmp/fsc-device.log 2>&1 </dev/null &
+
+# The mail server the service engine's mail goes to (its HOST setting, mail.localhost): Debian's
+# aiosmtpd on 127.0.0.1:25, keeping what it receives in the maildir /tmp/mail.
+grep -q ' mail.localhost$' /etc/hosts || echo '127.0.0.1 mail.localhost' >>/etc/hosts
+pkill -f 'aiosmtpd' 2>/dev/null || true
+setsid /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox /tmp/mail >/tmp/smtp.log 2>&1 </dev/null &
 
 # The programs, and the WCF service in its host on 127.0.0.1:8081.
 dotnet build -nologo -v q PhoenixNextGen.sln >/dev/null

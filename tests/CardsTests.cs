@@ -19,7 +19,7 @@ namespace PhoenixNextGen.Tests
                     "INSERT INTO Accounts (AcctNum, Name) VALUES ('A1', 'Acme'), ('A2', 'Bolt')");
         }
 
-        static string[] Card(string number, string name, string mode, string stamp)
+        internal static string[] Card(string number, string name, string mode, string stamp)
         {
             string[] a = new string[65];
             a[0] = number; a[1] = name; a[2] = "1200"; a[3] = "00"; a[4] = "12/31/2027"; a[5] = name.ToUpper(); a[6] = "A1";

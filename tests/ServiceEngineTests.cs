@@ -16,12 +16,12 @@ namespace PhoenixNextGen.Tests
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         readonly Process device;
+        readonly string data = Path.Combine(Path.GetTempPath(), "fsc-test-site.json");
         Process engine;
 
         public ServiceEngineTests()
         {
-            string data = Path.Combine(Path.GetTempPath(), "fsc-test-site.json");
-            File.WriteAllText(data, "{ \"SiteName\": \"TESTSITE\", \"MainPassword\": \"main\", \"Transactions\": [" +
+            File.WriteAllText(data, "{ \"SiteName\": \"TESTSITE\", \"MainPassword\": \"main\", \"SystemRecords\": [ \"PUMPS 4/\" ], \"Transactions\": [" +
                 "\"000201/10001/03012026/0815/1/1/12.500/45100/\", \"000202/10002/03022026/0942/2/2/30.250/88120/\" ] }");
             device = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data + " 7101", Root);
             Db.Exec("DELETE FROM Site; DELETE FROM Systemtypes; DELETE FROM SitePollLog; DELETE FROM Transactions; INSERT INTO Systemtypes VALUES (1, 'FSC');" +
@@ -83,11 +83,91 @@ namespace PhoenixNextGen.Tests
             Assert.Equal(2L, Scalar("SELECT count(*) FROM Transactions WHERE SiteId = 21"));
         }
 
+        static string Status(string table) => Scalar("SELECT Status FROM " + table + " ORDER BY RequestId DESC LIMIT 1").ToString();
+
+        void SaveCards(params string[] numbers)
+        {
+            Db.Exec("DELETE FROM Cards; DELETE FROM Accounts; DELETE FROM CardUpdateRequests; DELETE FROM CardBackupRestoreRequests; DELETE FROM CardBackups;" +
+                    "INSERT INTO Accounts (AcctNum, Name) VALUES ('A1', 'Acme')");
+            foreach (string number in numbers)
+                new Cards().SaveCardInfo(CardsTests.Card(number, "Van " + number, "A", "0"));
+        }
+
+        [Fact]
+        public void CardChangesReachTheSiteAndTheCardsSaySo()
+        {
+            SaveCards("5001");
+            Assert.Equal(1, new Cards().SaveSiteIdForCardUpdate("21", "sysadmin"));
+            StartEngine();
+            Assert.True(WaitUntil(() => Status("CardUpdateRequests") == "Done"));
+            Assert.Contains("5001/00010001/A1/123127/", File.ReadAllText(data));
+            Assert.Equal(false, Scalar("SELECT UpdateFsc FROM CardSites WHERE CardNumber = '5001'"));
+        }
+
+        [Fact]
+        public void CardsAreResentIntoAnEmptyCardFile()
+        {
+            SaveCards("5002");
+            Db.Exec("UPDATE CardSites SET UpdateFsc = false");
+            Assert.Equal(1, new Cards().SaveSiteIdForResendCard("21", "sysadmin"));
+            StartEngine();
+            Assert.True(WaitUntil(() => Status("CardUpdateRequests") == "Done"));
+            Assert.Contains("5002/", File.ReadAllText(data));
+        }
+
+        [Fact]
+        public void CardFileIsBackedUpAndRestored()
+        {
+            SaveCards();
+            Assert.Equal(1, new Cards().SaveCardBackupRestoreRequest("21", "sysadmin", "B"));
+            StartEngine();
+            Assert.True(WaitUntil(() => Status("CardBackupRestoreRequests") == "Done"));
+            Assert.Contains("<Record>TESTSITE/abcd/", Scalar("SELECT BackupXml FROM CardBackups WHERE SiteId = 21").ToString());
+            string record = "7001/00000001/A1/123127/";
+            Db.Exec("UPDATE CardBackups SET BackupXml = replace(BackupXml, '</CardBackup>', '<Record>" + record + "91</Record></CardBackup>')");
+            Assert.Equal(1, new Cards().OnDemandSaveCardBackupRestoreRequest("21", "sysadmin", "R"));
+            Assert.True(WaitUntil(() => Status("CardBackupRestoreRequests") == "Done"));
+            Assert.Contains(record, File.ReadAllText(data));
+        }
+
+        [Fact]
+        public void SystemIsBackedUpRestoredAndItsLogMailed()
+        {
+            Db.Exec("DELETE FROM SiteBackups; DELETE FROM SiteBackupRestoreRequests; DELETE FROM Users; DELETE FROM AddressBook;" +
+                    "INSERT INTO AddressBook (UserId, Email) VALUES ('6f1c1f8e-0d6e-4f43-9d0e-3a4c1f2b7a09', 'ops@mail.localhost');" +
+                    "INSERT INTO Users (UserName, UserId) VALUES ('sysadmin', '6f1c1f8e-0d6e-4f43-9d0e-3a4c1f2b7a09')");
+            Site site = new Site();
+            Assert.Equal(1, site.SaveSiteBackupRestoreRequest("21", "sysadmin", "B", "sysadmin", ""));
+            StartEngine();
+            Assert.True(WaitUntil(() => Status("SiteBackupRestoreRequests") == "Done"));
+            Assert.Contains("<Record>PUMPS 4/", Scalar("SELECT BackupXml FROM SiteBackups").ToString());
+            Db.Exec("UPDATE SiteBackups SET BackupXml = replace(BackupXml, 'PUMPS 4/36', 'PUMPS 6/38')");
+            Assert.Equal(1, site.SaveSiteBackupRestoreRequest("21", "sysadmin", "R", "sysadmin", ""));
+            Assert.True(WaitUntil(() => Status("SiteBackupRestoreRequests") == "Done"));
+            Assert.Contains("PUMPS 6/", File.ReadAllText(data));
+
+            string[] before = Directory.Exists("/tmp/mail/new") ? Directory.GetFiles("/tmp/mail/new") : new string[0];
+            Assert.Equal(1, site.SaveSiteBackupRestoreRequest("21", "sysadmin", "L", "sysadmin", DateTime.Today.ToString("MM/dd/yyyy")));
+            Assert.True(WaitUntil(() => Status("SiteBackupRestoreRequests") == "Done"));
+            Assert.True(WaitUntil(() => Directory.GetFiles("/tmp/mail/new").Length > before.Length));
+        }
+
+        [Fact]
+        public void TerminalCommandsReachTheSiteAndItsRepliesComeBack()
+        {
+            Db.Exec("DELETE FROM TerminalCommands; DELETE FROM TerminalOutput");
+            PollTrans poll = new PollTrans();
+            poll.InsertTerminalCmd(new[] { "21", "", "TCPIP", "sysadmin" });
+            poll.InsertTerminalInputCmd(new[] { "21", "SHOW VERSION\r\n", "TCPIP", "sysadmin" });
+            StartEngine();
+            Assert.True(WaitUntil(() => new Site().GetOutput("21").Tables[0].Select("Output LIKE '%FSC 1.0%'").Length > 0));
+        }
+
         public void Dispose()
         {
             if (engine != null && !engine.HasExited) engine.Kill();
             if (!device.HasExited) device.Kill();
-            Db.Exec("DELETE FROM PollRequest");
+            Db.Exec("DELETE FROM PollRequest; DELETE FROM TerminalCommands");
         }
     }
 }

@@ -774,8 +774,7 @@ namespace ServiceEngine
                                 throw new Exception("Unknown response received from device");
                             }
                         }
-                        SendRestoreRecord("//");
-                        WaitFor(CommonClass.sPrompt);
+                        EndOfRecords();
                         Sort();
                     }
                     bSuccess = true;

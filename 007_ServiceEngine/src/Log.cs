@@ -289,7 +289,7 @@ namespace ServiceEngine
         {
             try
             {
-                string sBasePath = Path.GetFullPath(this.RootPath + "\\" + sDirectoryName).TrimEnd('\\', '/') + "\\";
+                string sBasePath = Path.GetFullPath(this.RootPath + "\\" + sDirectoryName).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
                 string sFilePath = this.RootPath + "\\" + sDirectoryName + "\\" + sFileName + ".txt";
                 if (!Path.GetFullPath(sFilePath).StartsWith(sBasePath, StringComparison.OrdinalIgnoreCase))
                 {
@@ -369,7 +369,9 @@ namespace ServiceEngine
                 string sSourcePath = this.GetFilePath(sDateFormat, sFileName);
                 string sDestinationFilePath = this.GetFilePath(sDateFormat, sDateFormat + "_" + sFileName);
 
-                this.AddFileSecurity(sSourcePath, "Authenticated Users", FileSystemRights.FullControl, AccessControlType.Allow);
+                // File access rules are Windows-only.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    this.AddFileSecurity(sSourcePath, "Authenticated Users", FileSystemRights.FullControl, AccessControlType.Allow);
 
 
                 if (File.Exists(sSourcePath))

@@ -53,6 +53,9 @@ BEGIN
         vSBRRUserId := r.UserId;
         cSBRRBackupOrRestore := r.BackupOrRestore;
         iSBRRRequestId := r.RequestId;
+        -- A log mail request: the day of the log (Parameter), sent to the requesting user's address.
+        vSBRRLogDate := r.Parameter;
+        vSBRREmailLog := (SELECT a.Email FROM Users u JOIN AddressBook a ON a.UserId = u.UserId WHERE u.UserName = r.LoginName);
     END IF;
     SELECT * INTO r FROM CardBackupRestoreRequests WHERE Status = 'Pending' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
     IF FOUND THEN

@@ -1,7 +1,7 @@
 // Stand-in for a fuel-site controller (FSC), a device that can't be had here: a TCP listener that
 // speaks the controller's terminal dialogue as the service engine and the terminal window use it.
 // Its state (passwords, transactions, card and system records, prices) comes from a JSON data file
-// and is kept in memory while it runs.
+// and is written back to it after each line it handles.
 // Usage: FscDevice <data file> [port]   (the port defaults to the file's "Port").
 using System;
 using System.Collections.Generic;
@@ -40,10 +40,15 @@ namespace FscDevice
     {
         public static Site State;
         public static readonly object Lock = new object();
+        static string dataFile;
+
+        /// <summary>Keeps the state in the data file, as the controller keeps it over a restart.</summary>
+        public static void Save() => File.WriteAllText(dataFile, JsonSerializer.Serialize(State));
 
         static void Main(string[] args)
         {
-            State = JsonSerializer.Deserialize<Site>(File.ReadAllText(args[0]));
+            dataFile = args[0];
+            State = JsonSerializer.Deserialize<Site>(File.ReadAllText(dataFile));
             int port = args.Length > 1 ? int.Parse(args[1]) : State.Port;
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -94,24 +99,30 @@ namespace FscDevice
                 Send("\r\n" + Prompt);
                 StringBuilder line = new StringBuilder();
                 int previous = -1, b;
+                bool cancelled = false;
                 while ((b = stream.ReadByte()) >= 0)
                 {
                     char c = (char)b;
                     if (c == '\n' && previous == '\r') { previous = b; continue; }
                     previous = b;
-                    if (c == '\x03') { line.Clear(); listing.Clear(); mode = mode == Mode.Listing ? Mode.LoggedIn : mode; Send("\r\n" + Prompt); continue; }
+                    if (c == '\x03') { line.Clear(); listing.Clear(); mode = mode == Mode.Listing ? Mode.LoggedIn : mode; Send("\r\n" + Prompt); cancelled = true; continue; }
+                    // A line end right after Ctrl-C belongs to the cancel.
+                    if ((c == '\r' || c == '\n') && cancelled) { cancelled = false; continue; }
+                    cancelled = false;
                     if (c == '\r' || c == '\n')
                     {
                         string text = line.ToString();
                         line.Clear();
                         lock (Program.Lock)
                         {
-                            if (!Handle(text)) break;
+                            bool go = Handle(text);
+                            Program.Save();
+                            if (!go) break;
                         }
                         continue;
                     }
                     line.Append(c);
-                    if (mode == Mode.SysRestore && line.ToString() == "//") { line.Clear(); lock (Program.Lock) { S.SystemRecords = restored.ToList(); } mode = Mode.LoggedIn; }
+                    if (mode == Mode.SysRestore && line.ToString() == "//") { line.Clear(); lock (Program.Lock) { S.SystemRecords = restored.ToList(); Program.Save(); } mode = Mode.LoggedIn; }
                 }
             }
             catch (IOException) { }
