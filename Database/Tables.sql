@@ -511,3 +511,15 @@ CREATE TABLE CustomExports (
     FileType varchar(10),
     CreatedAt timestamp NOT NULL DEFAULT localtimestamp(3)
 );
+
+-- Scheduled jobs due now: one per event and site (Type FSC for the site controllers, ATG for the tank
+-- gauges), for the service engine's scheduler.
+CREATE TABLE SchedulerRequests (
+    RequestId serial PRIMARY KEY,
+    PollId integer NOT NULL,
+    SiteId integer NOT NULL,
+    Type varchar(3) NOT NULL,
+    Process text,
+    Status varchar(20) NOT NULL DEFAULT 'Pending',
+    RequestedAt timestamp NOT NULL DEFAULT localtimestamp(3)
+);

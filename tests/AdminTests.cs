@@ -21,7 +21,7 @@ namespace PhoenixNextGen.Tests
                     "INSERT INTO Users (UserName, UserId, GroupID) VALUES ('plee', '6f1c1f8e-0d6e-4f43-9d0e-3a4c1f2b7a01', 1)");
         }
 
-        static string[] Event(string name, string mode, string pollId, string stamp)
+        internal static string[] Event(string name, string mode, string pollId, string stamp)
         {
             return new[] { name, "", "True", "2", "", "", "False", "1", "Daily", "03/01/2026 08:00", "", "True", "Polling", "", "", "",
                 "", "", "03/02/2026 08:00", "51,52", "sysadmin", "FSC", mode == "Insert" ? "1" : "0", stamp, pollId, "False", "False",

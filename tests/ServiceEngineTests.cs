@@ -163,6 +163,52 @@ namespace PhoenixNextGen.Tests
             Assert.True(WaitUntil(() => new Site().GetOutput("21").Tables[0].Select("Output LIKE '%FSC 1.0%'").Length > 0));
         }
 
+        [Fact]
+        public void CancelRequestIsLoggedToItsFile()
+        {
+            Db.Exec("DELETE FROM CancelRequests");
+            Assert.NotEqual("0", new Com().SaveCancelThreadRequest("21", "sysadmin", "Polling"));
+            string day = DateTime.Now.ToString("yyyyMMdd");
+            string file = Path.Combine(Root, "007_ServiceEngine/bin/Debug/CancelLogs", day, "sysadmin21Polling_" + day + ".txt");
+            if (File.Exists(file)) File.Delete(file);
+            StartEngine();
+            Assert.True(WaitUntil(() => File.Exists(file) && File.ReadAllText(file).Contains("Cancelling")));
+        }
+
+        static int ScheduleEvent(string name, string sites)
+        {
+            Db.Exec("DELETE FROM Event_Master; DELETE FROM SchedulerRequests; DELETE FROM SchedulerLog");
+            string[] e = AdminTests.Event(name, "Insert", "0", "0");
+            e[19] = sites;
+            e[30] = "ops@mail.localhost";
+            int pollId;
+            new Admin().SaveScheduledEvents(e, out pollId);
+            return pollId;
+        }
+
+        [Fact]
+        public void ScheduledPollRunsWhenDueAndItsResultIsLogged()
+        {
+            int pollId = ScheduleEvent("Nightly poll", "21");
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE SiteId = 21 AND IsSuccess").Rows.Count > 0, 120));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM Transactions WHERE SiteId = 21"));
+            Assert.True(WaitUntil(() => Scalar("SELECT LastResult FROM Event_Master WHERE Poll_Id = " + pollId).ToString() == "Success"));
+        }
+
+        [Fact]
+        public void FailedScheduledJobIsMailed()
+        {
+            Db.Exec("DELETE FROM Site WHERE SiteId = 24; INSERT INTO Site (SiteId, ShortName, System) VALUES (24, 'Down', 1);" +
+                    "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port) " +
+                    "VALUES (24, 'TCPIP', '127.0.0.1/7199', '', '', 'main', '9600', 'None', '8', '1', 'COM1')");
+            int pollId = ScheduleEvent("Down poll", "24");
+            int before = Directory.Exists("/tmp/mail/new") ? Directory.GetFiles("/tmp/mail/new").Length : 0;
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE SiteId = 24 AND NOT IsSuccess").Rows.Count > 0, 120));
+            Assert.True(WaitUntil(() => Directory.GetFiles("/tmp/mail/new").Length > before));
+        }
+
         public void Dispose()
         {
             if (engine != null && !engine.HasExited) engine.Kill();

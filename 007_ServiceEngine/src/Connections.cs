@@ -709,6 +709,18 @@ namespace ServiceEngine
             }
         }
 
+        private void BackupCardFile(string sSiteId, string sUserName)
+        {
+            StringWriter objStringWriter = new StringWriter();
+            XmlTextWriter objXmlWriter = new XmlTextWriter(objStringWriter);
+            objXmlWriter.WriteStartDocument();
+            objXmlWriter.WriteStartElement("CardBackup");
+            ReadBackup(objXmlWriter, "BACKUP", false);
+            objXmlWriter.WriteEndElement();
+            objXmlWriter.WriteEndDocument();
+            objClsCommon.SaveCardBackupXMLFile(sSiteId, new StringBuilder(objStringWriter.ToString()), sUserName);
+        }
+
         /// <summary>Stores the site's card file (BACKUP) as XML (stp_SaveCardBackupXml); returns "" when done.</summary>
         public string ConnectToFSCTCPForCardBackup(DataRow drConnectInfo, string sSiteId, int iRequestId, string sUserName)
         {
@@ -718,14 +730,7 @@ namespace ServiceEngine
             {
                 Connect(drConnectInfo, sSiteId, "CardBackUp", sUserName);
                 objDatabaseMessage.CardBackupRestoreMessageStatus(iRequestId, "Connected...Doing Card Backup process...");
-                StringWriter objStringWriter = new StringWriter();
-                XmlTextWriter objXmlWriter = new XmlTextWriter(objStringWriter);
-                objXmlWriter.WriteStartDocument();
-                objXmlWriter.WriteStartElement("CardBackup");
-                ReadBackup(objXmlWriter, "BACKUP", false);
-                objXmlWriter.WriteEndElement();
-                objXmlWriter.WriteEndDocument();
-                objClsCommon.SaveCardBackupXMLFile(sSiteId, new StringBuilder(objStringWriter.ToString()), sUserName);
+                BackupCardFile(sSiteId, sUserName);
                 objDatabaseMessage.CardBackupRestoreMessageStatus(iRequestId, "Card Backup done successfully...");
                 bSuccess = true;
                 SendByeCommand();
@@ -802,6 +807,19 @@ namespace ServiceEngine
             return WaitFor(CommonClass.sPrompt).ToString().Replace("SHOW VERSION", "").Replace(CommonClass.sCrLf, "").Replace("R>", "").Replace("L>", "").Trim();
         }
 
+        private void BackupSystemFile(string sSiteId, string sUserName)
+        {
+            StringWriter objStringWriter = new StringWriter();
+            XmlTextWriter objXmlWriter = new XmlTextWriter(objStringWriter);
+            objXmlWriter.WriteStartDocument();
+            objXmlWriter.WriteStartElement("SiteBackup");
+            objXmlWriter.WriteElementString("FSCAppVersion", GetVersion());
+            ReadBackup(objXmlWriter, "SYSBACKUP", true);
+            objXmlWriter.WriteEndElement();
+            objXmlWriter.WriteEndDocument();
+            objClsCommon.SaveBackupXMLFile(sSiteId, new StringBuilder(objStringWriter.ToString()), sUserName);
+        }
+
         /// <summary>Stores the site's system configuration (SYSBACKUP) as XML (stp_SaveSiteBackupXml); returns "" when done.</summary>
         public string ConnectToFSCTCPForSiteBackup(DataRow drConnectInfo, string sSiteId, int iRequestId, string sUserName)
         {
@@ -811,15 +829,7 @@ namespace ServiceEngine
             {
                 Connect(drConnectInfo, sSiteId, "SiteBackUP", sUserName);
                 objDatabaseMessage.SiteBackupMessageStatus(iRequestId, "Connected...Doing Site Backup process...");
-                StringWriter objStringWriter = new StringWriter();
-                XmlTextWriter objXmlWriter = new XmlTextWriter(objStringWriter);
-                objXmlWriter.WriteStartDocument();
-                objXmlWriter.WriteStartElement("SiteBackup");
-                objXmlWriter.WriteElementString("FSCAppVersion", GetVersion());
-                ReadBackup(objXmlWriter, "SYSBACKUP", true);
-                objXmlWriter.WriteEndElement();
-                objXmlWriter.WriteEndDocument();
-                objClsCommon.SaveBackupXMLFile(sSiteId, new StringBuilder(objStringWriter.ToString()), sUserName);
+                BackupSystemFile(sSiteId, sUserName);
                 bSuccess = true;
                 objDatabaseMessage.SiteBackupMessageStatus(iRequestId, "Site Backup done successfully...");
             }
@@ -938,9 +948,88 @@ namespace ServiceEngine
         }
 
         #region Scheduled jobs
+        /// <summary>
+        /// Runs a scheduled job (a stp_GetSchedulerRequests row) at its site over TCP/IP, as often as
+        /// its retries allow: poll (clearing transactions and updating cards as the site and event
+        /// say), card update, card or system backup. Then the scheduler log and last result are
+        /// written (a failure is mailed) and the linked reports printed.
+        /// </summary>
         public void SchedulerMultipleRequest(object objRequest)
         {
-            throw new NotSupportedException("Scheduled jobs over TCP/IP are not written yet");
+            DataRow drRequest = (DataRow)objRequest;
+            try
+            {
+                objClsCommon.InitializeSchedulerConnectionProperty(drRequest);
+                do
+                {
+                    try
+                    {
+                        RunScheduledJob(drRequest);
+                        objClsCommon.IsProcessSuccessful = true;
+                        break;
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionLogging.SaveExceptionToLogXML(ex, "Connections", "SchedulerMultipleRequest");
+                        objClsCommon.FormatErrrMessage(ex.Message);
+                        objClsCommon.IsProcessSuccessful = false;
+                        objClsCommon.Retries = objClsCommon.Retries - 1;
+                    }
+                    finally
+                    {
+                        DisConnect();
+                    }
+                }
+                while (objClsCommon.Retries > 0);
+                objClsCommon.UpdateSchedulerPollLog();
+                objClsCommon.PrintScheduleReportsIfLinkedToAnother(true);
+            }
+            catch (Exception exc)
+            {
+                ExceptionLogging.SaveExceptionToLogXML(exc, "Connections", "SchedulerMultipleRequest");
+                objClsCommon.HandleScheduleException(exc.Message);
+            }
+            finally
+            {
+                objClsCommon.FormatStatusMessage("=== STOP COMMDETAIL LOG ===");
+            }
+        }
+
+        private void RunScheduledJob(DataRow drRequest)
+        {
+            string sSiteId = objClsCommon.SiteID, sUserName = objClsCommon.UserName, sProcess = objClsCommon.Process;
+            Connect(drRequest, sSiteId, sProcess, sUserName);
+            objClsCommon.InitializeSchedulerConnectionProperty(drRequest);
+            switch (sProcess)
+            {
+                case CommonClass.Polling:
+                    PollTransactions();
+                    if (objClsCommon.ClearTransAfterPoll)
+                    {
+                        ClearTransactions();
+                    }
+                    if (objClsCommon.UpdateCardAfterPoll && !objClsCommon.DisableCardUpdate)
+                    {
+                        sIsPollCardUpdate = "0";
+                        UpdateCardsAfterPoll(sSiteId, sUserName);
+                        sIsPollCardUpdate = "1";
+                    }
+                    break;
+                case CommonClass.UpdateCard:
+                    UpdateCards(DataBaseLayer.SqlHelper.ExecuteDataset(_ConnString, CommandType.StoredProcedure, "stp_UpdateCardIntoFSC", new System.Data.SqlClient.SqlParameter("@vSiteId", sSiteId)), null, 0);
+                    break;
+                case CommonClass.BackupCard:
+                    BackupCardFile(sSiteId, sUserName);
+                    break;
+                case CommonClass.BackupSystem:
+                    BackupSystemFile(sSiteId, sUserName);
+                    break;
+            }
+            isSuccess = true;
+            if (!sProcess.Equals(CommonClass.BackupSystem))
+            {
+                SendByeCommand();
+            }
         }
 
         public void SchedulerMultipleRequestForReprice(object objRequest)

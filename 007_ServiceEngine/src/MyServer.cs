@@ -25,6 +25,9 @@ namespace ServiceEngine
         //The SetConsoleCtrlHandler function adds or removes an application-defined HandlerRoutine function from the list of handler functions for the calling process.
         [DllImport("Kernel32")]
        private static extern bool SetConsoleCtrlHandler(ControlEventHandler handler, bool add);
+        // The minute stp_Scheduler last ran in, kept across passes so that it runs once a minute.
+        private static int iSchedulerMinute = -1;
+
         /// <summary>
         /// Each call creates its own local state. blnServiceEngineStatus starts false, and
         /// serviceStatus is the minute read just before. So stp_Scheduler runs only if the minute
@@ -44,7 +47,7 @@ namespace ServiceEngine
             // neither the handler nor any worker is started.
             SqlHelper.ExecuteNonQuery(Connections._ConnString, System.Data.CommandType.StoredProcedure, "stp_ServiceEngineStatus", serviceStatusValue);
             DateTime servicetime = DateTime.Now;
-            serviceStatus = servicetime.Minute;
+            serviceStatus = iSchedulerMinute;
 
             try
             {
@@ -141,6 +144,7 @@ namespace ServiceEngine
                     {
                         blnServiceEngineStatus = true;
                         serviceStatus = timeServiceEnd;
+                        iSchedulerMinute = timeServiceEnd;
                     }
                 }
 

@@ -82,12 +82,13 @@ BEGIN
         vConnectionType := r.ConnectionType;
         vTerminalUserId := r.UserId;
     END IF;
-    iSchedulerReq := 0;
-    iATGSchedulerReq := 0;
+    SELECT * INTO r FROM CancelRequests WHERE NOT Logged ORDER BY CancelId LIMIT 1 FOR UPDATE SKIP LOCKED;
+    IF FOUND THEN
+        UPDATE CancelRequests SET Logged = true WHERE CancelId = r.CancelId;
+        vCancellingSiteID := r.SiteId::varchar;
+        vCancellingUserID := r.UserId;
+        vCancellingAction := r.Action;
+    END IF;
+    iSchedulerReq := (SELECT count(*) FROM SchedulerRequests WHERE Status = 'Pending' AND Type = 'FSC');
+    iATGSchedulerReq := (SELECT count(*) FROM SchedulerRequests WHERE Status = 'Pending' AND Type = 'ATG');
 END $$;
-
--- Turns due scheduled events into scheduler requests (run once a minute).
-CREATE OR REPLACE FUNCTION stp_Scheduler()
-RETURNS void LANGUAGE sql AS $$
-    SELECT;
-$$;
