@@ -209,6 +209,24 @@ namespace PhoenixNextGen.Tests
             Assert.True(WaitUntil(() => Directory.GetFiles("/tmp/mail/new").Length > before));
         }
 
+        [Fact]
+        public void ScheduledExportsLandInTheExportFolderInEachType()
+        {
+            string folder = "/tmp/ServiceEngine/Export";
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            Db.Exec("INSERT INTO Transactions (SiteId, SequenceNumber, TransDate, Record, PollDate) VALUES (21, '000301', '2026-03-01', '000301/10001/03012026/', localtimestamp)");
+            int pollId = ScheduleEvent("Exports", "21");
+            string reports = "";
+            foreach (string type in new[] { "Xml", "Excel", "CSVFile", "txt", "sdf" })
+                reports += type + ";All;All;0;0;0;1;;;1;False;sysadmin;Daily" + type + ";False;&";
+            Db.Exec("UPDATE Event_Master SET Type = 'PrintReport', ReportParameters = '" + reports + "' WHERE Poll_Id = " + pollId);
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId).Rows.Count > 0, 120));
+            foreach (string type in new[] { "Xml", "Excel", "CSVFile", "txt", "sdf" })
+                Assert.Contains(Directory.GetFiles(folder, "*", SearchOption.AllDirectories), f => Path.GetFileName(f).StartsWith("Daily" + type)
+                    && File.ReadAllText(f).Contains("000301"));
+        }
+
         public void Dispose()
         {
             if (engine != null && !engine.HasExited) engine.Kill();

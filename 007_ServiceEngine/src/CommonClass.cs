@@ -1292,7 +1292,9 @@ namespace ServiceEngine
                 {
                     Directory.CreateDirectory(ExportPath);
                 }
-                CanWrite(ExportPath);
+                // Folder access rules are Windows-only.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    CanWrite(ExportPath);
                 return true;
             }
             else

@@ -32,7 +32,7 @@ RETURNS TABLE ("PollID" integer, "SiteID" integer, "Process" text, "LinkToAnothe
     "PollTankGauge" boolean, "Retries" smallint, "UpdateCardAfterPoll" boolean, "ClearTransAfterPoll" boolean,
     "Baud" varchar, "Parity" varchar, "Stopbits" varchar, "Length" varchar, "Port" varchar, "SitePhone" varchar,
     "PreDialStr" varchar, "PostDialStr" varchar, "ModemInitString" varchar, "DefaultConn" varchar, "GaugeType" varchar,
-    "Password" varchar, "IPAddress" varchar, "EmailId" varchar, "Options" text, "ZoneName" varchar)
+    "Password" varchar, "IPAddress" varchar, "EmailId" varchar, "Options" text, "ZoneName" varchar, "EmailIds" varchar)
 LANGUAGE plpgsql AS $$
 BEGIN
     RETURN QUERY EXECUTE format('SELECT e.Poll_Id, r.SiteId, e.Type, CASE WHEN e.LinkNext <> 0 THEN %L ELSE %L END::varchar,
@@ -41,7 +41,7 @@ BEGIN
             s.ClearTransAfterPoll, c.Baud, c.Parity, c.StopBits, c.Length, c.Port, c.SitePhone, c.PreDialStr, c.PostDialStr,
             c.ModemInitString, c.DefaultConn, coalesce(nullif(g.GaugeType, %L), %L)::varchar, g.Password,
             CASE WHEN upper(c.DefaultConn) = %L THEN c.ipaddress ELSE g.IpAddress END, e.EmailId, e.Options,
-            (SELECT z.ZoneName FROM PriceZones z WHERE r.SiteId::varchar = ANY (string_to_array(z.Sites, %L)) LIMIT 1)
+            (SELECT z.ZoneName FROM PriceZones z WHERE r.SiteId::varchar = ANY (string_to_array(z.Sites, %L)) LIMIT 1), e.EmailId
         FROM SchedulerRequests r JOIN %I e ON e.Poll_Id = r.PollId JOIN Site s ON s.SiteId = r.SiteId
         LEFT JOIN SiteConnectInfo c ON c.SiteId = r.SiteId LEFT JOIN SiteGauge g ON g.SiteId = r.SiteId
         WHERE r.Status = %L AND r.Type = %L ORDER BY r.RequestId', '1', '0', '', '%CalculateMPG%', '', '0', 'TCPIP', ',',

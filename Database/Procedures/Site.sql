@@ -488,17 +488,27 @@ BEGIN
     GET DIAGNOSTICS rows_affected = ROW_COUNT;
 END $$;
 
--- Transactions to export: one site's (or all for an empty vSiteId), one account's (or all), between two
--- dates (mm/dd/yyyy, either may be empty).
+-- Transactions to export: one site's (or all for an empty vSiteId or All), one account's (or all), between two
+-- dates (mm/dd/yyyy, either may be empty), in the columns the exports write. The sequence number and
+-- the date are the record fields the poll reads; the meaning of the other fields of a site's
+-- transaction record is not known here, so those columns stay empty. The CSV export reads the date as
+-- yyyyMMdd, the others as MM/dd/yyyy (the Excel export from the third column).
 CREATE OR REPLACE FUNCTION stp_GetDataToExport(vSiteId varchar, vAccountNumber varchar, vExportStatus varchar, vNetworkTrans varchar,
     vManualEntry varchar, bExportAll varchar, dStartDate varchar, dEndDate varchar, vGroupId varchar DEFAULT NULL,
     bFlagasFleetTrans boolean DEFAULT false, vLoginName varchar DEFAULT NULL, vFileType varchar DEFAULT NULL,
     bCastleReport boolean DEFAULT false, bColumnName varchar DEFAULT NULL)
-RETURNS TABLE ("SiteId" integer, "SequenceNumber" varchar, "TransDate" date, "Record" varchar, "PollDate" timestamp)
+RETURNS TABLE ("SiteId" integer, "SeqNum" varchar, "Date" varchar, "TransNum" integer, "TransTime" varchar, "Account" varchar,
+    "AcctName" varchar, "Vehicle" varchar, "VehcName" varchar, "Single/Driver" varchar, "DrvrName" varchar, "Odom" varchar,
+    "ProdId" varchar, "Quantity" varchar, "Price" varchar, "Pump" varchar, "TCode" varchar, "UMeas" varchar, "Manual" varchar,
+    "MiscKeyBoard" varchar, "NetworkTrans" varchar, "RcptPrn" varchar, "FuelSiteValue" varchar, "ConvType" varchar,
+    "DtConv" varchar, "Record" varchar)
 LANGUAGE sql AS $$
-    SELECT t.SiteId, t.SequenceNumber, t.TransDate, t.Record, t.PollDate FROM Transactions t
-    WHERE (coalesce(vSiteId, '') IN ('', '0') OR t.SiteId = vSiteId::integer)
-      AND (coalesce(vAccountNumber, '') = '' OR t.Record LIKE '%/' || vAccountNumber || '/%')
+    SELECT t.SiteId, t.SequenceNumber, to_char(t.TransDate, CASE WHEN vFileType ILIKE '%csv%' THEN 'YYYYMMDD' ELSE 'MM/DD/YYYY' END),
+        t.TransId, '', '', '', '', '', '', '', '', '', '', '',
+        '', '', '', '', '', '', '', '', '', '', t.Record
+    FROM Transactions t
+    WHERE (coalesce(vSiteId, '') IN ('', '0', 'All') OR t.SiteId::varchar = vSiteId)
+      AND (coalesce(vAccountNumber, '') IN ('', 'All') OR t.Record LIKE '%/' || vAccountNumber || '/%')
       AND (coalesce(dStartDate, '') = '' OR t.TransDate >= to_date(dStartDate, 'MM/DD/YYYY'))
       AND (coalesce(dEndDate, '') = '' OR t.TransDate <= to_date(dEndDate, 'MM/DD/YYYY'))
     ORDER BY t.SiteId, t.SequenceNumber;
