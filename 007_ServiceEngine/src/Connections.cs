@@ -999,7 +999,6 @@ namespace ServiceEngine
         {
             string sSiteId = objClsCommon.SiteID, sUserName = objClsCommon.UserName, sProcess = objClsCommon.Process;
             Connect(drRequest, sSiteId, sProcess, sUserName);
-            objClsCommon.InitializeSchedulerConnectionProperty(drRequest);
             switch (sProcess)
             {
                 case CommonClass.Polling:
