@@ -227,6 +227,22 @@ namespace PhoenixNextGen.Tests
                     && File.ReadAllText(f).Contains("000301"));
         }
 
+        [Fact]
+        public void ScheduledRepriceSendsTheZonesChangedPricesAndRecordsThePriceState()
+        {
+            Db.Exec("DELETE FROM PriceZones");
+            Admin admin = new Admin();
+            string zone = admin.CreateNewPriceZone("Coast", "sysadmin", "21", "", "0");
+            admin.UpdatePriceZone("1459T,1399F,1529T", false, zone);
+            int pollId = ScheduleEvent("Reprice", "21");
+            Db.Exec("UPDATE Event_Master SET Type = 'Reprice', Options = 'SendPrices;" + zone + "' WHERE Poll_Id = " + pollId);
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 120));
+            string state = File.ReadAllText(data);
+            Assert.Contains("\"Prices\":{\"1\":\"1459\",\"3\":\"1529\"}", state);
+            Assert.True(WaitUntil(() => Scalar("SELECT Reprice FROM SitePollLog WHERE Reprice IS NOT NULL ORDER BY LogId DESC LIMIT 1").ToString() == "Pass"));
+        }
+
         public void Dispose()
         {
             if (engine != null && !engine.HasExited) engine.Kill();

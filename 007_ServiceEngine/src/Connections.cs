@@ -1023,6 +1023,9 @@ namespace ServiceEngine
                 case CommonClass.BackupSystem:
                     BackupSystemFile(sSiteId, sUserName);
                     break;
+                case CommonClass.Reprice:
+                    SendPrices(SchedulerRequests.sReprcValues);
+                    break;
             }
             isSuccess = true;
             if (!sProcess.Equals(CommonClass.BackupSystem))
@@ -1031,9 +1034,36 @@ namespace ServiceEngine
             }
         }
 
+        /// <summary>A scheduled reprice (stp_GetSchedulerRequests table 4) of the zone prices SchedulerRequests read last.</summary>
         public void SchedulerMultipleRequestForReprice(object objRequest)
         {
-            throw new NotSupportedException("Scheduled reprice over TCP/IP is not written yet");
+            SchedulerMultipleRequest(objRequest);
+        }
+
+        /// <summary>
+        /// Sends a PPRD frame for each price marked changed ("T"), at its 1-based place in the list, then
+        /// returns to the menu; a refused price ("N") fails the job.
+        /// </summary>
+        private void SendPrices(string sPrices)
+        {
+            const char FS = (char)28;
+            bool bRefused = false;
+            string[] arrPrices = sPrices.Split(',');
+            for (int i = 0; i < arrPrices.Length; i++)
+            {
+                if (arrPrices[i].EndsWith("T"))
+                {
+                    string sFrame = "PPRD...." + FS + (i + 1) + FS + FS + FS + arrPrices[i].TrimEnd('T') + new string(FS, 10) + (char)3;
+                    SendCommand((char)2 + sFrame + objClsCommon.CalculateCheckSum(sFrame));
+                    bRefused |= WaitForReprice(">").ToString().StartsWith((char)2 + "N");
+                }
+            }
+            SendCommand(CommonClass.sCmdDwnPct);
+            WaitForReprice(">");
+            if (bRefused)
+            {
+                throw new Exception("Price refused by the site");
+            }
         }
 
         public void StartSocketConnection(object objRequest)

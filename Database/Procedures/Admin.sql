@@ -382,12 +382,16 @@ BEGIN
     PERFORM audit_log(vLoginName, 'Price Zones', 'Sites ' || vSiteIds || ' taken out of price zone ' || vZoneId);
 END $$;
 
--- The prices of a price zone, marked as still to be sent to its sites (bflag) or not.
+-- The prices of a price zone, marked as still to be sent to its sites (bflag) or not. When a price is
+-- marked changed ("T"), the zone's sites' price state becomes CHANGED, which the scheduled reprice sends.
 CREATE OR REPLACE FUNCTION stp_updatePriceZone(vPrice varchar, bflag boolean, vZoneId varchar, OUT rows_affected integer)
 LANGUAGE plpgsql AS $$
 BEGIN
     UPDATE PriceZones SET Prices = vPrice, PendingChanges = coalesce(bflag, false) WHERE ID::varchar = vZoneId;
     GET DIAGNOSTICS rows_affected = ROW_COUNT;
+    INSERT INTO SitePollLog (SiteId, Process, Reprice)
+    SELECT s::integer, 'Reprice', 'CHANGED' FROM PriceZones z, unnest(string_to_array(z.Sites, ',')) s
+    WHERE z.ID::varchar = vZoneId AND s <> '' AND vPrice ~ 'T(,|$)';
 END $$;
 
 CREATE OR REPLACE FUNCTION STP_CLEARPRICEZONEPENDINGCHANGES(ID varchar, OUT return_value integer)

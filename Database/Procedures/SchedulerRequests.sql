@@ -111,3 +111,20 @@ DECLARE c refcursor := 'linked';
 BEGIN
     OPEN c FOR SELECT * FROM linked_events('tgevent_master', iPollID); RETURN NEXT c;
 END $$;
+
+-- Reprices. A site's price state is the Reprice column of its latest poll log row that has one:
+-- CHANGED when its zone's prices have changed, then Pass or Fail once they were sent.
+CREATE OR REPLACE FUNCTION stp_GetRepriceValues(nZoneName varchar) RETURNS TABLE ("Prices" varchar)
+LANGUAGE sql AS $$ SELECT Prices FROM PriceZones WHERE ZoneName = nZoneName ORDER BY ID LIMIT 1; $$;
+
+CREATE OR REPLACE FUNCTION stp_SiteStatusToUpdatePrice(UserName varchar, ZoneName varchar, SiteId varchar)
+RETURNS TABLE ("Reprice" varchar) LANGUAGE sql AS $$
+    SELECT l.Reprice FROM SitePollLog l WHERE l.SiteId::varchar = stp_SiteStatusToUpdatePrice.SiteId
+        AND length(l.Reprice) > 0 AND l.IsRepriceDeleted = 0 ORDER BY l.Date DESC, l.LogId DESC LIMIT 1;
+$$;
+
+CREATE OR REPLACE FUNCTION SP_UPDATEPRICESTATUS(ZONENAME varchar, SITEID varchar, STATUS varchar, ZONEID varchar)
+RETURNS void LANGUAGE sql AS $$
+    INSERT INTO SitePollLog (SiteId, Process, IsSuccess, Reprice)
+    VALUES (SP_UPDATEPRICESTATUS.SITEID::integer, 'Reprice', SP_UPDATEPRICESTATUS.STATUS = 'Pass', SP_UPDATEPRICESTATUS.STATUS);
+$$;

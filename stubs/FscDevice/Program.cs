@@ -78,6 +78,8 @@ namespace FscDevice
         List<string> restored = new List<string>();
         string clearSequence;
 
+        const string DwnPct = "dwn pct";
+
         public Session(TcpClient client) { this.client = client; }
 
         Site S => Program.State;
@@ -105,7 +107,8 @@ namespace FscDevice
                     char c = (char)b;
                     if (c == '\n' && previous == '\r') { previous = b; continue; }
                     previous = b;
-                    if (c == '\x03') { line.Clear(); listing.Clear(); mode = mode == Mode.Listing ? Mode.LoggedIn : mode; Send("\r\n" + Prompt); cancelled = true; continue; }
+                    // Ctrl-C cancels, except as the ETX inside a price frame.
+                    if (c == '\x03' && !(line.Length > 0 && line[0] == '\x02')) { line.Clear(); listing.Clear(); mode = mode == Mode.Listing ? Mode.LoggedIn : mode; Send("\r\n" + Prompt); cancelled = true; continue; }
                     // A line end right after Ctrl-C belongs to the cancel.
                     if ((c == '\r' || c == '\n') && cancelled) { cancelled = false; continue; }
                     cancelled = false;
@@ -122,6 +125,15 @@ namespace FscDevice
                         continue;
                     }
                     line.Append(c);
+                    // A price frame (ending in its checksum) and "dwn pct" come without a line end over TCP.
+                    string sofar = line.ToString();
+                    if ((sofar[0] == '\x02' && sofar.Length > 3 && sofar[sofar.Length - 3] == '\x03') || sofar.Equals(DwnPct, StringComparison.OrdinalIgnoreCase))
+                    {
+                        line.Clear();
+                        lock (Program.Lock) { Handle(sofar); Program.Save(); }
+                        cancelled = true;
+                        continue;
+                    }
                     if (mode == Mode.SysRestore && line.ToString() == "//") { line.Clear(); lock (Program.Lock) { S.SystemRecords = restored.ToList(); Program.Save(); } mode = Mode.LoggedIn; }
                 }
             }
@@ -202,7 +214,7 @@ namespace FscDevice
                 Send(S.Cards.Count + " SINGLE CARDS\r\n0 DRIVER CARDS\r\n0 VEHICLE CARDS\r\n" + Prompt);
             else if (upper == "SHOW VERSION")
                 Send(S.Version + "\r\n" + Prompt);
-            else if (upper == "DWN PCT")
+            else if (upper == DwnPct.ToUpperInvariant())
                 Send(Prompt);
             else
                 Send("INVALID COMMAND\r\n" + Prompt);
