@@ -44,6 +44,7 @@ csharp -e 'var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE
 pkill -f 'SqlServer.dll' 2>/dev/null || true
 dotnet build -nologo -v q -c Release stubs/SqlServer/SqlServer.csproj >/dev/null
 dotnet build -nologo -v q -c Release stubs/FscDevice/FscDevice.csproj >/dev/null
+dotnet build -nologo -v q -c Release stubs/AtgDevice/AtgDevice.csproj >/dev/null
 SQLSERVER_PASSWORD=sa setsid dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 </dev/null &
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
 
@@ -52,6 +53,10 @@ until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
 pkill -f 'FscDevice.dll' 2>/dev/null || true
 cp stubs/FscDevice/site.json /tmp/fsc-site.json
 setsid dotnet stubs/FscDevice/bin/Release/net10.0/FscDevice.dll /tmp/fsc-site.json >/tmp/fsc-device.log 2>&1 </dev/null &
+# Its tank gauge on 127.0.0.1:7201 (also behind its pass-through port) with the tanks of
+# stubs/AtgDevice/tanks.json.
+pkill -f 'AtgDevice.dll' 2>/dev/null || true
+setsid dotnet stubs/AtgDevice/bin/Release/net10.0/AtgDevice.dll stubs/AtgDevice/tanks.json >/tmp/atg-device.log 2>&1 </dev/null &
 
 # The mail server the service engine's mail goes to (its HOST setting, mail.localhost): Debian's
 # aiosmtpd on 127.0.0.1:25, keeping what it receives in the maildir /tmp/mail.

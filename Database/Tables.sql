@@ -98,6 +98,19 @@ CREATE TABLE ATGAlarms (
     AlarmId serial PRIMARY KEY,
     SiteId integer NOT NULL, TankId varchar(10), AlarmTime timestamp NOT NULL, AlarmType varchar(100)
 );
+-- What each gauge reply brought in, and the commands the gauge polls send (CmdName: the report it asks for).
+CREATE TABLE ATGPollSummary (
+    SummaryId serial PRIMARY KEY,
+    SiteId integer NOT NULL, InventoryRecs integer, DeliveryRecs integer, DeliveryDups integer,
+    PollDate timestamp NOT NULL DEFAULT localtimestamp(3)
+);
+CREATE TABLE ATGCommands (
+    Seq smallint PRIMARY KEY,
+    CmdCode varchar(10) NOT NULL,
+    CmdName varchar(20) NOT NULL
+);
+INSERT INTO ATGCommands VALUES (1, 'I201', 'INVENTORY'), (2, 'I202', 'DELIVERY'), (3, 'I101', 'ALARMS'),
+    (4, 'I111', 'ALARMSHISTORY'), (5, 'I203', 'RECONCILED');
 CREATE TABLE ATGPollRequests (
     RequestId serial PRIMARY KEY,
     SiteId integer NOT NULL,

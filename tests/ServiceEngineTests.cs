@@ -17,12 +17,12 @@ namespace PhoenixNextGen.Tests
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         readonly Process device;
         readonly string data = Path.Combine(Path.GetTempPath(), "fsc-test-site.json");
-        Process engine;
+        Process engine, gauge;
 
         public ServiceEngineTests()
         {
             File.WriteAllText(data, "{ \"SiteName\": \"TESTSITE\", \"MainPassword\": \"main\", \"SystemRecords\": [ \"PUMPS 4/\" ], \"Transactions\": [" +
-                "\"000201/10001/03012026/0815/1/1/12.500/45100/\", \"000202/10002/03022026/0942/2/2/30.250/88120/\" ] }");
+                "\"000201/10001/03012026/0815/1/1/12.500/45100/\", \"000202/10002/03022026/0942/2/2/30.250/88120/\" ], \"GaugePort\": 7301 }");
             device = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data + " 7101", Root);
             Db.Exec("DELETE FROM Site; DELETE FROM Systemtypes; DELETE FROM SitePollLog; DELETE FROM Transactions; INSERT INTO Systemtypes VALUES (1, 'FSC');" +
                     "INSERT INTO Site (SiteId, ShortName, System, ClearTransAfterPoll) VALUES (21, 'Test', 1, true);" +
@@ -175,11 +175,12 @@ namespace PhoenixNextGen.Tests
             Assert.True(WaitUntil(() => File.Exists(file) && File.ReadAllText(file).Contains("Cancelling")));
         }
 
-        static int ScheduleEvent(string name, string sites)
+        static int ScheduleEvent(string name, string sites, string type = "FSC")
         {
-            Db.Exec("DELETE FROM Event_Master; DELETE FROM SchedulerRequests; DELETE FROM SchedulerLog");
+            Db.Exec("DELETE FROM Event_Master; DELETE FROM TGEvent_Master; DELETE FROM SchedulerRequests; DELETE FROM SchedulerLog");
             string[] e = AdminTests.Event(name, "Insert", "0", "0");
             e[19] = sites;
+            e[21] = type;
             e[30] = "ops@mail.localhost";
             int pollId;
             new Admin().SaveScheduledEvents(e, out pollId);
@@ -243,8 +244,58 @@ namespace PhoenixNextGen.Tests
             Assert.True(WaitUntil(() => Scalar("SELECT Reprice FROM SitePollLog WHERE Reprice IS NOT NULL ORDER BY LogId DESC LIMIT 1").ToString() == "Pass"));
         }
 
+        // A tank gauge of its own on 127.0.0.1:7301: two tanks, a delivery, an active and a past alarm.
+        void StartGauge(int gaugeType, string connectMethod)
+        {
+            string tanks = Path.Combine(Path.GetTempPath(), "atg-test-tanks.json");
+            File.WriteAllText(tanks, File.ReadAllText(Path.Combine(Root, "stubs/AtgDevice/tanks.json")).Replace("\"GaugeType\": 2", "\"GaugeType\": " + gaugeType));
+            gauge = Start("dotnet", Path.Combine(Root, "stubs/AtgDevice/bin/Release/net10.0/AtgDevice.dll") + " " + tanks + " 7301", Root);
+            Db.Exec("DELETE FROM ATGInventory; DELETE FROM ATGDeliveries; DELETE FROM ATGAlarms; DELETE FROM SiteGauge;" +
+                    "INSERT INTO SiteGauge (SiteId, GaugeType, ConnectMethod, IpAddress, Password) VALUES (21, '" + gaugeType + "', '" + connectMethod + "', '127.0.0.1/7301', '')");
+        }
+
+        [Fact]
+        public void ScheduledGaugePollOverTcpStoresInventoryDeliveriesAndAlarms()
+        {
+            StartGauge(2, "4");
+            int pollId = ScheduleEvent("Tanks", "21", "ATG");
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 120));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM ATGInventory WHERE SiteId = 21"));
+            Assert.Equal(48.25m, Scalar("SELECT ProductHeight FROM ATGInventory WHERE SiteId = 21 AND TankId = '1'"));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM ATGDeliveries WHERE SiteId = 21"));
+            Assert.Equal("05", Scalar("SELECT AlarmType FROM ATGAlarms WHERE SiteId = 21 AND TankId = '02' AND AlarmTime > '2026-06-01'"));
+            Assert.Equal(new DateTime(2026, 2, 28, 17, 30, 0), Scalar("SELECT AlarmTime FROM ATGAlarms WHERE SiteId = 21 AND AlarmType = 'HIWT'"));
+            Assert.True(WaitUntil(() => Scalar("SELECT LastResult FROM TGEvent_Master WHERE Poll_Id = " + pollId).ToString() == "Success"));
+        }
+
+        [Fact]
+        public void ScheduledGaugePollThroughTheSiteControllerReadsTheTls250Layout()
+        {
+            StartGauge(1, "3");
+            int pollId = ScheduleEvent("Tanks", "21", "ATG");
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 180));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM ATGInventory WHERE SiteId = 21"));
+            Assert.Equal(5210.5m, Scalar("SELECT Gross FROM ATGInventory WHERE SiteId = 21 AND TankId = '1'"));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM ATGDeliveries WHERE SiteId = 21"));
+            Assert.Equal("05", Scalar("SELECT AlarmType FROM ATGAlarms WHERE SiteId = 21 AND TankId = '02' AND AlarmTime = '2026-03-01 10:15'"));
+        }
+
+        [Fact]
+        public void ScheduledSitePollThenPollsTheGauge()
+        {
+            StartGauge(2, "4");
+            int pollId = ScheduleEvent("Poll and tanks", "21");
+            Db.Exec("UPDATE Event_Master SET PollTank = true WHERE Poll_Id = " + pollId);
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 120));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM ATGInventory WHERE SiteId = 21"));
+        }
+
         public void Dispose()
         {
+            if (gauge != null && !gauge.HasExited) gauge.Kill();
             if (engine != null && !engine.HasExited) engine.Kill();
             if (!device.HasExited) device.Kill();
             Db.Exec("DELETE FROM PollRequest; DELETE FROM TerminalCommands");

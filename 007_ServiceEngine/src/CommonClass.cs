@@ -789,6 +789,12 @@ namespace ServiceEngine
             }
         }
 
+        /// <summary>
+        /// The TCP/IP link of a job that Connections runs over the network (a tank gauge, or a site
+        /// controller in pass-through); SendCommand and ReadExisting use it in place of CommPort.
+        /// </summary>
+        public Stream NetworkLink { get; set; }
+
         public string SiteID
         {
             get
@@ -4455,7 +4461,7 @@ namespace ServiceEngine
             {
                 Thread.Sleep(Convert.ToInt32(ConfigurationManager.AppSettings["ConnectionTimeout"].ToString()));
                 byte[] rb = new byte[2048];
-                int x = CommPort.Read(rb, 0, rb.Length);
+                int x = NetworkLink != null ? NetworkLink.Read(rb, 0, rb.Length) : CommPort.Read(rb, 0, rb.Length);
                 return Encoding.ASCII.GetString(rb, 0, x);
             }
             catch (TimeoutException ex)
@@ -4912,7 +4918,14 @@ namespace ServiceEngine
             try
             {
                 FormatSendMessage(SiteID, sCommand);
-                CommPort.Write(sCommand);
+                if (NetworkLink != null)
+                {
+                    NetworkLink.Write(Encoding.ASCII.GetBytes(sCommand), 0, sCommand.Length);
+                }
+                else
+                {
+                    CommPort.Write(sCommand);
+                }
             }
             catch (TimeoutException ex)
             {

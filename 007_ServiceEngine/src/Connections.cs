@@ -152,6 +152,13 @@ namespace ServiceEngine
             objClsCommon.InitializeConnectionProperty(drConnectInfo);
             objClsCommon.SiteID = sSiteId;
             objClsCommon.UserName = sUserName;
+            OpenLink();
+            LogOn();
+        }
+
+        // The TCP/IP link to the IPAddress and IPPortNumber of objClsCommon.
+        private void OpenLink()
+        {
             objClsCommon.FormatStatusMessage("=== START COMMDETAIL LOG ===");
             objTcpClient = new TcpClient();
             objTcpClient.Connect(objClsCommon.IPAddress, Convert.ToInt32(objClsCommon.IPPortNumber));
@@ -159,7 +166,6 @@ namespace ServiceEngine
             objStream.ReadTimeout = CommonClass.iReadTimeout;
             objStream.WriteTimeout = CommonClass.iWriteTimeout;
             objClsCommon.FormatStatusMessage("Connected to " + objClsCommon.IPAddress + ":" + objClsCommon.IPPortNumber);
-            LogOn();
         }
 
         public void SendCommand(string sCommand)
@@ -1013,6 +1019,12 @@ namespace ServiceEngine
                         UpdateCardsAfterPoll(sSiteId, sUserName);
                         sIsPollCardUpdate = "1";
                     }
+                    if (objClsCommon.PollTankGauge && objClsCommon.GaugeType != 0 && objClsCommon.GaugeType != -1)
+                    {
+                        sIsPollGauge = "0";
+                        PollGaugeAfterPoll();
+                        sIsPollGauge = "1";
+                    }
                     break;
                 case CommonClass.UpdateCard:
                     UpdateCards(DataBaseLayer.SqlHelper.ExecuteDataset(_ConnString, CommandType.StoredProcedure, "stp_UpdateCardIntoFSC", new System.Data.SqlClient.SqlParameter("@vSiteId", sSiteId)), null, 0);
@@ -1066,19 +1078,127 @@ namespace ServiceEngine
             }
         }
 
+        /// <summary>
+        /// A scheduled tank-gauge job (stp_GetATGSchedulerRequests table 0) on a gauge on TCP/IP, as
+        /// often as its retries allow; then the scheduler log, last result and linked reports.
+        /// </summary>
         public void StartSocketConnection(object objRequest)
         {
-            throw new NotSupportedException("Tank gauge polls over TCP/IP are not written yet");
+            RunATGJob((DataRow)objRequest, false);
         }
 
+        /// <summary>The same for a gauge behind the site controller's pass-through port, the site on TCP/IP (table 4).</summary>
         public void StartSocketConnectionForPassThroughPort(object objRequest)
         {
-            throw new NotSupportedException("Tank gauge polls through the site controller over TCP/IP are not written yet");
+            RunATGJob((DataRow)objRequest, true);
         }
 
+        /// <summary>Polls a site's gauge on TCP/IP (a stp_GetSiteGaugeInfoToPollGauge row) after a scheduled site poll.</summary>
         public void StartSocketConnectionPollGaugeDoneSiteController(DataRow drGaugeInfo)
         {
-            throw new NotSupportedException("Tank gauge polls over TCP/IP are not written yet");
+            objClsCommon.InitializeATGConnectionProperty(drGaugeInfo);
+            try
+            {
+                OpenLink();
+                PollGauge(false);
+            }
+            finally
+            {
+                DisConnect();
+            }
+        }
+
+        private void RunATGJob(DataRow drRequest, bool bPassThrough)
+        {
+            try
+            {
+                if (bPassThrough)
+                {
+                    objClsCommon.InitializeSchedulerConnectionProperty(drRequest);
+                }
+                else
+                {
+                    objClsCommon.InitializeATGSchedulerConnectionProperty(drRequest);
+                }
+                do
+                {
+                    try
+                    {
+                        if (bPassThrough)
+                        {
+                            Connect(drRequest, objClsCommon.SiteID, objClsCommon.Process, objClsCommon.UserName);
+                        }
+                        else
+                        {
+                            OpenLink();
+                        }
+                        PollGauge(bPassThrough);
+                        if (bPassThrough)
+                        {
+                            SendByeCommand();
+                        }
+                        objClsCommon.IsProcessSuccessful = true;
+                        break;
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionLogging.SaveExceptionToLogXML(ex, "Connections", "RunATGJob");
+                        objClsCommon.FormatErrrMessage(ex.Message);
+                        objClsCommon.IsProcessSuccessful = false;
+                        objClsCommon.Retries = objClsCommon.Retries - 1;
+                    }
+                    finally
+                    {
+                        DisConnect();
+                    }
+                }
+                while (objClsCommon.Retries > 0);
+                objClsCommon.UpdateATGSchedulerPollLog();
+                objClsCommon.PrintScheduleReportsIfLinkedToAnother(false);
+            }
+            catch (Exception exc)
+            {
+                ExceptionLogging.SaveExceptionToLogXML(exc, "Connections", "RunATGJob");
+                objClsCommon.HandleScheduleException(exc.Message);
+            }
+            finally
+            {
+                objClsCommon.FormatStatusMessage("=== STOP COMMDETAIL LOG ===");
+            }
+        }
+
+        // The gauge of a polled site: on a link of its own (ATGPoll starts it) or, when it has none,
+        // through this site controller's pass-through port.
+        private void PollGaugeAfterPoll()
+        {
+            ATGPoll objATGPoll = new ATGPoll();
+            objATGPoll.CLSCommon = objClsCommon;
+            bool bPassThroughPort;
+            DataSet dsGaugeInfo = objATGPoll.GetSiteGaugeInfoToPollGauge(out bPassThroughPort);
+            if (bPassThroughPort)
+            {
+                dtATGCommands = dsGaugeInfo.Tables[1];
+                PollGauge(true);
+            }
+        }
+
+        // Runs the gauge commands (ATGPoll) over this link, switching the site controller to
+        // pass-through and back around them when the gauge is behind it.
+        private void PollGauge(bool bPassThrough)
+        {
+            objClsCommon.NetworkLink = objStream;
+            ATGPoll objATGPoll = new ATGPoll();
+            objATGPoll.CLSCommon = objClsCommon;
+            objATGPoll.ATGCommands = dtATGCommands;
+            if (bPassThrough)
+            {
+                objATGPoll.EnablePassThroughPort();
+            }
+            objATGPoll.DoATGPoll();
+            if (bPassThrough)
+            {
+                objATGPoll.DisablePassThroughPort();
+            }
         }
         #endregion
 

@@ -1,5 +1,6 @@
 // Stand-in for a fuel-site controller (FSC), a device that can't be had here: a TCP listener that
-// speaks the controller's terminal dialogue as the service engine and the terminal window use it.
+// speaks the controller's terminal dialogue as the service engine and the terminal window use it, and
+// relays its pass-through port (PASS ... Ctrl-Z) to a tank gauge on 127.0.0.1:GaugePort.
 // Its state (passwords, transactions, card and system records, prices) comes from a JSON data file
 // and is written back to it after each line it handles.
 // Usage: FscDevice <data file> [port]   (the port defaults to the file's "Port").
@@ -34,6 +35,8 @@ namespace FscDevice
         public List<string> Cards { get; set; } = new List<string>();
         public List<string> SystemRecords { get; set; } = new List<string>();
         public Dictionary<string, string> Prices { get; set; } = new Dictionary<string, string>();
+        /// <summary>The port on 127.0.0.1 of the tank gauge behind the pass-through port (PASS).</summary>
+        public int GaugePort { get; set; } = 7201;
     }
 
     static class Program
@@ -77,6 +80,7 @@ namespace FscDevice
         Queue<string> listing = new Queue<string>();
         List<string> restored = new List<string>();
         string clearSequence;
+        TcpClient gauge;
 
         const string DwnPct = "dwn pct";
 
@@ -105,6 +109,13 @@ namespace FscDevice
                 while ((b = stream.ReadByte()) >= 0)
                 {
                     char c = (char)b;
+                    // In pass-through every byte goes to the gauge; Ctrl-Z (and the line end after it) comes back.
+                    if (gauge != null)
+                    {
+                        if (c == '\x1a') { gauge.Close(); gauge = null; Send("\r\n" + Prompt); cancelled = true; }
+                        else gauge.GetStream().WriteByte((byte)b);
+                        continue;
+                    }
                     if (c == '\n' && previous == '\r') { previous = b; continue; }
                     previous = b;
                     // Ctrl-C cancels, except as the ETX inside a price frame.
@@ -207,6 +218,13 @@ namespace FscDevice
             {
                 mode = upper.StartsWith("RESTORE ") ? Mode.Restore : upper.StartsWith("UPDATE ") ? Mode.Update : Mode.SysRestore;
                 restored.Clear();
+            }
+            else if (upper == "PASS")
+            {
+                gauge = new TcpClient("127.0.0.1", S.GaugePort);
+                TcpClient relayed = gauge;
+                new Thread(() => { try { relayed.GetStream().CopyTo(stream); } catch (Exception) { } }) { IsBackground = true }.Start();
+                Send("PASSTHRU TERMINAL MODE ENABLED ([ctrl][Z] to disable)\r\n");
             }
             else if (upper == "SORT")
                 Send("SORT COMPLETE\r\n" + Prompt);
