@@ -45,6 +45,7 @@ pkill -f 'SqlServer.dll' 2>/dev/null || true
 dotnet build -nologo -v q -c Release stubs/SqlServer/SqlServer.csproj >/dev/null
 dotnet build -nologo -v q -c Release stubs/FscDevice/FscDevice.csproj >/dev/null
 dotnet build -nologo -v q -c Release stubs/AtgDevice/AtgDevice.csproj >/dev/null
+dotnet build -nologo -v q -c Release stubs/PrintService/PrintService.csproj >/dev/null
 SQLSERVER_PASSWORD=sa setsid dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll >/tmp/sqlserver-standin.log 2>&1 </dev/null &
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do sleep 1; done
 
@@ -57,6 +58,11 @@ setsid dotnet stubs/FscDevice/bin/Release/net10.0/FscDevice.dll /tmp/fsc-site.js
 # stubs/AtgDevice/tanks.json.
 pkill -f 'AtgDevice.dll' 2>/dev/null || true
 setsid dotnet stubs/AtgDevice/bin/Release/net10.0/AtgDevice.dll stubs/AtgDevice/tanks.json >/tmp/atg-device.log 2>&1 </dev/null &
+
+# The report web service the service engine prints and mails reports through (its setting
+# ServiceEngine_PNG3WebService_Service) on 127.0.0.1:8082, recording each request in /tmp/print-requests.txt.
+pkill -f 'PrintService.dll' 2>/dev/null || true
+setsid dotnet stubs/PrintService/bin/Release/net10.0/PrintService.dll /tmp/print-requests.txt >/tmp/print-service.log 2>&1 </dev/null &
 
 # The mail server the service engine's mail goes to (its HOST setting, mail.localhost): Debian's
 # aiosmtpd on 127.0.0.1:25, keeping what it receives in the maildir /tmp/mail.

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using PhoenixNextGen.PhoenixCore;
 using Xunit;
@@ -242,6 +243,24 @@ namespace PhoenixNextGen.Tests
             string state = File.ReadAllText(data);
             Assert.Contains("\"Prices\":{\"1\":\"1459\",\"3\":\"1529\"}", state);
             Assert.True(WaitUntil(() => Scalar("SELECT Reprice FROM SitePollLog WHERE Reprice IS NOT NULL ORDER BY LogId DESC LIMIT 1").ToString() == "Pass"));
+        }
+
+        [Fact]
+        public void ScheduledReportIsMailedAndPrintedThroughTheReportService()
+        {
+            string record = "/tmp/print-requests.txt";
+            int before = File.Exists(record) ? File.ReadAllLines(record).Length : 0;
+            int pollId = ScheduleEvent("Report", "21");
+            Db.Exec("UPDATE Event_Master SET Type = 'PrintReport', ReportParameters = " +
+                    "'SiteActivity.rpt;All;All;0;0;0;1;;;;R;sysadmin;Site Activity;False;0;True;True;&' WHERE Poll_Id = " + pollId);
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 120));
+            string[] requests = File.ReadAllLines(record).Skip(before).ToArray();
+            Assert.Equal(2, requests.Length);
+            Assert.StartsWith("[\"SiteActivity.rpt~Site Activity\"", requests[0]);
+            Assert.Contains("\"1~ExportPDF~", requests[0]);
+            Assert.Contains("~ops@mail.localhost~mail.localhost\"", requests[0]);
+            Assert.Contains("\"1~PRINT\"", requests[1]);
         }
 
         // A tank gauge of its own on 127.0.0.1:7301: two tanks, a delivery, an active and a past alarm.
