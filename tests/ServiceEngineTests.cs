@@ -250,8 +250,9 @@ namespace PhoenixNextGen.Tests
         {
             string record = "/tmp/print-requests.txt";
             int before = File.Exists(record) ? File.ReadAllLines(record).Length : 0;
+            Db.Exec("INSERT INTO Transactions (SiteId, SequenceNumber, TransDate, Record, PollDate) VALUES (21, '000301', '2026-03-01', '000301/10001/03012026/', localtimestamp)");
             int pollId = ScheduleEvent("Report", "21");
-            Db.Exec("UPDATE Event_Master SET Type = 'PrintReport', ReportParameters = " +
+            Db.Exec("UPDATE Event_Master SET Type = 'PrintReport', Options = 'CalculateMPG', ReportParameters = " +
                     "'SiteActivity.rpt;All;All;0;0;0;1;;;;R;sysadmin;Site Activity;False;0;True;True;&' WHERE Poll_Id = " + pollId);
             StartEngine();
             Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 120));
@@ -261,6 +262,7 @@ namespace PhoenixNextGen.Tests
             Assert.Contains("\"1~ExportPDF~", requests[0]);
             Assert.Contains("~ops@mail.localhost~mail.localhost\"", requests[0]);
             Assert.Contains("\"1~PRINT\"", requests[1]);
+            Assert.Equal(1, Scalar("SELECT Transactions FROM MPGCalcStatus ORDER BY CalcId DESC LIMIT 1"));
         }
 
         // A tank gauge of its own on 127.0.0.1:7301: two tanks, a delivery, an active and a past alarm.

@@ -564,14 +564,18 @@ LANGUAGE sql AS $$
         coalesce(nullif(vSortBy, ''), 'errordate'), coalesce(nullif(vSortDirection, ''), 'DESC'), Start_Record, End_Record);
 $$;
 
--- MPG recalculation over the transactions between two dates (all when bAll): iReturn 1 when done.
+-- MPG recalculation over the transactions between two dates (all when bAll; without dates or bAll, as
+-- the service engine asks after a scheduled job, those polled since the last calculation): iReturn 1
+-- when done.
 CREATE OR REPLACE FUNCTION stp_MPGCalculation(bCalculateOption boolean, bAll boolean, dStartDate timestamp, dEndDate timestamp,
     OUT iReturn integer)
 LANGUAGE plpgsql AS $$
 BEGIN
     INSERT INTO MPGCalcStatus (StartDate, EndDate, AllCards, Transactions, Status)
     SELECT dStartDate, dEndDate, bAll, count(*), 'Completed' FROM Transactions
-    WHERE coalesce(bAll, false) OR TransDate BETWEEN dStartDate::date AND dEndDate::date;
+    WHERE coalesce(bAll, false) OR TransDate BETWEEN dStartDate::date AND dEndDate::date
+        OR (bAll IS NULL AND dStartDate IS NULL AND dEndDate IS NULL
+            AND PollDate > coalesce((SELECT max(CalculatedAt) FROM MPGCalcStatus), '-infinity'));
     iReturn := 1;
 END $$;
 
