@@ -304,14 +304,18 @@ namespace PhoenixNextGen.Tests
         }
 
         [Fact]
-        public void ScheduledSitePollThenPollsTheGauge()
+        public void ScheduledSitePollThenPollsItsPVGauge()
         {
-            StartGauge(2, "4");
+            StartGauge(5, "4");
             int pollId = ScheduleEvent("Poll and tanks", "21");
             Db.Exec("UPDATE Event_Master SET PollTank = true WHERE Poll_Id = " + pollId);
             StartEngine();
             Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 120));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM Transactions WHERE SiteId = 21"));
+            Assert.Equal(5180.25m, Scalar("SELECT Net FROM ATGInventory WHERE SiteId = 21 AND TankId = '1'"));
             Assert.Equal(2L, Scalar("SELECT count(*) FROM ATGInventory WHERE SiteId = 21"));
+            Assert.Equal(new DateTime(2026, 3, 1, 8, 45, 0), Scalar("SELECT EndDate FROM ATGDeliveries WHERE SiteId = 21 AND TankId = '1'"));
+            Assert.Equal("05", Scalar("SELECT AlarmType FROM ATGAlarms WHERE SiteId = 21 AND TankId = '02'"));
         }
 
         public void Dispose()

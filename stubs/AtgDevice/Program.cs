@@ -1,7 +1,8 @@
 // Stand-in for an automatic tank gauge (ATG), a device that can't be had here: a TCP listener that
 // answers the service engine's gauge commands with the tank state of a JSON data file, in the reply
-// layouts the engine's parsers read (ATGInventory, ATGDelivery, ATGAlarms): the TLS-350 layout for
-// GaugeType 2, 3, 4, 7, 8 and 9, the TLS-250 layout for GaugeType 1.
+// layouts the engine's parsers read (ATGInventory, ATGDelivery, ATGAlarms, ATGPoll): the TLS-350 layout
+// for GaugeType 2, 3, 4, 7, 8 and 9, the TLS-250 layout for GaugeType 1, the PV lines for 5 and 6 (whose
+// commands are the same codes, each sent as a line).
 // A command is SOH, the gauge password and the command code, with no end mark: it ends when nothing
 // more comes for a moment. Codes: I201 inventory, I202 deliveries, I203 reconciled deliveries,
 // I101 current alarms, I111 alarm history, E00 the clock; EB0N is acknowledged; any other is refused
@@ -107,6 +108,7 @@ namespace AtgDevice
 
         static string Answer(string command)
         {
+            if (G.GaugeType == 5 || G.GaugeType == 6) return AnswerPV(command.Trim());
             int start = command.IndexOf('\x01');
             if (start < 0) return "";
             string code = command.Substring(start + 1);
@@ -131,6 +133,53 @@ namespace AtgDevice
                 return "\x01" + report.Substring(1) + (report == "I111" ? "   " : "") + body + "&&00\x03";
             return "\x01" + code + now + body + "&&" + CheckSum(body) + "\x03";
         }
+
+        // PV gauges: a command is a line, the reply "/"-separated lines (M01 the tank and time, M02 a
+        // reading, MSG/DEL a delivery, WR1 a current alarm) and the prompt; the alarm history is a
+        // heading and 20-character lines.
+        static readonly string[] PVAlarms = { "TFT", "LPL", "HPL", "HWL" };
+
+        static string AnswerPV(string code)
+        {
+            StringBuilder reply = new StringBuilder(code + "\r\n");
+            string now = DateTime.Now.ToString("yyMMddHHmm");
+            switch (code)
+            {
+                case "I201":
+                    reply.Append("INV\r\n");
+                    foreach (Tank t in G.Tanks)
+                        reply.Append(M01(t.Id, now) + M02(t.Net, t.Gross, t.Ullage, t.Height, t.Temperature, t.Water));
+                    break;
+                case "I202":
+                    foreach (Delivery d in G.Deliveries)
+                        reply.Append(M01(d.Tank, d.Start) + "MSG/DEL/" + d.Tank + "/0/0/0/0/" + DatePV(d.Start) + "/" + DatePV(d.End) + "\r\n"
+                            + M02(d.Values[1], d.Values[0], 0, d.Values[8], d.Values[3], d.Values[2])
+                            + M01(d.Tank, d.End) + M02(d.Values[5], d.Values[4], 0, d.Values[9], d.Values[7], d.Values[6]));
+                    break;
+                case "I101":
+                    foreach (Alarm a in G.Alarms.Where(a => a.Active && Array.IndexOf(Events, a.Event) < PVAlarms.Length))
+                        reply.Append("WR1/" + PVAlarms[Array.IndexOf(Events, a.Event)] + "/" + a.Tank + "/0/0/0/" + DatePV(a.Time) + "\r\n");
+                    break;
+                case "I111":
+                    reply.Append("HISTORY".PadRight(9) + "\r\n");
+                    foreach (Alarm a in G.Alarms)
+                        reply.Append(a.Tank.ToString("00") + "  " + a.Time + a.Event + "\r\n");
+                    break;
+                case "I203":
+                    break;
+                default:
+                    reply.Append("INVALID COMMAND\r\n");
+                    break;
+            }
+            return reply + ">";
+        }
+
+        // YYMMDDhhmm as a PV gauge writes a time: MMDDYYYY/hhmm.
+        static string DatePV(string t) => t.Substring(2, 4) + "20" + t.Substring(0, 2) + "/" + t.Substring(6, 4);
+
+        static string M01(int tank, string time) => "M01/1/" + tank + "/0/0/1/0/" + DatePV(time) + "\r\n";
+
+        static string M02(params double[] v) => "M02/" + string.Join("/", v.Select(x => x.ToString("0.00", CultureInfo.InvariantCulture))) + "\r\n";
 
         static string CheckSum(string s) => (s.Sum(c => (int)c) & 0xFFFF).ToString("X4");
 
