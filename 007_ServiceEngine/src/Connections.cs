@@ -963,20 +963,27 @@ namespace ServiceEngine
         public void SchedulerMultipleRequest(object objRequest)
         {
             DataRow drRequest = (DataRow)objRequest;
+            RunScheduled(() => objClsCommon.InitializeSchedulerConnectionProperty(drRequest), () => RunScheduledJob(drRequest), false);
+        }
+
+        // Initializes the job once, runs it until it succeeds or its retries run out, then writes the
+        // scheduler log and last result (a failure is mailed) and prints the linked reports.
+        private void RunScheduled(Action initialize, Action job, bool bATG)
+        {
             try
             {
-                objClsCommon.InitializeSchedulerConnectionProperty(drRequest);
+                initialize();
                 do
                 {
                     try
                     {
-                        RunScheduledJob(drRequest);
+                        job();
                         objClsCommon.IsProcessSuccessful = true;
                         break;
                     }
                     catch (Exception ex)
                     {
-                        ExceptionLogging.SaveExceptionToLogXML(ex, "Connections", "SchedulerMultipleRequest");
+                        ExceptionLogging.SaveExceptionToLogXML(ex, "Connections", "RunScheduled");
                         objClsCommon.FormatErrrMessage(ex.Message);
                         objClsCommon.IsProcessSuccessful = false;
                         objClsCommon.Retries = objClsCommon.Retries - 1;
@@ -987,12 +994,19 @@ namespace ServiceEngine
                     }
                 }
                 while (objClsCommon.Retries > 0);
-                objClsCommon.UpdateSchedulerPollLog();
-                objClsCommon.PrintScheduleReportsIfLinkedToAnother(true);
+                if (bATG)
+                {
+                    objClsCommon.UpdateATGSchedulerPollLog();
+                }
+                else
+                {
+                    objClsCommon.UpdateSchedulerPollLog();
+                }
+                objClsCommon.PrintScheduleReportsIfLinkedToAnother(!bATG);
             }
             catch (Exception exc)
             {
-                ExceptionLogging.SaveExceptionToLogXML(exc, "Connections", "SchedulerMultipleRequest");
+                ExceptionLogging.SaveExceptionToLogXML(exc, "Connections", "RunScheduled");
                 objClsCommon.HandleScheduleException(exc.Message);
             }
             finally
@@ -1110,7 +1124,7 @@ namespace ServiceEngine
 
         private void RunATGJob(DataRow drRequest, bool bPassThrough)
         {
-            try
+            RunScheduled(() =>
             {
                 if (bPassThrough)
                 {
@@ -1120,51 +1134,22 @@ namespace ServiceEngine
                 {
                     objClsCommon.InitializeATGSchedulerConnectionProperty(drRequest);
                 }
-                do
+            }, () =>
+            {
+                if (bPassThrough)
                 {
-                    try
-                    {
-                        if (bPassThrough)
-                        {
-                            Connect(drRequest, objClsCommon.SiteID, objClsCommon.Process, objClsCommon.UserName);
-                        }
-                        else
-                        {
-                            OpenLink();
-                        }
-                        PollGauge(bPassThrough);
-                        if (bPassThrough)
-                        {
-                            SendByeCommand();
-                        }
-                        objClsCommon.IsProcessSuccessful = true;
-                        break;
-                    }
-                    catch (Exception ex)
-                    {
-                        ExceptionLogging.SaveExceptionToLogXML(ex, "Connections", "RunATGJob");
-                        objClsCommon.FormatErrrMessage(ex.Message);
-                        objClsCommon.IsProcessSuccessful = false;
-                        objClsCommon.Retries = objClsCommon.Retries - 1;
-                    }
-                    finally
-                    {
-                        DisConnect();
-                    }
+                    Connect(drRequest, objClsCommon.SiteID, objClsCommon.Process, objClsCommon.UserName);
                 }
-                while (objClsCommon.Retries > 0);
-                objClsCommon.UpdateATGSchedulerPollLog();
-                objClsCommon.PrintScheduleReportsIfLinkedToAnother(false);
-            }
-            catch (Exception exc)
-            {
-                ExceptionLogging.SaveExceptionToLogXML(exc, "Connections", "RunATGJob");
-                objClsCommon.HandleScheduleException(exc.Message);
-            }
-            finally
-            {
-                objClsCommon.FormatStatusMessage("=== STOP COMMDETAIL LOG ===");
-            }
+                else
+                {
+                    OpenLink();
+                }
+                PollGauge(bPassThrough);
+                if (bPassThrough)
+                {
+                    SendByeCommand();
+                }
+            }, true);
         }
 
         // The gauge of a polled site: on a link of its own (ATGPoll starts it) or, when it has none,
