@@ -346,6 +346,14 @@ CREATE TABLE CardSites (
     PRIMARY KEY (CardNumber, SiteId)
 );
 
+-- The version (TimeStamp) of an account that a site's controller last took.
+CREATE TABLE AccountSites (
+    AcctNum varchar(20) NOT NULL REFERENCES Accounts (AcctNum) ON DELETE CASCADE ON UPDATE CASCADE,
+    SiteId integer NOT NULL REFERENCES Site (SiteId) ON DELETE CASCADE,
+    TimeStamp bigint NOT NULL,
+    PRIMARY KEY (AcctNum, SiteId)
+);
+
 -- Requests to send a site its changed cards (U) or to resend all its cards (R), for the service engine.
 CREATE TABLE CardUpdateRequests (
     RequestId serial PRIMARY KEY,

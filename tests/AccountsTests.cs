@@ -17,7 +17,7 @@ namespace PhoenixNextGen.Tests
                     "DELETE FROM QtyRestrictions; DELETE FROM ChipKeyDailyLimits; UPDATE SystemSettings SET SystemType = 'PHOENIXSQL'");
         }
 
-        static string[] Account(string number, string name, string mode, string stamp)
+        internal static string[] Account(string number, string name, string mode, string stamp)
         {
             string[] a = new string[52];
             for (int i = 0; i < a.Length; i++) a[i] = "";

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -18,7 +19,7 @@ namespace PhoenixNextGen.Tests
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         readonly Process device;
         readonly string data = Path.Combine(Path.GetTempPath(), "fsc-test-site.json");
-        Process engine, gauge;
+        Process engine, gauge, device2;
 
         public ServiceEngineTests()
         {
@@ -177,6 +178,82 @@ namespace PhoenixNextGen.Tests
             Assert.True(WaitUntil(() => File.Exists(file) && File.ReadAllText(file).Contains("Cancelling")));
         }
 
+        [Fact]
+        public void RestoreWithoutABackupLeavesTheEngineRunning()
+        {
+            Db.Exec("DELETE FROM SiteBackups; DELETE FROM SiteBackupRestoreRequests");
+            Assert.Equal(1, new Site().SaveSiteBackupRestoreRequest("21", "sysadmin", "R", "sysadmin", ""));
+            StartEngine();
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SitePollLog WHERE Process = 'RestoreSystem'").Rows.Count > 0));
+            Assert.Equal(1, new PollTrans().OnDemandSaveManualPollRequestForSite("0", "Polling", "sysadmin", "21"));
+            Assert.True(WaitUntil(() => Scalar("SELECT Status FROM PollRequest WHERE SiteId = 21").ToString() == "Done"));
+        }
+
+        [Fact]
+        public void RefusedConnectionEndsTheRequestAndTheNextIsTaken()
+        {
+            Db.Exec("DELETE FROM CardUpdateRequests; INSERT INTO Site (SiteId, ShortName, System) VALUES (24, 'Down', 1);" +
+                    "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port) " +
+                    "VALUES (24, 'TCPIP', '127.0.0.1/7199', '', '', 'main', '9600', 'None', '8', '1', 'COM1')");
+            Assert.Equal(1, new Cards().SaveSiteIdForCardUpdate("24", "sysadmin"));
+            StartEngine();
+            Assert.True(WaitUntil(() => Status("CardUpdateRequests") == "Failed"));
+            Assert.Equal(1, new Cards().SaveSiteIdForCardUpdate("24", "sysadmin"));
+        }
+
+        // A second site, on a site controller of its own on 127.0.0.1:7102.
+        string AddSecondSite()
+        {
+            string data2 = Path.Combine(Path.GetTempPath(), "fsc-test-site2.json");
+            File.WriteAllText(data2, File.ReadAllText(data));
+            device2 = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data2 + " 7102", Root);
+            Db.Exec("INSERT INTO Site (SiteId, ShortName, System) VALUES (22, 'Second', 1);" +
+                    "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port, UserName) " +
+                    "VALUES (22, 'TCPIP', '127.0.0.1/7102', '', '', 'main', '9600', 'None', '8', '1', 'COM1', 'sysadmin')");
+            return data2;
+        }
+
+        [Fact]
+        public void NewAccountReachesEverySiteOfItsCards()
+        {
+            string data2 = AddSecondSite();
+            SaveCards();
+            Db.Exec("DELETE FROM Accounts");
+            new Accounts().InsertAcctInformation(AccountsTests.Account("V62B", "Fleet", "Insert", "0"));
+            new Cards().SaveCardInfo(CardsTests.Card("620001", "Van", "A", "0").Select((v, i) => i == 6 ? "V62B" : v).ToArray());
+            StartEngine();
+            foreach (string site in new[] { "21", "22" })
+            {
+                Assert.Equal(1, new Cards().SaveSiteIdForCardUpdate(site, "sysadmin"));
+                Assert.True(WaitUntil(() => Status("CardUpdateRequests") == "Done"));
+            }
+            foreach (string file in new[] { data, data2 })
+            {
+                Assert.Contains("620001/", File.ReadAllText(file));
+                Assert.Contains("\"V62B/", File.ReadAllText(file));
+            }
+            Assert.Equal(false, Scalar("SELECT UpdateFsc FROM Accounts WHERE AcctNum = 'V62B'"));
+        }
+
+        [Fact]
+        public void EightScheduledJobsDueAtOnceEachLogOnce()
+        {
+            AddSecondSite();
+            Db.Exec("DELETE FROM Event_Master; DELETE FROM TGEvent_Master; DELETE FROM SchedulerRequests; DELETE FROM SchedulerLog");
+            int[] polls = new int[4];
+            for (int i = 0; i < polls.Length; i++)
+            {
+                string[] e = AdminTests.Event("Poll " + i, "Insert", "0", "0");
+                e[19] = "21,22";
+                new Admin().SaveScheduledEvents(e, out polls[i]);
+            }
+            StartEngine();
+            Assert.True(WaitUntil(() => Convert.ToInt32(Scalar("SELECT count(*) FROM Event_Master WHERE LastResult <> ''")) == 4, 240));
+            Assert.Equal(8L, Scalar("SELECT count(*) FROM SchedulerLog"));
+            Assert.Equal(8L, Scalar("SELECT count(DISTINCT (PollId, SiteId)) FROM SchedulerLog"));
+            Assert.False(engine.HasExited);
+        }
+
         static int ScheduleEvent(string name, string sites, string type = "FSC")
         {
             Db.Exec("DELETE FROM Event_Master; DELETE FROM TGEvent_Master; DELETE FROM SchedulerRequests; DELETE FROM SchedulerLog");
@@ -319,12 +396,25 @@ namespace PhoenixNextGen.Tests
             Assert.Equal("05", Scalar("SELECT AlarmType FROM ATGAlarms WHERE SiteId = 21 AND TankId = '02'"));
         }
 
+        [Fact]
+        public void OnDemandGaugePollStoresTheInventoryAndEnds()
+        {
+            StartGauge(2, "4");
+            Db.Exec("DELETE FROM ATGPollRequests");
+            Tanks tanks = new Tanks();
+            object id = tanks.SaveATGPollRequest(new[] { new SqlParameter("@vSiteId", "21"), new SqlParameter("@vUserName", "sysadmin") });
+            StartEngine();
+            Assert.True(WaitUntil(() => tanks.GetATGPollStatus(new[] { new SqlParameter("@iRequestId", id) }).ToString() == "Done", 120));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM ATGInventory WHERE SiteId = 21"));
+        }
+
         public void Dispose()
         {
+            if (device2 != null && !device2.HasExited) device2.Kill();
             if (gauge != null && !gauge.HasExited) gauge.Kill();
             if (engine != null && !engine.HasExited) engine.Kill();
             if (!device.HasExited) device.Kill();
-            Db.Exec("DELETE FROM PollRequest; DELETE FROM TerminalCommands");
+            Db.Exec("DELETE FROM PollRequest; DELETE FROM TerminalCommands; DELETE FROM CardUpdateRequests");
         }
     }
 }

@@ -57,15 +57,13 @@ namespace PhoenixNextGen.Tests
         }
 
         [Fact]
-        public void GaugePollRequestIsTakenByTheServiceEngine()
+        public void GaugePollRequestIsQueuedForTheEnginesGaugeJobs()
         {
             object id = tanks.SaveATGPollRequest(new[] { new SqlParameter("@vSiteId", "41"), new SqlParameter("@vUserName", "sysadmin") });
             Assert.NotEqual(0, id);
             Assert.Equal(0, tanks.SaveATGPollRequest(new[] { new SqlParameter("@vSiteId", "41"), new SqlParameter("@vUserName", "sysadmin") }));
-            DataRow taken = Db.Query("SELECT * FROM stp_GetUpdatedRecordsForServiceEngine()").Rows[0];
-            Assert.Equal("41", taken["vatgsiteid"]);
-            Assert.Equal(id.ToString(), taken["iatgrequestid"]);
-            Assert.Equal("InProgress", tanks.GetATGPollStatus(new[] { new SqlParameter("@iRequestId", id) }));
+            Assert.Equal(1, Db.Query("SELECT * FROM stp_GetUpdatedRecordsForServiceEngine()").Rows[0]["iatgschedulerreq"]);
+            Assert.Equal("Pending", tanks.GetATGPollStatus(new[] { new SqlParameter("@iRequestId", id) }));
         }
 
         [Fact]

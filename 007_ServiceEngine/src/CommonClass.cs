@@ -4189,6 +4189,8 @@ namespace ServiceEngine
         public void UpdateSchedulerPollLog()
         {
             #region Update Scheduler Poll Log
+            // Every scheduled job thread reads and changes the shared table.
+            Monitor.Enter(dtSchedulerPollLastResult);
             try
             {
                 if (Thread.CurrentThread.Name == null)
@@ -4329,6 +4331,10 @@ namespace ServiceEngine
                 ExceptionLogging.SaveExceptionToLogXML(ex, "Communications", "UpdateSchedulerPollLog", 0);
                 throw;
             }
+            finally
+            {
+                Monitor.Exit(dtSchedulerPollLastResult);
+            }
             #endregion
         }
 
@@ -4339,6 +4345,7 @@ namespace ServiceEngine
         public void UpdateFSCSchedulerPollLog(string SiteID, string PollID, string Process, string IsProcessSuccessful)
         {
             #region Update FSC Scheduler Poll Log
+            Monitor.Enter(dtSchedulerPollLastResult);
             try
             {
                 bool bResult = true;
@@ -4400,6 +4407,10 @@ namespace ServiceEngine
             {
                 ExceptionLogging.SaveExceptionToLogXML(ex, "Communications", "UpdateFSCSchedulerPollLog(string SiteID, string PollID, string Process, string IsProcessSuccessful)", 0);
                 throw;
+            }
+            finally
+            {
+                Monitor.Exit(dtSchedulerPollLastResult);
             }
             #endregion
 

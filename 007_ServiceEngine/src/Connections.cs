@@ -1007,7 +1007,14 @@ namespace ServiceEngine
             catch (Exception exc)
             {
                 ExceptionLogging.SaveExceptionToLogXML(exc, "Connections", "RunScheduled");
-                objClsCommon.HandleScheduleException(exc.Message);
+                try
+                {
+                    objClsCommon.HandleScheduleException(exc.Message);
+                }
+                catch (Exception)
+                {
+                    // Logged where it was thrown; nothing leaves the worker thread.
+                }
             }
             finally
             {

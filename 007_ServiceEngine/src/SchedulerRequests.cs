@@ -170,6 +170,7 @@ namespace ServiceEngine
         /// </summary>
         private void AddRequestForLastResultDatatable(DataSet dsRequest)
         {
+            Monitor.Enter(CommonClass.dtSchedulerPollLastResult);
             try
             {
                 DataColumn dcPollID = new DataColumn("PollID", typeof(System.Int32));
@@ -222,6 +223,10 @@ namespace ServiceEngine
                 // The exception is rethrown, which ends StartRequest's loop, so no jobs from this
                 // pass are started.
                 throw;
+            }
+            finally
+            {
+                Monitor.Exit(CommonClass.dtSchedulerPollLastResult);
             }
         }
 
@@ -349,20 +354,23 @@ namespace ServiceEngine
 
                         // The matching pending rows are also removed from the last-result table,
                         // so dropped polls never show up as pending.
-                        foreach (DataRow drowdtSchedulerPollLastResult in CommonClass.dtSchedulerPollLastResult.Select())
+                        lock (CommonClass.dtSchedulerPollLastResult)
                         {
-                            foreach (string spollid in alPolls)
+                            foreach (DataRow drowdtSchedulerPollLastResult in CommonClass.dtSchedulerPollLastResult.Select())
                             {
-                                if (Convert.ToString(drowdtSchedulerPollLastResult["PollId"]).Equals(spollid))
+                                foreach (string spollid in alPolls)
                                 {
-                                    CommonClass.dtSchedulerPollLastResult.Rows.Remove(drowdtSchedulerPollLastResult);
-                                    break;
+                                    if (Convert.ToString(drowdtSchedulerPollLastResult["PollId"]).Equals(spollid))
+                                    {
+                                        CommonClass.dtSchedulerPollLastResult.Rows.Remove(drowdtSchedulerPollLastResult);
+                                        break;
+                                    }
                                 }
                             }
-                        }
 
-                        dsRequests.Tables[4].AcceptChanges();
-                        CommonClass.dtSchedulerPollLastResult.AcceptChanges();
+                            dsRequests.Tables[4].AcceptChanges();
+                            CommonClass.dtSchedulerPollLastResult.AcceptChanges();
+                        }
                     }
                 }
 
@@ -538,20 +546,23 @@ namespace ServiceEngine
                             }
                         }
 
-                        foreach (DataRow drowdtSchedulerPollLastResult in CommonClass.dtSchedulerPollLastResult.Select())
+                        lock (CommonClass.dtSchedulerPollLastResult)
                         {
-                            foreach (string spollid in alPolls)
+                            foreach (DataRow drowdtSchedulerPollLastResult in CommonClass.dtSchedulerPollLastResult.Select())
                             {
-                                if (Convert.ToString(drowdtSchedulerPollLastResult["PollId"]).Equals(spollid))
+                                foreach (string spollid in alPolls)
                                 {
-                                    CommonClass.dtSchedulerPollLastResult.Rows.Remove(drowdtSchedulerPollLastResult);
-                                    break;
+                                    if (Convert.ToString(drowdtSchedulerPollLastResult["PollId"]).Equals(spollid))
+                                    {
+                                        CommonClass.dtSchedulerPollLastResult.Rows.Remove(drowdtSchedulerPollLastResult);
+                                        break;
+                                    }
                                 }
                             }
-                        }
 
-                        dsSerialPortRequests.Tables[1].AcceptChanges();
-                        CommonClass.dtSchedulerPollLastResult.AcceptChanges();
+                            dsSerialPortRequests.Tables[1].AcceptChanges();
+                            CommonClass.dtSchedulerPollLastResult.AcceptChanges();
+                        }
                     }
                 }
 

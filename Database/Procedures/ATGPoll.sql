@@ -4,7 +4,7 @@
 -- The gauge jobs waiting, taken as they are handed out: 0 gauges on TCP/IP, 1 gauges on COM or modem,
 -- 2 report jobs, 3 the events their links lead to, 4 and 5 gauges reached through the site
 -- controller's pass-through port over TCP/IP and over COM or modem (in the site controller's columns),
--- 6 the gauge commands.
+-- 6 the gauge commands. On-demand gauge polls are taken with them.
 CREATE OR REPLACE FUNCTION atg_rows()
 RETURNS TABLE ("PollID" integer, "SiteID" integer, "Process" text, "LinkToAnother" varchar, "UserName" varchar,
     "LinkNext" integer, "ReportParameters" varchar, "AfterSuccess" boolean, "CalculateMPG" boolean, "SupportsRec" boolean,
@@ -18,7 +18,14 @@ LANGUAGE sql AS $$
         coalesce(nullif(g.Length, ''), '8'), g.Port, g.GaugePhone, g.PreDialString, g.PostDialString, g.ModemInit,
         coalesce(g.ConnectMethod, ''), coalesce(nullif(g.GaugeType, ''), '0'), g.Password, g.IpAddress, e.EmailId
     FROM SchedulerRequests r JOIN TGEvent_Master e ON e.Poll_Id = r.PollId LEFT JOIN SiteGauge g ON g.SiteId = r.SiteId
-    WHERE r.Status = 'InProgress' AND r.Type = 'ATG' ORDER BY r.RequestId;
+    WHERE r.Status = 'InProgress' AND r.Type = 'ATG'
+    UNION ALL
+    -- On-demand gauge polls (Tanks.SaveATGPollRequest) being taken run as poll 0, once.
+    SELECT 0, r.SiteId, 'Polling', '0', r.UserName, 0, NULL, false, false, coalesce(g.SupportsRec, false), 1::smallint,
+        coalesce(nullif(g.Baud, ''), '9600'), coalesce(nullif(g.Parity, ''), 'None'), coalesce(nullif(g.StopBits, ''), '1'),
+        coalesce(nullif(g.Length, ''), '8'), g.Port, g.GaugePhone, g.PreDialString, g.PostDialString, g.ModemInit,
+        coalesce(g.ConnectMethod, ''), coalesce(nullif(g.GaugeType, ''), '0'), g.Password, g.IpAddress, NULL
+    FROM ATGPollRequests r LEFT JOIN SiteGauge g ON g.SiteId = r.SiteId WHERE r.Status = 'Taking';
 $$;
 
 CREATE OR REPLACE FUNCTION stp_GetATGSchedulerRequests() RETURNS SETOF refcursor LANGUAGE plpgsql AS $$
@@ -26,13 +33,22 @@ DECLARE c0 refcursor := 'c0'; c1 refcursor := 'c1'; c2 refcursor := 'c2'; c3 ref
     c5 refcursor := 'c5'; c6 refcursor := 'c6';
 BEGIN
     UPDATE SchedulerRequests SET Status = 'InProgress' WHERE Status = 'Pending' AND Type = 'ATG';
+    UPDATE ATGPollRequests SET Status = 'Taking' WHERE Status = 'Pending';
     CREATE TEMP TABLE IF NOT EXISTS taken_gauge_jobs AS SELECT * FROM atg_rows() WITH NO DATA;
     CREATE TEMP TABLE IF NOT EXISTS taken_passthrough_jobs AS SELECT * FROM scheduler_rows('ATG') WITH NO DATA;
     TRUNCATE taken_gauge_jobs, taken_passthrough_jobs;
     INSERT INTO taken_gauge_jobs SELECT * FROM atg_rows();
     INSERT INTO taken_passthrough_jobs SELECT s.* FROM scheduler_rows('ATG') s JOIN taken_gauge_jobs g ON g."PollID" = s."PollID"
         AND g."SiteID" = s."SiteID" WHERE g."DefaultConn" NOT IN ('1', '2', '4') AND g."Process" NOT IN ('PrintReport', 'Export Data');
+    INSERT INTO taken_passthrough_jobs SELECT 0, s.SiteId, 'Polling', '0', g."UserName", 0, NULL, false, false, g."SupportsRec",
+        true, false, c.LoginName, c.PassWord1, c.PassWord2, false, 1::smallint, s.UpdateCardAfterPoll, s.ClearTransAfterPoll,
+        c.Baud, c.Parity, c.StopBits, c.Length, c.Port, c.SitePhone, c.PreDialStr, c.PostDialStr, c.ModemInitString,
+        c.DefaultConn, g."GaugeType", g."Password", CASE WHEN upper(c.DefaultConn) = 'TCPIP' THEN c.ipaddress ELSE g."IPAddress" END,
+        NULL, NULL, NULL, NULL
+    FROM taken_gauge_jobs g JOIN Site s ON s.SiteId = g."SiteID" LEFT JOIN SiteConnectInfo c ON c.SiteId = s.SiteId
+    WHERE g."PollID" = 0 AND g."DefaultConn" NOT IN ('1', '2', '4');
     UPDATE SchedulerRequests SET Status = 'Taken' WHERE Status = 'InProgress' AND Type = 'ATG';
+    UPDATE ATGPollRequests SET Status = 'InProgress' WHERE Status = 'Taking';
     OPEN c0 FOR SELECT * FROM taken_gauge_jobs WHERE "DefaultConn" = '4' AND "Process" NOT IN ('PrintReport', 'Export Data');
     RETURN NEXT c0;
     OPEN c1 FOR SELECT * FROM taken_gauge_jobs WHERE "DefaultConn" IN ('1', '2') AND "Process" NOT IN ('PrintReport', 'Export Data');

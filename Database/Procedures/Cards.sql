@@ -456,6 +456,8 @@ LANGUAGE sql AS $$
                   WHERE cs.SiteId = vSiteId AND c.AcctNum = a.AcctNum)
         AND CASE vWhich WHEN 'all' THEN NOT a.Deleted WHEN 'deleted' THEN a.UpdateFsc AND a.Deleted
             WHEN 'new' THEN a.UpdateFsc AND NOT a.Deleted AND a.IsNew ELSE a.UpdateFsc AND NOT a.Deleted AND NOT a.IsNew END
+        AND (vWhich = 'all' OR NOT EXISTS (SELECT 1 FROM AccountSites s WHERE s.AcctNum = a.AcctNum AND s.SiteId = vSiteId
+            AND s.TimeStamp = a.TimeStamp))
     ORDER BY a.AcctNum;
 $$;
 

@@ -3,9 +3,9 @@
 -- Logs what a session did and ends the site's requests of that process that were taken.
 CREATE OR REPLACE FUNCTION stp_UpdatePollLogStatus(vSiteId varchar, bIsSuccess boolean, vProcess varchar)
 RETURNS void LANGUAGE sql AS $$
-    INSERT INTO SitePollLog (SiteId, Process, IsSuccess) VALUES (vSiteId::integer, vProcess, bIsSuccess);
+    INSERT INTO SitePollLog (SiteId, Process, IsSuccess) VALUES (sql_int(vSiteId), vProcess, bIsSuccess);
     UPDATE PollRequest SET Status = CASE WHEN bIsSuccess THEN 'Done' ELSE 'Failed' END
-    WHERE SiteId = vSiteId::integer AND Status = 'InProgress' AND vProcess = 'Polling';
+    WHERE SiteId = sql_int(vSiteId) AND Status = 'InProgress' AND vProcess = 'Polling';
 $$;
 
 -- The site's latest poll status message.
@@ -17,11 +17,11 @@ RETURNS void LANGUAGE sql AS $$
 $$;
 
 -- A request's progress message. A message saying it went through (or that there was nothing to do)
--- ends it as Done; one that is not about connecting ends it as Failed.
+-- ends it as Done; any other but the engine's connecting and connected messages ends it as Failed.
 CREATE OR REPLACE FUNCTION request_state(vStatus varchar, vMessage varchar) RETURNS varchar
 LANGUAGE sql IMMUTABLE AS $$
     SELECT CASE WHEN vMessage ILIKE '%successfully%' OR vMessage ILIKE 'No %' OR vMessage ILIKE '%has sent%' THEN 'Done'
-        WHEN vMessage ILIKE 'Connect%' THEN vStatus ELSE 'Failed' END;
+        WHEN vMessage ILIKE 'Connecting To the Site' OR vMessage ILIKE 'Connected...%' THEN vStatus ELSE 'Failed' END;
 $$;
 
 CREATE OR REPLACE FUNCTION stp_CardUpdateMessageStatus(iCardUpdateSiteId integer, vMessage varchar) RETURNS void
@@ -50,8 +50,15 @@ LANGUAGE sql AS $$
     UPDATE Cards c SET IsNew = false, UpdateFsc = EXISTS (SELECT 1 FROM CardSites s WHERE s.CardNumber = c.CardNumber AND s.UpdateFsc)
     WHERE c.CardNumber = vCardNumber;
 $$;
+-- An account waits until every site of its cards has taken its latest version (vSysActNum: the site).
 CREATE OR REPLACE FUNCTION stp_UpdateAccountStatusAfterFSCUpdated(vActNum varchar, vSysActNum varchar) RETURNS void
-LANGUAGE sql AS $$ UPDATE Accounts SET UpdateFsc = false, IsNew = false WHERE AcctNum = vActNum; $$;
+LANGUAGE sql AS $$
+    INSERT INTO AccountSites (AcctNum, SiteId, TimeStamp) SELECT AcctNum, sql_int(vSysActNum), TimeStamp FROM Accounts
+    WHERE AcctNum = vActNum ON CONFLICT (AcctNum, SiteId) DO UPDATE SET TimeStamp = EXCLUDED.TimeStamp;
+    UPDATE Accounts a SET UpdateFsc = false, IsNew = false WHERE a.AcctNum = vActNum AND NOT EXISTS (SELECT 1 FROM CardSites cs
+        JOIN Cards c ON c.CardNumber = cs.CardNumber WHERE c.AcctNum = a.AcctNum AND NOT EXISTS (SELECT 1 FROM AccountSites s
+        WHERE s.AcctNum = a.AcctNum AND s.SiteId = cs.SiteId AND s.TimeStamp = a.TimeStamp));
+$$;
 
 -- Backups of a site's card file and system configuration, as XML.
 CREATE OR REPLACE FUNCTION stp_SaveCardBackupXml(vSiteId varchar, xBackupFile text, vUserId varchar) RETURNS void

@@ -66,14 +66,6 @@ BEGIN
         iCBRRRequestId := r.RequestId;
         iCBRRPollId := r.PollId;
     END IF;
-    SELECT * INTO r FROM ATGPollRequests WHERE Status = 'Pending' ORDER BY RequestId LIMIT 1 FOR UPDATE SKIP LOCKED;
-    IF FOUND THEN
-        UPDATE ATGPollRequests SET Status = 'InProgress' WHERE RequestId = r.RequestId;
-        vATGSiteId := r.SiteId::varchar;
-        iATGPollId := r.PollId;
-        vATGPollUserId := r.UserName;
-        iATGRequestId := r.RequestId::varchar;
-    END IF;
     SELECT * INTO r FROM TerminalCommands WHERE Status = 'Pending' AND Kind = 'S' ORDER BY CommandId LIMIT 1 FOR UPDATE SKIP LOCKED;
     IF FOUND THEN
         UPDATE TerminalCommands SET Status = 'Sent' WHERE CommandId = r.CommandId;
@@ -90,5 +82,7 @@ BEGIN
         vCancellingAction := r.Action;
     END IF;
     iSchedulerReq := (SELECT count(*) FROM SchedulerRequests WHERE Status = 'Pending' AND Type = 'FSC');
-    iATGSchedulerReq := (SELECT count(*) FROM SchedulerRequests WHERE Status = 'Pending' AND Type = 'ATG');
+    -- On-demand gauge polls go to the gauge jobs (stp_GetATGSchedulerRequests), not to the ATG outputs.
+    iATGSchedulerReq := (SELECT count(*) FROM SchedulerRequests WHERE Status = 'Pending' AND Type = 'ATG')
+        + (SELECT count(*) FROM ATGPollRequests WHERE Status = 'Pending');
 END $$;

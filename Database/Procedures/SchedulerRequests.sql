@@ -69,15 +69,18 @@ BEGIN
     RETURN NEXT c4;
 END $$;
 
--- What a scheduled job did at a site; the site's request of that event ends.
+-- What a scheduled job did at a site; the site's request of that event ends (poll 0: its on-demand gauge poll).
 CREATE OR REPLACE FUNCTION stp_UpdateSchedulerPollLog(vSiteId varchar, bIsSuccess boolean, vProcess varchar, vPollId varchar,
     bIsPollCardUpdate varchar DEFAULT NULL, bIsPollGauge varchar DEFAULT NULL)
 RETURNS void LANGUAGE sql AS $$
     INSERT INTO SchedulerLog (PollId, SiteId, Type, Process, IsSuccess)
-    SELECT vPollId::integer, vSiteId::integer, coalesce((SELECT Type FROM SchedulerRequests WHERE PollId::varchar = vPollId
-        AND SiteId::varchar = vSiteId ORDER BY RequestId DESC LIMIT 1), 'FSC'), vProcess, bIsSuccess;
+    SELECT sql_int(vPollId), sql_int(vSiteId), coalesce((SELECT Type FROM SchedulerRequests WHERE PollId::varchar = vPollId
+        AND SiteId::varchar = vSiteId ORDER BY RequestId DESC LIMIT 1), CASE WHEN vPollId = '0' THEN 'ATG' ELSE 'FSC' END),
+        vProcess, bIsSuccess;
     UPDATE SchedulerRequests SET Status = CASE WHEN bIsSuccess THEN 'Done' ELSE 'Failed' END
     WHERE PollId::varchar = vPollId AND SiteId::varchar = vSiteId AND Status IN ('Taken', 'InProgress');
+    UPDATE ATGPollRequests SET Status = CASE WHEN bIsSuccess THEN 'Done' ELSE 'Failed' END
+    WHERE vPollId = '0' AND SiteId::varchar = vSiteId AND Status = 'InProgress';
 $$;
 
 -- An event's last result, once every site of it has run.

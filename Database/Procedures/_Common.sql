@@ -6,6 +6,10 @@ RETURNS void LANGUAGE sql AS $$
     INSERT INTO AuditTrail (UserName, Module, Description) VALUES (vUser, vModule, vDescription);
 $$;
 
+-- A varchar id as SQL Server converts it to int: blank is 0.
+CREATE OR REPLACE FUNCTION sql_int(v varchar) RETURNS integer
+LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN trim(v) = '' THEN 0 ELSE v::integer END; $$;
+
 -- Opens a cursor on one page of a query: rows iStart to iEnd (1-based; 0 or NULL for all), sorted by
 -- the named output column (lower-case name) and direction; the total row count comes back too.
 CREATE OR REPLACE FUNCTION page_open(query text, vSortBy varchar, vSortDirection varchar, iStart integer, iEnd integer,
