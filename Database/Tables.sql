@@ -20,6 +20,8 @@ CREATE TABLE Systemtypes (
     SysCode integer PRIMARY KEY,
     Description varchar(50)
 );
+-- A site's system: 0 none (left out of the site lists), 1 a site controller.
+INSERT INTO Systemtypes VALUES (0, 'None'), (1, 'FSC');
 
 CREATE TABLE Site (
     SiteId integer PRIMARY KEY,

@@ -58,8 +58,9 @@ namespace PhoenixNextGen.Tests
         [Fact]
         public void GroupWithMembersAndPriceZoneWithSitesAreCreatedListedAndDeleted()
         {
-            string group = admin.CreateNewGroup("Dispatch", 1, 1, 2, 0, 1, 0, "plee", "", "", "", "", "sysadmin", "0", "", "", "", "Insert");
+            string group = admin.CreateNewGroup("Dispatch", 1, 1, 2, 0, 1, 0, "plee", "", "", "", "", "sysadmin", "0", "", "", "True", "Insert");
             Assert.NotEqual("0", group);
+            Assert.Equal(true, Db.Query("SELECT IsPriceZone FROM SecurityGroups WHERE GroupID = " + group).Rows[0][0]);
             Assert.Equal("0", admin.CreateNewGroup("Dispatch", 1, 1, 2, 0, 1, 0, "", "", "", "", "", "sysadmin", "0", "", "", "", "Insert"));
             Assert.Equal(2, admin.GetGroupInfo("Name", "ASC", "1").Tables[0].Rows.Count);
             Assert.Equal("plee", admin.GetGroupMembers(group, "UserName", "ASC").Tables[0].Rows[0]["UserName"]);

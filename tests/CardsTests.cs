@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using PhoenixNextGen.PhoenixCore;
 using Xunit;
 
@@ -28,6 +29,24 @@ namespace PhoenixNextGen.Tests
             a[57] = "12/14/2026 10:00:00"; a[58] = ""; a[59] = "false"; a[60] = stamp; a[61] = "false"; a[62] = "true";
             a[63] = "ID"; a[64] = "true";
             return a;
+        }
+
+        [Fact]
+        public void RestrictedGroupSeesOnlyItsCardsTransactionsAndAccounts()
+        {
+            Db.Exec("UPDATE Accounts SET GroupID = 5 WHERE AcctNum = 'A1'; UPDATE Site SET GroupID = 5 WHERE SiteId = 31;" +
+                    "INSERT INTO Transactions (SiteId, SequenceNumber, TransDate, Record, PollDate) VALUES " +
+                    "(31, '0201', '2026-03-01', '0201/5001/', localtimestamp), (32, '0202', '2026-03-01', '0202/5002/', localtimestamp)");
+            cards.SaveCardInfo(Card("5001", "Van 1", "A", "0"));
+            cards.SaveCardInfo(Card("5002", "Van 2", "A", "0").Select((v, i) => i == 6 ? "A2" : v).ToArray());
+            Db.Exec("DELETE FROM CardSites WHERE CardNumber = '5002' AND SiteId = 32");
+            int total;
+            DataTable list = cards.GetCardInfo(0, 10, out total, "5", "", "", "cardnumber", "ASC").Tables[0];
+            Assert.Equal("5001", Assert.Single(list.Rows.Cast<DataRow>())["cardnumber"]);
+            Assert.Equal(2, cards.GetCardInfo(0, 10, out total, "1", "", "", "cardnumber", "ASC").Tables[0].Rows.Count);
+            Assert.Equal(31, Assert.Single(cards.LoadCardReprice(0, 10, out total, "5", "ASC", "transid", "").Tables[0].Rows.Cast<DataRow>())["siteid"]);
+            Assert.Single(new Com().GetFilterData(0, 10, out total, "Cards", "Name", "Van", "", "5").Tables[0].Rows);
+            Assert.Equal("A1", Assert.Single(new Accounts().GetAccountForSite("32").Tables[0].Rows.Cast<DataRow>())["AcctNum"]);
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace PhoenixNextGen.Tests
     {
         public DataAccessTests()
         {
-            Db.Exec("DELETE FROM Site; DELETE FROM Systemtypes; INSERT INTO Systemtypes VALUES (1, 'FSC');" +
+            Db.Exec("DELETE FROM Site;" +
                     "INSERT INTO Site (SiteId, ShortName, System) VALUES (4, 'East', 1); INSERT INTO SiteTanks VALUES (4, '2')");
         }
 

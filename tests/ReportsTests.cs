@@ -38,6 +38,7 @@ namespace PhoenixNextGen.Tests
             Assert.Equal("1", export.InsertCustomExportInformation("Daily", "<Columns><Column>Record</Column></Columns>", "TXT", id, "Update"));
             int total;
             Assert.Equal("TXT", export.getCustomExportData(0, 10, out total, "1", "ASC", "filename", "").Tables[0].Rows[0]["filetype"]);
+            new System.Xml.XmlDocument().LoadXml(export.getCustomExportInfo().Rows[0]["FieldColumn"].ToString());
             Assert.Equal(5, export.getColumnNameBind("Transactions").Rows.Count);
             Assert.Equal("1", export.InsertCustomExportInformation("", "<Columns/>", "", id, "Delete"));
             Assert.Equal(0, export.getCustomExportInfo().Rows.Count);
@@ -50,7 +51,8 @@ namespace PhoenixNextGen.Tests
             Assert.Equal(1, poll.SaveManualPollRequestForSite("0", "Polling", "sysadmin", "61"));
             Assert.Equal(0, poll.SaveManualPollRequestForSite("0", "Polling", "sysadmin", "61"));
             Db.Exec("INSERT INTO Event_Master (Poll_Id, Name, SiteId) VALUES (900, 'Both', '61,62')");
-            Assert.NotEqual(0, poll.SaveManualPollRequest("900", "Polling", "sysadmin"));
+            int request = poll.SaveManualPollRequest("900", "Polling", "sysadmin");
+            Assert.Equal(Db.Query("SELECT RequestId FROM PollRequest WHERE SiteId = 62").Rows[0][0], request);
             Assert.Equal(new[] { "Pending", "False" }, poll.GetFSCPollStatusFirSiteRequest("62"));
 
             poll.InsertTerminalCmd(new[] { "61", "SHOW VERSION", "TCPIP", "sysadmin" });

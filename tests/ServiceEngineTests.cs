@@ -26,7 +26,7 @@ namespace PhoenixNextGen.Tests
             File.WriteAllText(data, "{ \"SiteName\": \"TESTSITE\", \"MainPassword\": \"main\", \"SystemRecords\": [ \"PUMPS 4/\" ], \"Transactions\": [" +
                 "\"000201/10001/03012026/0815/1/1/12.500/45100/\", \"000202/10002/03022026/0942/2/2/30.250/88120/\" ], \"GaugePort\": 7301 }");
             device = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data + " 7101", Root);
-            Db.Exec("DELETE FROM Site; DELETE FROM Systemtypes; DELETE FROM SitePollLog; DELETE FROM Transactions; INSERT INTO Systemtypes VALUES (1, 'FSC');" +
+            Db.Exec("DELETE FROM Site; DELETE FROM SitePollLog; DELETE FROM Transactions;" +
                     "UPDATE SystemSettings SET SystemType = 'PHOENIXSQL';" +
                     "INSERT INTO Site (SiteId, ShortName, System, ClearTransAfterPoll) VALUES (21, 'Test', 1, true);" +
                     "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port, UserName) " +

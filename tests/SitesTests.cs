@@ -19,7 +19,7 @@ namespace PhoenixNextGen.Tests
         public SitesTests()
         {
             Db.Exec("DELETE FROM Site; DELETE FROM FuelProviders; DELETE FROM SiteBackupRestoreRequests; DELETE FROM Transactions;" +
-                    "DELETE FROM Systemtypes; INSERT INTO Systemtypes VALUES (2, 'FSC'); UPDATE SystemSettings SET SystemType = 'PHOENIXSQL'");
+                    "UPDATE SystemSettings SET SystemType = 'PHOENIXSQL'");
         }
 
         static string[] SiteRow(string id, string name, string mode, string stamp)
@@ -27,7 +27,7 @@ namespace PhoenixNextGen.Tests
             string[] a = new string[64];
             for (int i = 0; i < a.Length; i++) a[i] = "";
             a[0] = id; a[1] = name; a[4] = "Springfield"; a[9] = "9600"; a[17] = "127.0.0.1/7001"; a[24] = "TCPIP";
-            a[25] = "1"; a[26] = "3"; a[28] = "false"; a[36] = "false"; a[39] = "Pat"; a[47] = name.ToUpper(); a[48] = "2";
+            a[25] = "1"; a[26] = "3"; a[28] = "false"; a[36] = "false"; a[39] = "Pat"; a[47] = name.ToUpper(); a[48] = "1";
             a[50] = "sysadmin"; a[53] = "true"; a[54] = "false"; a[55] = stamp; a[56] = mode; a[57] = "0"; a[60] = "1"; a[63] = "0";
             return a;
         }
@@ -41,6 +41,7 @@ namespace PhoenixNextGen.Tests
         [Fact]
         public void SiteWithConnectInfoIsListedEditedReadByTheServicesAndDeleted()
         {
+            Assert.Equal("FSC", site.RetriveSystemTypesDescription().Tables[0].Rows[1]["Description"]);
             int stamp = site.InsertSiteDatas(SiteRow("7", "Depot", "Insert", "0"));
             Assert.True(stamp > 0);
             Assert.Equal(0, site.InsertSiteDatas(SiteRow("7", "Depot", "Insert", "0")));
@@ -89,6 +90,23 @@ namespace PhoenixNextGen.Tests
             Assert.Equal(1, page.Rows[0]["siteid"]);
             Db.Exec("UPDATE SystemSettings SET SystemType = 'PHOENIXSQLLITE'");
             Assert.Equal(3, site.GetSiteDetails(1, 2, out total, "1", "name", "ASC").Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void GroupsAndAuditEntriesAreSavedFromTheSitePages()
+        {
+            Db.Exec("DELETE FROM SecurityGroups WHERE GroupID > 1; DELETE FROM AuditTrail");
+            site.CreateNewGroup("Yard", 1, 1, 1, 0, 0, 0, "", "", "", "");
+            site.CreateNewGroup("Depot", 2, 2, 2, 1, 1, 0, "", "7", "", "");
+            site.CreateNewGroup("yard", 1, 1, 1, 0, 0, 0, "", "", "", "");
+            Assert.Equal("7", Db.Query("SELECT SitePermission FROM SecurityGroups WHERE Name = 'Depot'").Rows[0][0]);
+            Assert.Equal(3L, Db.Query("SELECT count(*) FROM SecurityGroups").Rows[0][0]);
+
+            site.InsertAuditrailxmlData(new[] { new SqlParameter("@xData", "<AuditTrail><Entry UserName=\"sysadmin\" Module=\"Sites\" " +
+                "Description=\"Sites 7 &amp; 8 exported\"/><Entry UserName=\"plee\" Module=\"Cards\"/></AuditTrail>") });
+            DataTable trail = Db.Query("SELECT UserName, Module, Description FROM AuditTrail WHERE Module <> 'Groups' ORDER BY AuditId");
+            Assert.Equal("Sites 7 & 8 exported", trail.Rows[0]["Description"]);
+            Assert.Equal("Cards", trail.Rows[1]["Module"]);
         }
 
         [Fact]

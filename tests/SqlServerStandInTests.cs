@@ -9,8 +9,7 @@ namespace PhoenixNextGen.Tests
     {
         public SqlServerStandInTests()
         {
-            Db.Exec("DELETE FROM Site; DELETE FROM Systemtypes;" +
-                    "INSERT INTO Systemtypes VALUES (0, 'None'), (1, 'FSC');" +
+            Db.Exec("DELETE FROM Site;" +
                     "INSERT INTO Site (SiteId, ShortName, System) VALUES (7, 'North', 1), (12, 'South', 1), (30, 'Off', 0)");
         }
 

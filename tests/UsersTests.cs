@@ -25,6 +25,16 @@ namespace PhoenixNextGen.Tests
         }
 
         [Fact]
+        public void PolledTransactionIsDeletedAloneOrWithTheSitesOthers()
+        {
+            Db.Exec("DELETE FROM Transactions; INSERT INTO Transactions (SiteId, SequenceNumber, TransDate, Record, PollDate) VALUES " +
+                    "(7, '0201', '2026-03-01', '0201/', localtimestamp), (7, '0202', '2026-03-01', '0202/', localtimestamp)");
+            Assert.Equal(1, users.DeleteTrans("7", false, "0201"));
+            Assert.Equal(0, users.DeleteTrans("7", false, "0201"));
+            Assert.Equal(1, users.DeleteTrans("7", true, ""));
+        }
+
+        [Fact]
         public void CreatedUserAuthenticatesAndIsEditedAndDeleted()
         {
             Guid id = AddPerson("Ann", "Lee");

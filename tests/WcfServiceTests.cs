@@ -13,8 +13,8 @@ namespace PhoenixNextGen.Tests
 
         public WcfServiceTests()
         {
-            Db.Exec("DELETE FROM Site; DELETE FROM Systemtypes; INSERT INTO Systemtypes VALUES (0, 'None'), (2, 'FSC');" +
-                    "INSERT INTO Site (SiteId, ShortName, System) VALUES (5, 'Depot', 2), (6, 'Old', 0);" +
+            Db.Exec("DELETE FROM Site;" +
+                    "INSERT INTO Site (SiteId, ShortName, System) VALUES (5, 'Depot', 1), (6, 'Old', 0);" +
                     "INSERT INTO SiteConnectInfo (SiteId, Baud, Parity, Length, StopBits, Port, comport, DefaultConn, phoneport, ipaddress, LoginName, PassWord1) " +
                     "VALUES (5, '9600', 'None', '8', '1', '7001', 'COM2', '1', '0', '127.0.0.1/7001', 'fsc', 'secret');" +
                     "INSERT INTO SiteGauge VALUES (5, '3')");
@@ -36,7 +36,7 @@ namespace PhoenixNextGen.Tests
             Assert.Equal("3", conn["ConnectMethod"]);
             DataRow modem = service.GetModemConnInfo("5").Tables[0].Rows[0];
             Assert.Equal("9600", modem["Baud"]);
-            Assert.Equal(2, modem["System"]);
+            Assert.Equal(1, modem["System"]);
             Assert.Equal(0, service.GetConnectionInfo("42").Tables[0].Rows.Count);
             Assert.Equal(0, service.GetModemConnInfo("42").Tables[0].Rows.Count);
         }

@@ -91,7 +91,9 @@ $$;
 -- The accounts that are not deleted, for a site's lists.
 CREATE OR REPLACE FUNCTION stp_GetAccountNumberForSite(vSiteID varchar)
 RETURNS TABLE ("AcctNum" varchar, "Name" varchar) LANGUAGE sql AS $$
-    SELECT AcctNum, Name FROM Accounts WHERE NOT Deleted ORDER BY AcctNum;
+    SELECT a.AcctNum, a.Name FROM Accounts a WHERE NOT a.Deleted AND EXISTS (SELECT 1 FROM Cards c
+        JOIN CardSites cs ON cs.CardNumber = c.CardNumber WHERE c.AcctNum = a.AcctNum AND cs.SiteId::varchar = vSiteID)
+    ORDER BY a.AcctNum;
 $$;
 
 -- An account's cards.

@@ -196,10 +196,11 @@ LANGUAGE sql AS $$ SELECT DBBackup, DBBackupTime FROM SystemSettings LIMIT 1; $$
 CREATE OR REPLACE FUNCTION stp_RetrieveMailAdressInfo(OUT iResult integer)
 LANGUAGE sql AS $$ SELECT CASE WHEN EXISTS (SELECT 1 FROM AddressBook WHERE coalesce(Email, '') <> '') THEN 1 ELSE 0 END; $$;
 
--- Security groups (IsPriceZone false) and the users in them.
+-- Security groups and the users in them (grpFlg: the group's price zone flag); Site's call leaves out the
+-- group id (a new group) and the login name.
 CREATE OR REPLACE FUNCTION stp_CreateNewGroup(Name varchar, Site smallint, Accounts smallint, Cards smallint, Records smallint,
     Transactions smallint, Administrators smallint, UserName varchar, vSitePermission varchar, vAccountPermission varchar,
-    vCardPermission varchar, vGroupID varchar, vLoginName varchar, inChgTimeStamp bigint DEFAULT 0,
+    vCardPermission varchar, vGroupID varchar DEFAULT NULL, vLoginName varchar DEFAULT NULL, inChgTimeStamp bigint DEFAULT 0,
     vAccountAccess varchar DEFAULT NULL, vSiteAccess varchar DEFAULT NULL, grpFlg varchar DEFAULT NULL,
     vMode varchar DEFAULT NULL, OUT return_value integer)
 LANGUAGE plpgsql AS $$
@@ -222,7 +223,8 @@ BEGIN
     UPDATE SecurityGroups g SET Name = Name, Site = Site, Accounts = Accounts, Cards = Cards, Records = Records,
         Transactions = Transactions, Administrators = Administrators, SitePermission = vSitePermission,
         AccountPermission = vAccountPermission, CardPermission = vCardPermission, AccountAccess = vAccountAccess,
-        SiteAccess = vSiteAccess, TimeStamp = CASE WHEN stamp IS NULL THEN 1 ELSE g.TimeStamp + 1 END
+        SiteAccess = vSiteAccess, IsPriceZone = lower(coalesce(grpFlg, '')) IN ('1', 'true'),
+        TimeStamp = CASE WHEN stamp IS NULL THEN 1 ELSE g.TimeStamp + 1 END
     WHERE g.GroupID = id;
     IF coalesce(UserName, '') <> '' THEN
         UPDATE Users u SET GroupID = id WHERE u.UserName = ANY (string_to_array(UserName, ','));
@@ -591,11 +593,13 @@ CREATE OR REPLACE FUNCTION stp_rpt_Tanksand_Pumps(rptId varchar, startSiteId var
 RETURNS SETOF refcursor LANGUAGE plpgsql AS $$
 DECLARE t refcursor := 'tanks'; p refcursor := 'pumps';
 BEGIN
-    OPEN t FOR SELECT * FROM SiteTanks WHERE SiteId BETWEEN coalesce(nullif(startSiteId, ''), '0')::integer
-        AND coalesce(nullif(endSiteId, ''), '999')::integer ORDER BY SiteId, TankId;
+    OPEN t FOR SELECT * FROM SiteTanks k WHERE k.SiteId BETWEEN coalesce(nullif(startSiteId, ''), '0')::integer
+        AND coalesce(nullif(endSiteId, ''), '999')::integer
+        AND in_group(stp_rpt_Tanksand_Pumps.GroupId, (SELECT s.GroupID FROM Site s WHERE s.SiteId = k.SiteId)) ORDER BY k.SiteId, k.TankId;
     RETURN NEXT t;
-    OPEN p FOR SELECT * FROM SitePumps WHERE SiteId BETWEEN coalesce(nullif(startSiteId, ''), '0')::integer
-        AND coalesce(nullif(endSiteId, ''), '999')::integer ORDER BY SiteId, PumpId;
+    OPEN p FOR SELECT * FROM SitePumps k WHERE k.SiteId BETWEEN coalesce(nullif(startSiteId, ''), '0')::integer
+        AND coalesce(nullif(endSiteId, ''), '999')::integer
+        AND in_group(stp_rpt_Tanksand_Pumps.GroupId, (SELECT s.GroupID FROM Site s WHERE s.SiteId = k.SiteId)) ORDER BY k.SiteId, k.PumpId;
     RETURN NEXT p;
 END $$;
 
@@ -605,6 +609,7 @@ RETURNS TABLE ("SiteId" integer, "SequenceNumber" varchar, "TransDate" date, "Re
     SELECT SiteId, SequenceNumber, TransDate, Record FROM Transactions
     WHERE SiteId BETWEEN coalesce(nullif(CardNumber1, ''), '0')::integer AND coalesce(nullif(CardNumber2, ''), '999')::integer
         AND TransDate BETWEEN DateTime1::date AND DateTime2::date
+        AND in_group(stp_rpt_ActDetRptByVehicleCRD.GroupId, (SELECT s.GroupID FROM Site s WHERE s.SiteId = Transactions.SiteId))
     ORDER BY SiteId, TransDate, SequenceNumber;
 $$;
 

@@ -95,8 +95,8 @@ LANGUAGE sql AS $$
             a.Name AS acctname, c.CardType AS cardtype, c.StatCode AS statcode, c.ShortName AS shortname,
             c.ExpDate AS expdate, c.Modified AS modified, c.TimeStamp AS timestamp
         FROM Cards c LEFT JOIN Accounts a ON a.AcctNum = c.AcctNum
-        WHERE NOT c.Deleted AND (%L = %L OR c.AcctNum = %L) AND (%L = %L OR c.CardType = %L)',
-        coalesce(vAccountNumber, ''), '', vAccountNumber, coalesce(vCardType, ''), '', vCardType),
+        WHERE NOT c.Deleted AND (%L = %L OR c.AcctNum = %L) AND (%L = %L OR c.CardType = %L) AND in_group(%L, a.GroupID)',
+        coalesce(vAccountNumber, ''), '', vAccountNumber, coalesce(vCardType, ''), '', vCardType, vGroupId),
         coalesce(nullif(vSortBy, ''), 'cardnumber'), vSortDirection, start_record, end_record);
 $$;
 
@@ -518,8 +518,8 @@ LANGUAGE sql AS $$
             t.SequenceNumber AS sequencenumber, t.TransDate AS transdate, t.Record AS record,
             CASE WHEN t.RepricedAt IS NULL THEN %L ELSE %L END AS status, t.Prices AS prices, t.RepricedAt AS repricedat
         FROM Transactions t LEFT JOIN Site s ON s.SiteId = t.SiteId
-        WHERE (%L <> %L OR t.RepricedAt IS NOT NULL) AND (%L <> %L OR t.RepricedAt IS NULL)',
-        'NotRepriced', 'Repriced', lower(coalesce(vStatus, '')), 'repriced', lower(coalesce(vStatus, '')), 'notrepriced'),
+        WHERE (%L <> %L OR t.RepricedAt IS NOT NULL) AND (%L <> %L OR t.RepricedAt IS NULL) AND in_group(%L, s.GroupID)',
+        'NotRepriced', 'Repriced', lower(coalesce(vStatus, '')), 'repriced', lower(coalesce(vStatus, '')), 'notrepriced', vGroupId),
         coalesce(nullif(vSortBy, ''), 'transid'), vSortDirection, Start_Record, End_Record);
 $$;
 

@@ -122,6 +122,9 @@ DECLARE
         WHEN 'addressbook' THEN '(SELECT *, trim(coalesce(FirstName, '''') || '' '' || coalesce(LastName, '''')) AS ContName FROM AddressBook) a'
         END;
     col text := quote_ident(lower(trim(vFieldName)));
+    -- The group of a site, account or card (its account's); the other modules' rows have none.
+    grp text := CASE WHEN lower(vModuleName) LIKE 'site%' OR lower(vModuleName) LIKE 'account%' THEN 'groupid'
+        WHEN lower(vModuleName) LIKE 'card%' THEN '(SELECT a.GroupID FROM Accounts a WHERE a.AcctNum = Cards.AcctNum)' END;
 BEGIN
     IF src IS NULL THEN
         RAISE EXCEPTION 'Invalid module name %', vModuleName;
@@ -130,6 +133,7 @@ BEGIN
         'SELECT * FROM ' || src || ' WHERE ' || CASE
             WHEN vValue = 'NULL' THEN 'coalesce(' || col || '::text, '''') = '''''
             WHEN lower(vMatch) = 'exact' THEN col || '::text ILIKE ' || quote_literal(vValue)
-            ELSE col || '::text ILIKE ' || quote_literal('%' || vValue || '%') END,
+            ELSE col || '::text ILIKE ' || quote_literal('%' || vValue || '%') END
+            || CASE WHEN grp IS NULL THEN '' ELSE ' AND in_group(' || quote_nullable(vGroupId) || ', ' || grp || ')' END,
         vFieldName, 'ASC', Start_Record, End_Record) p;
 END $$;

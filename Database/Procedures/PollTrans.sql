@@ -24,7 +24,7 @@ BEGIN
     iRequestId := 0;
     FOR site IN SELECT unnest(string_to_array(SiteId, ',')) FROM Event_Master WHERE Poll_Id::varchar = iPollID LOOP
         IF stp_OnDemandSaveManaualPollRequestForSite(iPollID, vType, vUserName, site) = 1 THEN
-            iRequestId := (SELECT max(RequestId) FROM PollRequest);
+            iRequestId := currval(pg_get_serial_sequence('pollrequest', 'requestid'));
         END IF;
     END LOOP;
 END $$;

@@ -474,8 +474,8 @@ RETURNS TABLE ("Result" integer) LANGUAGE plpgsql AS $$
 DECLARE n integer;
 BEGIN
     INSERT INTO AuditTrail (UserName, Module, Description)
-    SELECT (xpath('@UserName', e))[1]::text, (xpath('@Module', e))[1]::text, (xpath('@Description', e))[1]::text
-    FROM unnest(xpath('//Entry', xData::xml)) e;
+    SELECT x.UserName, x.Module, x.Description FROM xmltable('//Entry' PASSING CAST(xData AS xml)
+        COLUMNS UserName text PATH '@UserName', Module text PATH '@Module', Description text PATH '@Description') x;
     GET DIAGNOSTICS n = ROW_COUNT;
     RETURN QUERY SELECT n;
 END $$;
@@ -511,5 +511,6 @@ LANGUAGE sql AS $$
       AND (coalesce(vAccountNumber, '') IN ('', 'All') OR t.Record LIKE '%/' || vAccountNumber || '/%')
       AND (coalesce(dStartDate, '') = '' OR t.TransDate >= to_date(dStartDate, 'MM/DD/YYYY'))
       AND (coalesce(dEndDate, '') = '' OR t.TransDate <= to_date(dEndDate, 'MM/DD/YYYY'))
+      AND in_group(vGroupId, (SELECT s.GroupID FROM Site s WHERE s.SiteId = t.SiteId))
     ORDER BY t.SiteId, t.SequenceNumber;
 $$;

@@ -115,8 +115,8 @@ DECLARE c refcursor := 'alarms';
 BEGIN
     OPEN c FOR EXECUTE format('SELECT a.AlarmId AS "AlarmId", a.SiteId AS "SiteId", s.Name AS "SiteName", a.TankId AS "TankId",
             a.AlarmTime AS "AlarmTime", a.AlarmType AS "AlarmType"
-        FROM ATGAlarms a LEFT JOIN Site s ON s.SiteId = a.SiteId WHERE %L = %L OR a.SiteId::varchar = %L ORDER BY %I %s',
-        coalesce(vSiteId, ''), '', vSiteId, coalesce(nullif(vSortBy, ''), 'AlarmTime'),
+        FROM ATGAlarms a LEFT JOIN Site s ON s.SiteId = a.SiteId WHERE (%L = %L OR a.SiteId::varchar = %L) AND in_group(%L, s.GroupID)
+        ORDER BY %I %s', coalesce(vSiteId, ''), '', vSiteId, vGroupId, coalesce(nullif(vSortBy, ''), 'AlarmTime'),
         CASE WHEN upper(vSortDirection) LIKE 'ASC%' THEN 'ASC' ELSE 'DESC' END);
     RETURN NEXT c;
 END $$;

@@ -203,7 +203,8 @@ RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE n integer;
 BEGIN
     DELETE FROM Transactions t WHERE t.SiteId = stp_DeleteTransactions.SiteId::integer
-        AND (coalesce(TransID, '') = '' OR t.TransId::varchar = TransID OR t.SequenceNumber = TransID);
+        AND (coalesce(stp_DeleteTransactions.TransID, '') = '' OR t.TransId::varchar = stp_DeleteTransactions.TransID
+            OR t.SequenceNumber = stp_DeleteTransactions.TransID);
     GET DIAGNOSTICS n = ROW_COUNT;
     RETURN n;
 END $$;

@@ -10,6 +10,10 @@ $$;
 CREATE OR REPLACE FUNCTION sql_int(v varchar) RETURNS integer
 LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN trim(v) = '' THEN 0 ELSE v::integer END; $$;
 
+-- Whether group vGroupId sees a row of group iGroupId: group 1 (Administrators) and no group see every row.
+CREATE OR REPLACE FUNCTION in_group(vGroupId varchar, iGroupId integer) RETURNS boolean
+LANGUAGE sql IMMUTABLE AS $$ SELECT coalesce(vGroupId, '') IN ('', '1') OR iGroupId::varchar = vGroupId; $$;
+
 -- Opens a cursor on one page of a query: rows iStart to iEnd (1-based; 0 or NULL for all), sorted by
 -- the named output column (lower-case name) and direction; the total row count comes back too.
 CREATE OR REPLACE FUNCTION page_open(query text, vSortBy varchar, vSortDirection varchar, iStart integer, iEnd integer,

@@ -137,6 +137,8 @@ namespace SqlServerStandIn
         object Decode(byte[] b)
         {
             if (Type == VarBinary || Type == Binary || Type == Image) return b;
+            // SqlClient sends an xml value with its UTF-16 byte-order mark, which SQL Server drops.
+            if (Type == Xml) return Encoding.Unicode.GetString(b).TrimStart('\uFEFF');
             return IsUnicode ? Encoding.Unicode.GetString(b) : Ansi.GetString(b);
         }
 
