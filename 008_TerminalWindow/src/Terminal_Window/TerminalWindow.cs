@@ -2114,7 +2114,7 @@ namespace Terminal_Window
                         // Tables[1] is Connection_Info only while SiteInfo.xml holds at least one
                         // Site element; otherwise this index throws. SelectedValue is the
                         // three-digit SiteId text from the second SELECT in LoadSite.
-                        tmp.Tables[1].DefaultView.RowFilter = "SiteId='" + comBoxSiteId.SelectedValue + "'";
+                        tmp.Tables[1].DefaultView.RowFilter = "SiteId='" + Convert.ToInt32(comBoxSiteId.SelectedValue) + "'";
                         dtSelectedInfo = tmp.Tables[1].DefaultView.ToTable();
                     }
                     if (dtSelectedInfo.Rows.Count > 0)
@@ -2258,7 +2258,7 @@ namespace Terminal_Window
 
                     // Same Tables[1] lookup as in SelectConnectionInfo, with the same need for at
                     // least one Site element.
-                    tmp.Tables[1].DefaultView.RowFilter = "SiteId='" + comBoxSiteId.SelectedValue + "'";
+                    tmp.Tables[1].DefaultView.RowFilter = "SiteId='" + Convert.ToInt32(comBoxSiteId.SelectedValue) + "'";
                     dtSelectedInfo = tmp.Tables[1].DefaultView.ToTable();
                 }
                 if (dtSelectedInfo.Rows.Count > 0)
@@ -2350,7 +2350,7 @@ namespace Terminal_Window
                 {
                     tmp.ReadXml(xmlFile);
 
-                    tmp.Tables[1].DefaultView.RowFilter = "SiteId='" + comBoxSiteId.SelectedValue + "'";
+                    tmp.Tables[1].DefaultView.RowFilter = "SiteId='" + Convert.ToInt32(comBoxSiteId.SelectedValue) + "'";
                     dtSelectedInfo = tmp.Tables[1].DefaultView.ToTable();
                 }
                 if (dtSelectedInfo.Rows.Count > 0)
