@@ -27,6 +27,7 @@ namespace PhoenixNextGen.Tests
                 "\"000201/10001/03012026/0815/1/1/12.500/45100/\", \"000202/10002/03022026/0942/2/2/30.250/88120/\" ], \"GaugePort\": 7301 }");
             device = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data + " 7101", Root);
             Db.Exec("DELETE FROM Site; DELETE FROM SitePollLog; DELETE FROM Transactions;" +
+                    "DELETE FROM Event_Master; DELETE FROM TGEvent_Master; DELETE FROM SchedulerRequests;" +
                     "UPDATE SystemSettings SET SystemType = 'PHOENIXSQL';" +
                     "INSERT INTO Site (SiteId, ShortName, System, ClearTransAfterPoll) VALUES (21, 'Test', 1, true);" +
                     "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port, UserName) " +
