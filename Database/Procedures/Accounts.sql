@@ -218,9 +218,9 @@ CREATE OR REPLACE FUNCTION stp_GetAccountData(vGroupId varchar, vSortBy varchar,
 LANGUAGE sql AS $$
     SELECT * FROM page_open(format('SELECT AcctNum AS acctnum, Name AS name, ShortName AS shortname, ContName AS contname,
         Phone AS phone, City AS city, State AS state, StatCode AS statcode, Deleted AS deleted, Invalid AS invalid,
-        TimeStamp AS timestamp FROM Accounts WHERE (%L IN (%L, %L) OR GroupID::varchar = %L)
+        TimeStamp AS timestamp FROM Accounts WHERE in_group(%L, GroupID)
         AND CASE lower(%L) WHEN %L THEN NOT Deleted AND NOT Invalid WHEN %L THEN Deleted WHEN %L THEN Invalid ELSE true END',
-        coalesce(vGroupId, ''), '', '1', vGroupId, coalesce(vStatus, ''), 'active', 'deleted', 'invalid'),
+        vGroupId, coalesce(vStatus, ''), 'active', 'deleted', 'invalid'),
         vSortBy, vSortDirection, Start_Record, End_Record);
 $$;
 

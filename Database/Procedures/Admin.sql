@@ -241,8 +241,8 @@ BEGIN
     OPEN c FOR EXECUTE format('SELECT g.GroupID AS "GroupID", g.Name AS "Name", g.Site AS "Site", g.Accounts AS "Accounts",
             g.Cards AS "Cards", g.Records AS "Records", g.Transactions AS "Transactions", g.Administrators AS "Administrators",
             (SELECT count(*) FROM Users u WHERE u.GroupID = g.GroupID) AS "Members", g.TimeStamp AS "TimeStamp"
-        FROM SecurityGroups g WHERE %L IN (%L, %L) OR g.GroupID::varchar = %L ORDER BY %I %s',
-        coalesce(vGroupID, ''), '', '1', vGroupID, coalesce(nullif(vSortBy, ''), 'Name'),
+        FROM SecurityGroups g WHERE in_group(%L, g.GroupID) ORDER BY %I %s',
+        vGroupID, coalesce(nullif(vSortBy, ''), 'Name'),
         CASE WHEN upper(vSortDirection) LIKE 'DESC%' THEN 'DESC' ELSE 'ASC' END);
     RETURN NEXT c;
 END $$;

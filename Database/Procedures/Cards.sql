@@ -368,7 +368,7 @@ LANGUAGE sql AS $$
             (SELECT count(*) FROM CardSites cs WHERE cs.SiteId = s.SiteId AND NOT cs.Deleted) AS cards,
             (SELECT count(*) FROM CardSites cs WHERE cs.SiteId = s.SiteId AND cs.UpdateFsc) AS pendingcards,
             (SELECT b.BackupDate FROM CardBackups b WHERE b.SiteId = s.SiteId) AS lastbackup
-        FROM Site s WHERE %L IN (%L, %L) OR s.GroupID::varchar = %L', coalesce(vGroupID, ''), '', '1', vGroupID),
+        FROM Site s WHERE in_group(%L, s.GroupID)', vGroupID),
         coalesce(nullif(vSortBy, ''), 'siteid'), vSortDirection, Start_Record, End_Record);
 $$;
 

@@ -11,7 +11,7 @@ $$;
 CREATE OR REPLACE FUNCTION stp_GetSitesForScheduler(vType varchar, vGroupID varchar)
 RETURNS TABLE ("SiteId" integer, "Name" varchar, "ShortName" varchar) LANGUAGE sql AS $$
     SELECT s.SiteId, s.Name, s.ShortName FROM Site s LEFT JOIN SiteGauge g ON g.SiteId = s.SiteId
-    WHERE (coalesce(vGroupID, '') IN ('', '1') OR s.GroupID::varchar = vGroupID)
+    WHERE in_group(vGroupID, s.GroupID)
         AND (upper(coalesce(vType, '')) <> 'ATG' OR coalesce(g.GaugeType, '0') NOT IN ('', '0'))
     ORDER BY s.SiteId;
 $$;
@@ -20,7 +20,7 @@ $$;
 CREATE OR REPLACE FUNCTION stp_GetSitesForNoATG(vGroupID varchar)
 RETURNS TABLE ("SiteId" integer, "Name" varchar, "ShortName" varchar) LANGUAGE sql AS $$
     SELECT s.SiteId, s.Name, s.ShortName FROM Site s LEFT JOIN SiteGauge g ON g.SiteId = s.SiteId
-    WHERE (coalesce(vGroupID, '') IN ('', '1') OR s.GroupID::varchar = vGroupID) AND coalesce(g.GaugeType, '0') IN ('', '0')
+    WHERE in_group(vGroupID, s.GroupID) AND coalesce(g.GaugeType, '0') IN ('', '0')
     ORDER BY s.SiteId;
 $$;
 

@@ -69,8 +69,8 @@ LANGUAGE sql AS $$
             p.Hose2 AS hose2, p.Hose3 AS hose3, p.Hose4 AS hose4, p.Hose5 AS hose5, p.Hose6 AS hose6, p.Hose7 AS hose7,
             p.Hose8 AS hose8, p.TimeStamp AS timestamp
         FROM SitePumps p JOIN Site s ON s.SiteId = p.SiteId
-        WHERE (%L = %L OR p.SiteId::varchar = %L) AND (%L IN (%L, %L) OR s.GroupID::varchar = %L)',
-        coalesce(vSiteId, ''), '', vSiteId, coalesce(vGroupId, ''), '', '1', vGroupId),
+        WHERE (%L = %L OR p.SiteId::varchar = %L) AND in_group(%L, s.GroupID)',
+        coalesce(vSiteId, ''), '', vSiteId, vGroupId),
         coalesce(nullif(vSortBy, ''), 'pumpid'), vSortDirection, start_record, end_record);
 $$;
 

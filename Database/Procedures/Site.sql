@@ -109,8 +109,8 @@ CREATE OR REPLACE FUNCTION stp_AllSiteDatas(vGroupId varchar DEFAULT NULL, vSort
     vSortDirection varchar DEFAULT NULL, Start_Record integer DEFAULT 0, End_Record integer DEFAULT 0,
     OUT c refcursor, OUT no_results_total integer)
 LANGUAGE sql AS $$
-    SELECT * FROM page_open(format('SELECT * FROM site_details() WHERE %L IN (%L, %L) OR groupid::varchar = %L',
-        coalesce(vGroupId, ''), '', '1', vGroupId), coalesce(nullif(vSortBy, ''), 'siteid'), vSortDirection, Start_Record, End_Record);
+    SELECT * FROM page_open(format('SELECT * FROM site_details() WHERE in_group(%L, groupid)',
+        vGroupId), coalesce(nullif(vSortBy, ''), 'siteid'), vSortDirection, Start_Record, End_Record);
 $$;
 
 CREATE OR REPLACE FUNCTION stp_PLite_AllSiteDatas(vGroupId varchar, vSortBy varchar, vSortDirection varchar,
@@ -427,7 +427,7 @@ CREATE OR REPLACE FUNCTION stp_GetPollStatus(Start_Record integer, End_Record in
 LANGUAGE sql AS $$
     SELECT total, p.c FROM page_open(format('SELECT s.SiteId AS siteid, s.ShortName AS shortname, p.PollStatus AS pollstatus,
         p.Flag AS flag, p.UserId AS userid, p.StatusTime AS statustime FROM Site s JOIN PollStatus p ON p.SiteId = s.SiteId
-        WHERE %L IN (%L, %L) OR s.GroupID::varchar = %L', coalesce(vGroupID, ''), '', '1', vGroupID),
+        WHERE in_group(%L, s.GroupID)', vGroupID),
         'siteid', 'ASC', Start_Record, End_Record) p;
 $$;
 

@@ -174,8 +174,8 @@ LANGUAGE sql AS $$
             p.Description AS product, t.PrimaryTankId AS primarytankid, t.SecondaryTankId AS secondarytankid, t.Ttype AS ttype,
             t.TimeStamp AS timestamp
         FROM SiteTanks t JOIN Site s ON s.SiteId = t.SiteId LEFT JOIN Products p ON p.ProdCode = t.ProdId
-        WHERE (%L = %L OR t.SiteId::varchar = %L) AND (%L IN (%L, %L) OR s.GroupID::varchar = %L)',
-        coalesce(vSiteId, ''), '', vSiteId, coalesce(vGroupId, ''), '', '1', vGroupId),
+        WHERE (%L = %L OR t.SiteId::varchar = %L) AND in_group(%L, s.GroupID)',
+        coalesce(vSiteId, ''), '', vSiteId, vGroupId),
         coalesce(nullif(vSortBy, ''), 'tankid'), vSortDirection, Start_Record, End_Record);
 $$;
 
