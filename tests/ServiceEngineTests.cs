@@ -79,6 +79,8 @@ namespace PhoenixNextGen.Tests
             DataTable trans = Db.Query("SELECT SequenceNumber, TransDate FROM Transactions WHERE SiteId = 21 ORDER BY SequenceNumber");
             Assert.Equal(2, trans.Rows.Count);
             Assert.Equal(new DateTime(2026, 3, 2), trans.Rows[1]["TransDate"]);
+            // Over TCP/IP the request ends before the engine writes the site's status message.
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM PollStatus WHERE SiteId = 21").Rows.Count > 0));
             Assert.Equal("Polling process done successfully", Scalar("SELECT PollStatus FROM PollStatus WHERE SiteId = 21"));
 
             // Cleared on the device: a second poll finds nothing new.
@@ -193,9 +195,8 @@ namespace PhoenixNextGen.Tests
         [Fact]
         public void RefusedConnectionEndsTheRequestAndTheNextIsTaken()
         {
-            Db.Exec("DELETE FROM CardUpdateRequests; INSERT INTO Site (SiteId, ShortName, System) VALUES (24, 'Down', 1);" +
-                    "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port) " +
-                    "VALUES (24, 'TCPIP', '127.0.0.1/7199', '', '', 'main', '9600', 'None', '8', '1', 'COM1')");
+            Db.Exec("DELETE FROM CardUpdateRequests");
+            AddUnreachableSite();
             Assert.Equal(1, new Cards().SaveSiteIdForCardUpdate("24", "sysadmin"));
             StartEngine();
             Assert.True(WaitUntil(() => Status("CardUpdateRequests") == "Failed"));
@@ -240,7 +241,7 @@ namespace PhoenixNextGen.Tests
         public void EightScheduledJobsDueAtOnceEachLogOnce()
         {
             AddSecondSite();
-            Db.Exec("DELETE FROM Event_Master; DELETE FROM TGEvent_Master; DELETE FROM SchedulerRequests; DELETE FROM SchedulerLog");
+            Db.Exec("DELETE FROM SchedulerLog");
             int[] polls = new int[4];
             for (int i = 0; i < polls.Length; i++)
             {
@@ -277,12 +278,18 @@ namespace PhoenixNextGen.Tests
             Assert.True(WaitUntil(() => Scalar("SELECT LastResult FROM Event_Master WHERE Poll_Id = " + pollId).ToString() == "Success"));
         }
 
+        // Site 24, whose controller's address refuses connections.
+        static void AddUnreachableSite()
+        {
+            Db.Exec("INSERT INTO Site (SiteId, ShortName, System) VALUES (24, 'Down', 1);" +
+                    "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port) " +
+                    "VALUES (24, 'TCPIP', '127.0.0.1/7199', '', '', 'main', '9600', 'None', '8', '1', 'COM1')");
+        }
+
         [Fact]
         public void FailedScheduledJobIsMailed()
         {
-            Db.Exec("DELETE FROM Site WHERE SiteId = 24; INSERT INTO Site (SiteId, ShortName, System) VALUES (24, 'Down', 1);" +
-                    "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port) " +
-                    "VALUES (24, 'TCPIP', '127.0.0.1/7199', '', '', 'main', '9600', 'None', '8', '1', 'COM1')");
+            AddUnreachableSite();
             int pollId = ScheduleEvent("Down poll", "24");
             int before = Directory.Exists("/tmp/mail/new") ? Directory.GetFiles("/tmp/mail/new").Length : 0;
             StartEngine();
