@@ -93,6 +93,8 @@ namespace PhoenixNextGen.Tests
             cards.DeleteCards("5001", "31", "sysadmin", "false");
             Assert.Equal("5001", cards.GetCardUpdateCodes("31").Tables[6].Rows[0][0]);
             Assert.Equal(1, cards.GetSitesForCards("5001").Tables[0].Rows.Count);
+            Assert.Empty(new Accounts().GetAccountForSite("31").Tables[0].Rows);
+            Assert.Equal("A2", new Accounts().GetAccountForSite("32").Tables[0].Rows[0]["AcctNum"]);
             cards.DeleteCards("5001", "", "sysadmin", "true");
             Assert.Equal(0, cards.GetCardInfo(0, 10, out total, "1", "", "", "cardnumber", "ASC").Tables[0].Rows.Count);
         }

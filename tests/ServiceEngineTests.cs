@@ -17,7 +17,7 @@ namespace PhoenixNextGen.Tests
     public class ServiceEngineTests : IDisposable
     {
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-        readonly Process device;
+        Process device;
         readonly string data = Path.Combine(Path.GetTempPath(), "fsc-test-site.json");
         Process engine, gauge, device2;
 
@@ -83,10 +83,23 @@ namespace PhoenixNextGen.Tests
             Assert.True(WaitUntil(() => Db.Query("SELECT * FROM PollStatus WHERE SiteId = 21").Rows.Count > 0));
             Assert.Equal("Polling process done successfully", Scalar("SELECT PollStatus FROM PollStatus WHERE SiteId = 21"));
 
-            // Cleared on the device: a second poll finds nothing new.
+            Assert.True(WaitUntil(() => !File.ReadAllText(data).Contains("000202/")));
+        }
+
+        [Fact]
+        public void PollOfASiteThatKeepsItsTransactionsStoresEachOnce()
+        {
+            Db.Exec("UPDATE Site SET ClearTransAfterPoll = false");
             Assert.Equal(1, new PollTrans().OnDemandSaveManualPollRequestForSite("0", "Polling", "sysadmin", "21"));
-            Assert.True(WaitUntil(() => Convert.ToInt32(Scalar("SELECT count(*) FROM PollRequest WHERE SiteId = 21 AND Status = 'Done'")) == 2));
-            Assert.Equal(2L, Scalar("SELECT count(*) FROM Transactions WHERE SiteId = 21"));
+            StartEngine();
+            Assert.True(WaitUntil(() => Status("PollRequest") == "Done"));
+            device.Kill();
+            device.WaitForExit();
+            File.WriteAllText(data, File.ReadAllText(data).Replace("88120/\"", "88120/\",\"000203/10001/03032026/1010/1/1/8.000/45300/\""));
+            device = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data + " 7101", Root);
+            Assert.Equal(1, new PollTrans().OnDemandSaveManualPollRequestForSite("0", "Polling", "sysadmin", "21"));
+            Assert.True(WaitUntil(() => Convert.ToInt32(Scalar("SELECT count(*) FROM PollRequest WHERE Status = 'Done'")) == 2));
+            Assert.Equal(3L, Scalar("SELECT count(*) FROM Transactions WHERE SiteId = 21"));
         }
 
         static string Status(string table) => Scalar("SELECT Status FROM " + table + " ORDER BY RequestId DESC LIMIT 1").ToString();
@@ -179,17 +192,6 @@ namespace PhoenixNextGen.Tests
             if (File.Exists(file)) File.Delete(file);
             StartEngine();
             Assert.True(WaitUntil(() => File.Exists(file) && File.ReadAllText(file).Contains("Cancelling")));
-        }
-
-        [Fact]
-        public void RestoreWithoutABackupLeavesTheEngineRunning()
-        {
-            Db.Exec("DELETE FROM SiteBackups; DELETE FROM SiteBackupRestoreRequests");
-            Assert.Equal(1, new Site().SaveSiteBackupRestoreRequest("21", "sysadmin", "R", "sysadmin", ""));
-            StartEngine();
-            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SitePollLog WHERE Process = 'RestoreSystem'").Rows.Count > 0));
-            Assert.Equal(1, new PollTrans().OnDemandSaveManualPollRequestForSite("0", "Polling", "sysadmin", "21"));
-            Assert.True(WaitUntil(() => Scalar("SELECT Status FROM PollRequest WHERE SiteId = 21").ToString() == "Done"));
         }
 
         [Fact]

@@ -128,6 +128,7 @@ namespace PhoenixNextGen.Tests
         public void RequestsForASiteAreQueuedOnceAndExportsLandInTheFolder()
         {
             site.InsertSiteDatas(SiteRow("4", "Yard", "Insert", "0"));
+            Assert.Equal(0, site.SaveSiteBackupRestoreRequest("4", "sysadmin", "R", "sysadmin", ""));
             Assert.Equal(1, site.SaveSiteBackupRestoreRequest("4", "sysadmin", "B", "sysadmin", ""));
             Assert.Equal(0, site.SaveSiteBackupRestoreRequest("4", "sysadmin", "R", "sysadmin", ""));
             int total;

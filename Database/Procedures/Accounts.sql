@@ -88,11 +88,12 @@ RETURNS TABLE ("AcctNum" varchar, "Name" varchar) LANGUAGE sql AS $$
     SELECT AcctNum, Name FROM Accounts WHERE NOT Deleted AND AcctNum LIKE coalesce(vAccountNum, '') || '%' ORDER BY AcctNum;
 $$;
 
--- The accounts that are not deleted, for a site's lists.
+-- The accounts that are not deleted and have a card at the site that is not deleted, for a site's lists.
 CREATE OR REPLACE FUNCTION stp_GetAccountNumberForSite(vSiteID varchar)
 RETURNS TABLE ("AcctNum" varchar, "Name" varchar) LANGUAGE sql AS $$
     SELECT a.AcctNum, a.Name FROM Accounts a WHERE NOT a.Deleted AND EXISTS (SELECT 1 FROM Cards c
-        JOIN CardSites cs ON cs.CardNumber = c.CardNumber WHERE c.AcctNum = a.AcctNum AND cs.SiteId::varchar = vSiteID)
+        JOIN CardSites cs ON cs.CardNumber = c.CardNumber WHERE c.AcctNum = a.AcctNum AND cs.SiteId::varchar = vSiteID
+        AND NOT c.Deleted AND NOT cs.Deleted)
     ORDER BY a.AcctNum;
 $$;
 

@@ -2,7 +2,8 @@
 
 -- Stores the transactions of a poll: <TransData><TransSite/><TransHeader/><TransBody><Trans/>...
 -- The header's field letters give the date's field: 2 when they start with 'b', else 5 (MMDDYYYY);
--- the sequence number is field 0.
+-- the sequence number is field 0. A record the site already has stored (a site that keeps its
+-- transactions hands them over at each poll) is not stored again.
 CREATE OR REPLACE FUNCTION stp_InsertPollTransData(TransXML text, SiteID varchar, "DateTime" timestamp)
 RETURNS void LANGUAGE plpgsql AS $$
 DECLARE
@@ -16,8 +17,9 @@ BEGIN
     FOR rec IN SELECT unnest(xpath('/TransData/TransBody/Trans/text()', doc))::text LOOP
         datePart := split_part(rec, '/', dateIndex);
         INSERT INTO Transactions (SiteId, SequenceNumber, TransDate, Record, Header, PollDate)
-        VALUES (stp_InsertPollTransData.SiteID::integer, split_part(rec, '/', 1),
-                CASE WHEN datePart ~ '^\d{8}$' THEN to_date(datePart, 'MMDDYYYY') END, rec, header, "DateTime");
+        SELECT stp_InsertPollTransData.SiteID::integer, split_part(rec, '/', 1),
+                CASE WHEN datePart ~ '^\d{8}$' THEN to_date(datePart, 'MMDDYYYY') END, rec, header, "DateTime"
+        WHERE NOT EXISTS (SELECT 1 FROM Transactions t WHERE t.SiteId = stp_InsertPollTransData.SiteID::integer AND t.Record = rec);
     END LOOP;
 END $$;
 

@@ -386,7 +386,8 @@ CREATE OR REPLACE FUNCTION stp_SaveSiteBackupRestoreRequest(vSiteId varchar, vUs
     vLoginName varchar, vParameter varchar DEFAULT NULL, OUT return_value integer)
 LANGUAGE plpgsql AS $$
 BEGIN
-    IF EXISTS (SELECT 1 FROM SiteBackupRestoreRequests WHERE SiteId = vSiteId::integer AND Status IN ('Pending', 'InProgress')) THEN
+    IF EXISTS (SELECT 1 FROM SiteBackupRestoreRequests WHERE SiteId = vSiteId::integer AND Status IN ('Pending', 'InProgress'))
+        OR (upper(cBackupOrRestore) = 'R' AND NOT EXISTS (SELECT 1 FROM SiteBackups WHERE SiteId = vSiteId::integer)) THEN
         return_value := 0;
         RETURN;
     END IF;
