@@ -25,7 +25,7 @@ namespace PhoenixNextGen.Tests
         {
             File.WriteAllText(data, "{ \"SiteName\": \"TESTSITE\", \"MainPassword\": \"main\", \"SystemRecords\": [ \"PUMPS 4/\" ], \"Transactions\": [" +
                 "\"000201/10001/03012026/0815/1/1/12.500/45100/\", \"000202/10002/03022026/0942/2/2/30.250/88120/\" ], \"GaugePort\": 7301 }");
-            device = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data + " 7101", Root);
+            device = StartDevice(data, 7101);
             Db.Exec("DELETE FROM Site; DELETE FROM SitePollLog; DELETE FROM Transactions;" +
                     "DELETE FROM Event_Master; DELETE FROM TGEvent_Master; DELETE FROM SchedulerRequests;" +
                     "UPDATE SystemSettings SET SystemType = 'PHOENIXSQL';" +
@@ -40,6 +40,10 @@ namespace PhoenixNextGen.Tests
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             return Process.Start(info);
         }
+
+        // The site-controller stand-in, serving the site in a data file on a port of this machine.
+        static Process StartDevice(string file, int port) =>
+            Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + file + " " + port, Root);
 
         void StartEngine()
         {
@@ -96,7 +100,7 @@ namespace PhoenixNextGen.Tests
             device.Kill();
             device.WaitForExit();
             File.WriteAllText(data, File.ReadAllText(data).Replace("88120/\"", "88120/\",\"000203/10001/03032026/1010/1/1/8.000/45300/\""));
-            device = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data + " 7101", Root);
+            device = StartDevice(data, 7101);
             Assert.Equal(1, new PollTrans().OnDemandSaveManualPollRequestForSite("0", "Polling", "sysadmin", "21"));
             Assert.True(WaitUntil(() => Convert.ToInt32(Scalar("SELECT count(*) FROM PollRequest WHERE Status = 'Done'")) == 2));
             Assert.Equal(3L, Scalar("SELECT count(*) FROM Transactions WHERE SiteId = 21"));
@@ -210,7 +214,7 @@ namespace PhoenixNextGen.Tests
         {
             string data2 = Path.Combine(Path.GetTempPath(), "fsc-test-site2.json");
             File.WriteAllText(data2, File.ReadAllText(data));
-            device2 = Start("dotnet", Path.Combine(Root, "stubs/FscDevice/bin/Release/net10.0/FscDevice.dll") + " " + data2 + " 7102", Root);
+            device2 = StartDevice(data2, 7102);
             Db.Exec("INSERT INTO Site (SiteId, ShortName, System) VALUES (22, 'Second', 1);" +
                     "INSERT INTO SiteConnectInfo (SiteId, DefaultConn, ipaddress, LoginName, PassWord1, PassWord2, Baud, Parity, Length, StopBits, Port, UserName) " +
                     "VALUES (22, 'TCPIP', '127.0.0.1/7102', '', '', 'main', '9600', 'None', '8', '1', 'COM1', 'sysadmin')");
