@@ -489,14 +489,14 @@ namespace PhoenixNextGen.CommonServices
         {
             try
             {
-                FileSystemRights XrightType = FileSystemRights.FullControl;
+                FileSystemRights XrightType = rights;
                 bool XselectionResult;
                 InheritanceFlags fInheritFlag = InheritanceFlags.None;
                 fInheritFlag = InheritanceFlags.None;
 
                 FileSystemAccessRule xAccessRule = new FileSystemAccessRule(useraccount,
                 XrightType, fInheritFlag, PropagationFlags.NoPropagateInherit,
-                AccessControlType.Allow);
+                controlType);
 
                 DirectoryInfo xInfo = new DirectoryInfo(fileName);
                 DirectorySecurity XSecurity = xInfo.GetAccessControl();
@@ -506,7 +506,7 @@ namespace PhoenixNextGen.CommonServices
                 fIFlag = InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit;
 
                 FileSystemAccessRule Xrule = new FileSystemAccessRule(useraccount,
-                XrightType, fIFlag, PropagationFlags.InheritOnly, AccessControlType.Allow);
+                XrightType, fIFlag, PropagationFlags.InheritOnly, controlType);
 
                 XSecurity.ModifyAccessRule(AccessControlModification.Add, Xrule, out XselectionResult);
                 xInfo.SetAccessControl(XSecurity);
