@@ -61,6 +61,11 @@ namespace PhoenixNextGen.CommonServices
             {
                 throw;
             }
+            finally
+            {
+                if (sqlDataReader != null)
+                    sqlDataReader.Close();
+            }
         }
 
         /// <summary>
@@ -91,6 +96,11 @@ namespace PhoenixNextGen.CommonServices
             catch
             {
                 throw;
+            }
+            finally
+            {
+                if (sqlDataReader != null)
+                    sqlDataReader.Close();
             }
         }
 
@@ -132,6 +142,8 @@ namespace PhoenixNextGen.CommonServices
             finally
             {
                 sqlparam = null;
+                if (sqlDataReader != null)
+                    sqlDataReader.Close();
                 sqlDataReader = null;
             }
 
@@ -454,12 +466,13 @@ namespace PhoenixNextGen.CommonServices
                 sqlparam[1] = new SqlParameter("@OldPassword", SqlDbType.Text);
                 sqlparam[1].Value = password;
 
-                SqlDataReader sqlDataReader = SqlHelper.ExecuteReader(_ConnString, CommandType.StoredProcedure, "stp_RetrievePassword", sqlparam);
-
-                if (sqlDataReader.HasRows)
-                    return true;
-                else
-                    return false;
+                using (SqlDataReader sqlDataReader = SqlHelper.ExecuteReader(_ConnString, CommandType.StoredProcedure, "stp_RetrievePassword", sqlparam))
+                {
+                    if (sqlDataReader.HasRows)
+                        return true;
+                    else
+                        return false;
+                }
             }
             finally
             {
