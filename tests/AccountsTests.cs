@@ -48,6 +48,9 @@ namespace PhoenixNextGen.Tests
             accounts.UpdateAccount("1001", "Acme Group", "", "555-9", 2, "03/02/2026", "", "ACME", "", "", "", "", "", "", "03/01/2026",
                 "", "", "", "", "", "", "100", "10", "12/31/2028", "A", "", "");
             Assert.Equal("Acme Group", accounts.GetAccountInformation("1001").Tables[0].Rows[0]["Name"]);
+            accounts.UpdateAccount("1001", "Acme Group", "", "555-9", 2, "", "", "ACME", "", "", "", "", "", "", "",
+                "", "", "", "", "", "", "100", "10", "", "A", "", "");
+            Assert.Equal(DBNull.Value, accounts.GetAccountInformation("1001").Tables[0].Rows[0]["ExpDate"]);
 
             accounts.DeletedAccountWithFirstOption("1001", "1", "sysadmin", "0");
             Assert.Equal(0, accounts.GetAccountData(0, 10, out total, "1", "ASC", "AcctNum", "Active").Tables[0].Rows.Count);

@@ -558,7 +558,7 @@ namespace PhoenixNextGen.PhoenixCore
                 param[4] = new SqlParameter("@NumberOfCards", SqlDbType.SmallInt);
                 param[4].Value = cards;
 
-                if (lastDate != null || lastDate != string.Empty)
+                if (lastDate != null && lastDate != string.Empty)
                 {
                     param[5] = new SqlParameter("@LastDate", SqlDbType.DateTime);
                     param[5].Value = Convert.ToDateTime(lastDate);
@@ -566,7 +566,7 @@ namespace PhoenixNextGen.PhoenixCore
                 else
                 {
                     param[5] = new SqlParameter("@LastDate", SqlDbType.DateTime);
-                    param[5].Value = lastDate;
+                    param[5].Value = DBNull.Value;
                 }
 
                 param[6] = new SqlParameter("@Sys2Acct", SqlDbType.NVarChar);
@@ -593,10 +593,10 @@ namespace PhoenixNextGen.PhoenixCore
                 param[13] = new SqlParameter("@Fax", SqlDbType.NVarChar);
                 param[13].Value = fax;
 
-                if (openDate != null || openDate != string.Empty)
+                if (openDate == null || openDate == string.Empty)
                 {
                     param[14] = new SqlParameter("@OpenDate", SqlDbType.DateTime);
-                    param[14].Value = openDate;
+                    param[14].Value = DBNull.Value;
                 }
                 else
                 {
@@ -628,7 +628,7 @@ namespace PhoenixNextGen.PhoenixCore
                 param[22] = new SqlParameter("@DailyAlloc", SqlDbType.NVarChar);
                 param[22].Value = dailyAlloc;
 
-                if (expDate != null || expDate != string.Empty)
+                if (expDate != null && expDate != string.Empty)
                 {
                     param[23] = new SqlParameter("@ExpDate", SqlDbType.DateTime);
                     param[23].Value = Convert.ToDateTime(expDate);
@@ -636,7 +636,7 @@ namespace PhoenixNextGen.PhoenixCore
                 else
                 {
                     param[23] = new SqlParameter("@ExpDate", SqlDbType.DateTime);
-                    param[23].Value = expDate;
+                    param[23].Value = DBNull.Value;
                 }
 
 
