@@ -689,9 +689,8 @@ namespace PhoenixNextGen.PhoenixCore
                 else
                 {
                     // A missing start date becomes 9999-12-31 23:59:59, within SQL DateTime range.
-                    // Because the literal is parsed with the current culture, it assumes a
-                    // month-first culture.
-                    sqlParam[10].Value = Convert.ToDateTime("12/31/9999 11:59:59 PM");
+                    // The value is built directly, so it does not depend on the current culture.
+                    sqlParam[10].Value = new DateTime(9999, 12, 31, 23, 59, 59);
                 }
 
                 sqlParam[11] = new SqlParameter("@EndDate", SqlDbType.DateTime);
@@ -751,7 +750,7 @@ namespace PhoenixNextGen.PhoenixCore
                 {
                     // A missing execution date uses the same 9999-12-31 value as a missing start
                     // date.
-                    sqlParam[19].Value = Convert.ToDateTime("12/31/9999 11:59:59 PM");
+                    sqlParam[19].Value = new DateTime(9999, 12, 31, 23, 59, 59);
                 }
 
                 sqlParam[20] = new SqlParameter("@Siteid", SqlDbType.NVarChar);
