@@ -1754,9 +1754,9 @@ namespace PhoenixNextGen.PhoenixCore
                 bool useAccounts = false;
 
                 // Accounts are imported only when the procedure sets the output parameter to
-                // something other than null. Output values are available only after the command
+                // true. Output values are available only after the command
                 // has run, so this check has to follow the call.
-                if (DBNull.Value != arParms[1].Value)
+                if (DBNull.Value != arParms[1].Value && Convert.ToBoolean(arParms[1].Value))
                     useAccounts = true;
 
 
