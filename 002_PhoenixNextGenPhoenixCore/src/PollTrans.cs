@@ -111,13 +111,14 @@ namespace PhoenixNextGen.PhoenixCore
                 // The timeout is in seconds, so this value lets the procedure run far longer than
                 // any normal call.
                 sqlAdapter.SelectCommand.CommandTimeout = 150000000;
-                sqlAdapter.Fill(dsdata);
+                try { sqlAdapter.Fill(dsdata); }
+                finally { oConnection.Close(); }
             }
-            catch (Exception ex)
+            catch
             {
-                // Any failure is swallowed here, so a caller cannot tell that the insert did not
+                // Any failure is passed on to the caller, so it can tell that the insert did not
                 // happen.
-                ex.ToString(); 
+                throw;
             }
         }
 
