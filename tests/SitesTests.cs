@@ -122,6 +122,9 @@ namespace PhoenixNextGen.Tests
             p[0] = "Gulf Fuels"; p[18] = "Update"; p[20] = list.Rows[0]["fprovid"].ToString();
             Assert.Equal(1, site.InsertFuelProviders(p));
             Assert.Equal("Gulf Fuels", site.GetFuelProviderData(p[20]).Tables[0].Rows[0]["Name"]);
+            p[0] = "Harbor Oil"; p[18] = "Insert"; p[20] = "0";
+            Assert.Equal(1, site.InsertFuelProviders(p));
+            Assert.Equal("Harbor Oil", site.GetFuelProvider(0, 10, out total, "name", "DESC").Tables[0].Rows[0]["name"]);
         }
 
         [Fact]
@@ -138,12 +141,13 @@ namespace PhoenixNextGen.Tests
             Assert.NotEqual("0", com.SaveCancelThreadRequest("4", "sysadmin", "Backup"));
             Assert.Equal("Yard", com.GetFilterData(0, 10, out total, "Sites", "name", "yar", "", "1").Tables[0].Rows[0]["name"]);
 
-            Db.Exec("INSERT INTO Transactions (SiteId, SequenceNumber, Record, PollDate) VALUES (4, '0201', 'a/b', localtimestamp)");
+            Db.Exec("INSERT INTO Transactions (SiteId, SequenceNumber, Record, PollDate) VALUES (4, '0201', 'a,b', localtimestamp)");
             string dir = Path.Combine(Path.GetTempPath(), "site-export");
             Directory.CreateDirectory(dir);
             site.ExportToCSV(dir, "Transactions");
             site.ExportToXml(dir, "Transactions");
             Assert.Contains("0201", File.ReadAllLines(Path.Combine(dir, "Transaction.csv"))[1]);
+            Assert.Contains(",\"a,b\",", File.ReadAllLines(Path.Combine(dir, "Transaction.csv"))[1]);
             Assert.Contains("<SequenceNumber>0201</SequenceNumber>", File.ReadAllText(Path.Combine(dir, "Transactions.xml")), StringComparison.OrdinalIgnoreCase);
         }
     }

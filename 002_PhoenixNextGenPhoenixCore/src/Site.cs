@@ -1075,9 +1075,9 @@ namespace PhoenixNextGen.PhoenixCore
                 {
                     arParms = new SqlParameter[5];
                     arParms[0] = new SqlParameter("@vSortBy", SqlDbType.VarChar);
-                    arParms[0].Value = sSortDirection;
+                    arParms[0].Value = sSortBy;
                     arParms[1] = new SqlParameter("@vSortDirection", SqlDbType.VarChar);
-                    arParms[1].Value = sSortBy;
+                    arParms[1].Value = sSortDirection;
                     arParms[2] = new SqlParameter("@Start_Record", "");
                     arParms[3] = new SqlParameter("@End_Record", "");
                     arParms[4] = new SqlParameter("@no_results_total", SqlDbType.Int);
@@ -1093,9 +1093,9 @@ namespace PhoenixNextGen.PhoenixCore
                     int getEnd_Record = currentPageIndex * pageSize + pageSize;
                     arParms = new SqlParameter[5];
                     arParms[0] = new SqlParameter("@vSortBy", SqlDbType.VarChar);
-                    arParms[0].Value = sSortDirection;
+                    arParms[0].Value = sSortBy;
                     arParms[1] = new SqlParameter("@vSortDirection", SqlDbType.VarChar);
-                    arParms[1].Value = sSortBy;
+                    arParms[1].Value = sSortDirection;
                     arParms[2] = new SqlParameter("@Start_Record", getStart_Record);
                     arParms[3] = new SqlParameter("@End_Record", getEnd_Record);
                     arParms[4] = new SqlParameter("@no_results_total", SqlDbType.Int);
@@ -1319,11 +1319,11 @@ namespace PhoenixNextGen.PhoenixCore
                                         // Every value goes through ToString, so a DBNull becomes
                                         // an empty field. Each doubled single quote is collapsed,
                                         // so it''s is written as it's.
-                                        strTextLine = strTextLine + array[(r)].ToString().Replace("''", "'") + ",";
+                                        strTextLine = strTextLine + CsvField(array[(r)].ToString().Replace("''", "'")) + ",";
                                     }
                                     else
                                     {
-                                        strTextLine = strTextLine + array[(r)].ToString().Replace("''", "'");
+                                        strTextLine = strTextLine + CsvField(array[(r)].ToString().Replace("''", "'"));
                                     }
                                     r = r + 1;
 
@@ -1351,6 +1351,15 @@ namespace PhoenixNextGen.PhoenixCore
                 sw.Close();
             }
 
+        }
+
+        private static string CsvField(string value)
+        {
+            if (value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
         }
 
         public DataSet GetSites()

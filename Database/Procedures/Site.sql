@@ -335,8 +335,7 @@ CREATE OR REPLACE FUNCTION stp_GetFuelProviders(vSortBy varchar, vSortDirection 
     OUT c refcursor, OUT no_results_total integer)
 LANGUAGE sql AS $$
     SELECT * FROM page_open('SELECT FProvId AS fprovid, Name AS name, City AS city, ContactName AS contactname, Phone1 AS phone1 FROM FuelProviders',
-        CASE WHEN upper(vSortBy) IN ('ASC', 'DESC') THEN vSortDirection ELSE vSortBy END,
-        CASE WHEN upper(vSortBy) IN ('ASC', 'DESC') THEN vSortBy ELSE vSortDirection END, Start_Record, End_Record);
+        vSortBy, vSortDirection, Start_Record, End_Record);
 $$;
 
 CREATE OR REPLACE FUNCTION stp_PLite_GetFuelProviders(vSortBy varchar, vSortDirection varchar, Start_Record integer,
