@@ -564,11 +564,10 @@ namespace PhoenixNextGen3Patch
                 if (File.Exists(filePath))
                 {
                     Doc.Load(filePath);
-                  // If the PrinterName key is absent, xNode is null and the next line throws; the
-                  // catch below then shows the message and skips the reinstall.
+                  // If the PrinterName key is absent, xNode is null and no printer name is kept.
                   xNode = Doc.SelectSingleNode("configuration/location/appSettings/add[@key='PrinterName']");
                   
-                  if (xNode.Attributes["value"].Value != null && xNode.Attributes["value"].Value != string.Empty)
+                  if (xNode != null && xNode.Attributes["value"].Value != null && xNode.Attributes["value"].Value != string.Empty)
                   {
                       printerValue = xNode.Attributes["value"].Value;
                   }  
