@@ -185,6 +185,8 @@ namespace PhoenixNextGen3Patch
                 // The engine setup has to finish before the management tools package runs. Both
                 // waits block the UI thread.
                 oProcess.WaitForExit();
+                if (oProcess.ExitCode != 0 && oProcess.ExitCode != 3010)
+                    throw new Exception("Sql Server setup did not complete. Exit code: " + oProcess.ExitCode);
 
                 InstallMsiFile(sPath + "\\sqlserver2005_ssmsee.msi");
 
