@@ -224,9 +224,9 @@ namespace PhoenixNextGen3Patch
             {
                 RegistryKey Key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server");
 
-                String[] instances = (String[])Key.GetValue("InstalledInstances");
+                String[] instances = Key == null ? null : (String[])Key.GetValue("InstalledInstances");
 
-                if (instances.Length > 0)
+                if (instances != null && instances.Length > 0)
                 {
                     foreach (string element in instances)
                     {
@@ -539,7 +539,7 @@ namespace PhoenixNextGen3Patch
         {
             global::ServiceEngine.OS_Details objOSDetails = new global::ServiceEngine.OS_Details();
             string sOSName = objOSDetails.getOSInfo().ToString();
-            if (sOSName.Contains("7 Ultimate") || sOSName.Contains("Vista Business"))
+            if (sOSName.Contains("7 Ultimate") || sOSName.Contains("Vista Business") || Environment.OSVersion.Version.Major >= 6)
             {
                 if (System.IO.File.Exists(Environment.SystemDirectory + @"\inetsrv\inetinfo.exe"))
                 {
@@ -664,7 +664,7 @@ namespace PhoenixNextGen3Patch
                 string sOSName = objOSDetails.getOSInfo().ToString();
                 // On Vista and 7 the icon turns green once pkgmgr exits, whatever its exit code.
                 // Callers that need the real state re-run IsIISInstalled.
-                if (sOSName.Contains("7 Ultimate") || sOSName.Contains("Vista Business"))
+                if (sOSName.Contains("7 Ultimate") || sOSName.Contains("Vista Business") || Environment.OSVersion.Version.Major >= 6)
                 {
                     InstallIIS();
                     PicBoxIIS.Image = Resources.PNG3Image;
@@ -702,9 +702,9 @@ namespace PhoenixNextGen3Patch
                         writeText.WriteLine("inetprint=off");
                         writeText.Close();
                         StreamWriter writebatchfile = new StreamWriter(Setup_Files_System_directory + @"\setupiis.bat");
-                        // sysocmgr reads the component switches from unattend.txt. %winnt% is
+                        // sysocmgr reads the component switches from unattend.txt. %windir% is
                         // expanded by the batch interpreter when the file runs.
-                        writebatchfile.WriteLine(@"sysocmgr /i:%winnt%\inf\sysoc.inf /u:" + Setup_Files_System_directory + @"\unattend.txt");
+                        writebatchfile.WriteLine(@"sysocmgr /i:%windir%\inf\sysoc.inf /u:" + Setup_Files_System_directory + @"\unattend.txt");
                         writebatchfile.Close();
 
                         System.Diagnostics.Process Iis_batchfile = new System.Diagnostics.Process();
@@ -1068,6 +1068,7 @@ namespace PhoenixNextGen3Patch
                             {
                                 MessageBox.Show("Installation Canceled.");
                                 Application.Exit();
+                                return;
                             }
 
                             if (!SqlManagementObjects)
