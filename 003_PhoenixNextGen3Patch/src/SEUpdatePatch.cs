@@ -238,6 +238,10 @@ namespace PhoenixNextGen3Patch
                 // Blocks until msiexec exits, so the staging folder is filled before the files are
                 // moved.
                 process.WaitForExit();
+                if (process.ExitCode != 0 && process.ExitCode != 3010)
+                {
+                    throw new Exception("ServiceEnginePatch installation failed with exit code " + process.ExitCode + ".");
+                }
                 process.Close();
                 pbUpdateServiceEngine.Value = pbUpdateServiceEngine.Value + 10;
                 // The fixed pauses in this method add up to 32 s (10, 2, 10, 10) on top of
@@ -527,10 +531,10 @@ namespace PhoenixNextGen3Patch
                     if (servicecontroller.Status == ServiceControllerStatus.Stopped)
                     {
                         servicecontroller.Start();
-                        // Waits for StartPending, then for Running, then a further 5 s. Neither
-                        // wait has a timeout. If the service is not installed, Status throws and
-                        // the message box shows the error.
-                        servicecontroller.WaitForStatus(ServiceControllerStatus.StartPending);
+                        // Waits for Running, then a further 5 s. The wait has no timeout. If the
+                        // service is not installed, Status throws and the message box shows the
+                        // error.
+                        servicecontroller.WaitForStatus(ServiceControllerStatus.Running);
                         servicecontroller.Refresh();
                         servicecontroller.WaitForStatus(ServiceControllerStatus.Running);
                         System.Threading.Thread.Sleep(5000);
