@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Reflection;
@@ -38,6 +39,7 @@ public static class ExceptionLogging
         // the caller.
         exurl = Application.Current.StartupUri.AbsolutePath;
         ErrorLocation = ex.Message.ToString();
+        InnerExp = string.Empty;
         if (ex.InnerException != null)
         {
             InnerExp = ex.InnerException.Message;
@@ -104,14 +106,14 @@ public static class ExceptionLogging
 
     /// <summary>
     /// Takes the fourth entry of the host's address list; a host with fewer than four addresses
-    /// throws IndexOutOfRangeException.
+    /// gives an empty string.
     /// </summary>
     private static string GetLocalIPAddress()
     {
         string localIP = "";
         IPHostEntry host = Dns.GetHostEntry(Dns.GetHostName());
-        IPAddress ip = host.AddressList[3];
-        localIP = ip.ToString();
+        IPAddress ip = host.AddressList.ElementAtOrDefault(3);
+        localIP = ip != null ? ip.ToString() : string.Empty;
         return localIP;
     }
 
@@ -134,6 +136,7 @@ public static class ExceptionLogging
             string path = foldPath + "\\" + System.DateTime.Now.ToString("dd-MMM-yyyy") + ".xml";
             if (!File.Exists(path))
             {
+                doc.RemoveAll();
                 declaration = doc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
                 LogDetails = doc.CreateElement("ERROR_LOG_DETAILS");
 
@@ -371,6 +374,7 @@ public static class ExceptionLogging
             string path = foldPath + "\\" + System.DateTime.Now.ToString("dd-MMM-yyyy") + ".xml";
             if (!File.Exists(path))
             {
+                doc.RemoveAll();
                 declaration = doc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
                 LogDetails = doc.CreateElement("ERROR_LOG_DETAILS");
 
@@ -413,8 +417,8 @@ public static class ExceptionLogging
             {
                 InnerException.InnerText = ex.Exception.InnerException.Message;
             }
-            ExceptionType.InnerText = ex.GetType().ToString();
-            ErrorLoc.InnerText = ex.GetType().Name.ToString();
+            ExceptionType.InnerText = ex.Exception.GetType().ToString();
+            ErrorLoc.InnerText = ex.Exception.GetType().Name.ToString();
             ErrorPageUrl.InnerText = Application.Current.StartupUri.AbsolutePath;
         }
         catch (Exception)
