@@ -184,22 +184,23 @@ namespace PhoenixSQL.ViewModel
 
                 if (expiration != null && expiration != string.Empty && expiration != "")
                 {
-                    // Convert.ToDateTime parses with the current culture. Text it cannot parse
-                    // throws here and jumps to the catch, so Pin and every later column are then
-                    // not read for this row.
-                    string exp1 = Convert.ToDateTime(expiration).ToString("MM/dd/yyyy");
+                    // DateTime.TryParse parses with the current culture. Text it cannot parse
+                    // leaves exp1 empty and takes the fallback branch below, so the rest of the
+                    // row is still read.
+                    DateTime expParsed;
+                    string exp1 = DateTime.TryParse(expiration, out expParsed) ? expParsed.ToString("MM/dd/yyyy") : string.Empty;
 
                     // The '/' in the format string is replaced by the current culture's date
                     // separator, so the stored text follows month, day, year order but not always
                     // with slashes.
-                    if (IsDateOnly(exp1).Equals(true))
+                    if (exp1 != string.Empty && IsDateOnly(exp1).Equals(true))
                     {
                         ExpirationDate = exp1;
                     }
                     else
                     {
-                        // A parsed date that fails IsDateOnly falls back to today's date and shows
-                        // a warning naming the row.
+                        // A date that cannot be parsed or fails IsDateOnly falls back to today's
+                        // date and shows a warning naming the row.
                         ExpirationDate = DateTime.Now.ToString("MM/dd/yyyy");
                         MessageBox.Show(PSQLCardImport.Properties.Resources.CardImportExpDate + i + ".",
                                                     PSQLCardImport.Properties.Resources.ConfPhoenixSQLLite,
