@@ -355,10 +355,10 @@ namespace PhoenixSQL.ViewModel
                                 dt4 = objClsCards.LoadCardInfo("1").Tables[4];
                                 if (dt4.Rows.Count > 0)
                                 {
-                                    // The template is resolved against the current working
+                                    // The template is resolved against the application base
                                     // directory. If Template.xlsx is not there, Open throws and
                                     // the catch below shows its messages.
-                                    String TemplatePathWithName = Directory.GetCurrentDirectory() + "\\Template.xlsx";
+                                    String TemplatePathWithName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Template.xlsx");
                                     Excel._Workbook Templatebook = excelApp.Workbooks.Open(TemplatePathWithName, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing);
                                     xlWorkSheet = (Excel.Worksheet)Templatebook.Sheets["Sheet1"];
                                     // Dropdown lists have to be filled before the save dialog
@@ -367,8 +367,8 @@ namespace PhoenixSQL.ViewModel
 
                                     SaveFileDialog saveFileDialog = new SaveFileDialog();
                                     saveFileDialog.FileName = "Card Template";
-                                    saveFileDialog.DefaultExt = ".xls|.xls";
-                                    saveFileDialog.Filter = "Excel File(.xls)|*.xls";
+                                    saveFileDialog.DefaultExt = ".xlsx|.xlsx";
+                                    saveFileDialog.Filter = "Excel File(.xlsx)|*.xlsx";
                                     bool? result = saveFileDialog.ShowDialog();
                                     string filename = saveFileDialog.FileName;
                                     // On cancel nothing is saved. The loading window is closed
@@ -411,6 +411,7 @@ namespace PhoenixSQL.ViewModel
                             // Excel instance this method started. Only that process is killed
                             // below, which leaves any other Excel windows the user has open alone.
                             GetWindowThreadProcessId(new IntPtr(excelApp.Hwnd), out iProcessId);
+                            excelApp.DisplayAlerts = false;
                             excelApp.Quit();
                             Process[] ExcelProcesses = Process.GetProcessesByName("Excel");
                             foreach (Process temp in ExcelProcesses)
@@ -470,7 +471,7 @@ namespace PhoenixSQL.ViewModel
 
                 OpenFileDialog ofd1 = new OpenFileDialog();
                 ofd1.DefaultExt = ".xls|.xls";
-                ofd1.Filter = "Excel File(.xls)|*.xls";
+                ofd1.Filter = "Excel File(.xls, .xlsx)|*.xls;*.xlsx";
                 bool? dialogResult = ofd1.ShowDialog();
                 if (dialogResult != null && dialogResult == true)
                 {
