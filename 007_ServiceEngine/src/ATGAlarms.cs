@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using DataBaseLayer;
 
 namespace ServiceEngine
@@ -141,11 +142,11 @@ namespace ServiceEngine
             try
             {
                 // The date is rebuilt as MM/DD/YY hh:mm. Convert.ToDateTime reads it with the
-                // current culture, so this assumes month-first parsing. A two-digit year is
+                // invariant culture, which parses month-first. A two-digit year is
                 // expanded by the culture's calendar rules.
                 string sDate = sAlarmData.Substring(2, 2) + "/" + sAlarmData.Substring(4, 2) + "/" + sAlarmData.Substring(0, 2)
                     + " " + sAlarmData.Substring(6, 2) + ":" + sAlarmData.Substring(8, 2);
-                dDate = Convert.ToDateTime(sDate);
+                dDate = Convert.ToDateTime(sDate, CultureInfo.InvariantCulture);
 
                 sAlarmType = sAlarmData.Substring(10);
 
@@ -252,7 +253,7 @@ namespace ServiceEngine
             {
                 string sDate = objstEventData.sDateTime.Substring(2, 2) + "/" + objstEventData.sDateTime.Substring(4, 2) + "/" + objstEventData.sDateTime.Substring(0, 2)
                     + " " + objstEventData.sDateTime.Substring(6, 2) + ":" + objstEventData.sDateTime.Substring(8, 2);
-                dDate = Convert.ToDateTime(sDate);
+                dDate = Convert.ToDateTime(sDate, CultureInfo.InvariantCulture);
 
                 SqlParameter[] sqlParams ={ new SqlParameter("@vSiteId", sSiteId), 
                                             new SqlParameter("@vTankId", objstEventData.sTLM.PadLeft(2,'0')), 
@@ -281,7 +282,7 @@ namespace ServiceEngine
                 string sDate = objstEventData.sDateTime.Substring(2, 2) + "/" + objstEventData.sDateTime.Substring(4, 2) + "/" + objstEventData.sDateTime.Substring(0, 2)
                      + " " + objstEventData.sDateTime.Substring(6, 2) + ":" + objstEventData.sDateTime.Substring(8, 2) +
                      ":" + objstEventData.sDateTime.Substring(10, 2);
-                dDate = Convert.ToDateTime(sDate);
+                dDate = Convert.ToDateTime(sDate, CultureInfo.InvariantCulture);
 
                 SqlParameter[] sqlParams ={ new SqlParameter("@vSiteId", sSiteId), 
                                             new SqlParameter("@vTankId", objstEventData.sTLM.PadLeft(2,'0')), 
