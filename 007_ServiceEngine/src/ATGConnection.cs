@@ -598,7 +598,7 @@ namespace ServiceEngine
             {
                 // Keeps reading until the accumulated text ends with the delimiter; a delimiter in
                 // the middle of a reply does not end the loop, and if the site never sends it the
-                // loop ends only when a receive times out or ThrowException throws.
+                // loop ends only when a receive times out, the connection closes or ThrowException throws.
                 do
                 {
                     sbTempResult.Append(ReceiveExisting());
@@ -681,6 +681,9 @@ namespace ServiceEngine
                     iRx = m_clientSocket.Receive(theSocPkt.dataBuffer,
                                             theSocPkt.dataBuffer.Length,
                                            SocketFlags.None);
+
+                    if (iRx == 0)
+                        throw new Exception("Connection lost or timeout expired, So disconnected from site");
 
                     // Decodes only the iRx bytes just received, so bytes left from an earlier,
                     // longer read in the shared buffer are not repeated; ASCII turns any byte
@@ -793,8 +796,8 @@ namespace ServiceEngine
                 else
                     ip = IPAddress.Parse(sDataArray[0]);
                 objClsCommon.SiteID = sSiteId;
-                // Convert.ToInt32 here and Convert.ToInt16 in the other TCP paths both throw for a
-                // non-numeric port, and ToInt16 also throws for ports above 32767.
+                // Convert.ToInt32 here and in the other TCP paths throws for a
+                // non-numeric port.
                 IPEndPoint remote_ep = new IPEndPoint(ip, Convert.ToInt32(sDataArray[1]));
                 objClsCommon.FormatStatusMessage("=== START COMMDETAIL LOG ===");
                 objClsCommon.FormatStatusMessage("Network settings: " + drProperty["IpAddress"].ToString());
@@ -836,9 +839,9 @@ namespace ServiceEngine
                 else
                     ip = IPAddress.Parse(objClsCommon.IPAddress);
 
-                // For example, a port of "10001" gives 10001; "40000" is above Int16 range and
-                // throws an OverflowException.
-                int iIPPort = Convert.ToInt16(objClsCommon.IPPortNumber);
+                // For example, a port of "10001" gives 10001; a non-numeric port
+                // throws a FormatException.
+                int iIPPort = Convert.ToInt32(objClsCommon.IPPortNumber);
 
                 IPEndPoint remote_ep = new IPEndPoint(ip, iIPPort);
                 objClsCommon.FormatStatusMessage("=== START COMMDETAIL LOG ===");
@@ -877,7 +880,7 @@ namespace ServiceEngine
                 string[] sDataArray = sDataFile.Split(new char[] { '/' });
                 m_clientSocket.SendTimeout = CommonClass.iWriteTimeout;
                 m_clientSocket.ReceiveTimeout = CommonClass.iReadTimeout;
-                int iIPPort = Convert.ToInt16(sDataArray[1]);
+                int iIPPort = Convert.ToInt32(sDataArray[1]);
 
                 IPAddress ip;
 
@@ -953,7 +956,7 @@ namespace ServiceEngine
                 SendCommand(drProperty[8].ToString().Trim());
                 Thread.Sleep(Convert.ToInt32(ConfigurationManager.AppSettings["T200"].ToString()));
                 objResultData = WaitFor(">", "'RETURN' key");
-                if (MenuEnabled && objResultData.ToString().EndsWith("'RETURN' key"))
+                if (objResultData.ToString().EndsWith("'RETURN' key"))
                 {
                     FSCMenuHandling();
                 }//if()
