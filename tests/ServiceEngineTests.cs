@@ -357,11 +357,12 @@ namespace PhoenixNextGen.Tests
             Assert.Equal(1, Scalar("SELECT Transactions FROM MPGCalcStatus ORDER BY CalcId DESC LIMIT 1"));
         }
 
-        // A tank gauge of its own on 127.0.0.1:7301: two tanks, a delivery, an active and a past alarm.
-        void StartGauge(int gaugeType, string connectMethod)
+        // A tank gauge of its own on 127.0.0.1:7301: two tanks (1 and secondTank), a delivery, an active and a past alarm.
+        void StartGauge(int gaugeType, string connectMethod, int secondTank = 2)
         {
             string tanks = Path.Combine(Path.GetTempPath(), "atg-test-tanks.json");
-            File.WriteAllText(tanks, File.ReadAllText(Path.Combine(Root, "stubs/AtgDevice/tanks.json")).Replace("\"GaugeType\": 2", "\"GaugeType\": " + gaugeType));
+            File.WriteAllText(tanks, File.ReadAllText(Path.Combine(Root, "stubs/AtgDevice/tanks.json")).Replace("\"GaugeType\": 2", "\"GaugeType\": " + gaugeType)
+                .Replace("\"Id\": 2,", "\"Id\": " + secondTank + ","));
             gauge = Start("dotnet", Path.Combine(Root, "stubs/AtgDevice/bin/Release/net10.0/AtgDevice.dll") + " " + tanks + " 7301", Root);
             Db.Exec("DELETE FROM ATGInventory; DELETE FROM ATGDeliveries; DELETE FROM ATGAlarms; DELETE FROM SiteGauge;" +
                     "INSERT INTO SiteGauge (SiteId, GaugeType, ConnectMethod, IpAddress, Password) VALUES (21, '" + gaugeType + "', '" + connectMethod + "', '127.0.0.1/7301', '')");
@@ -398,7 +399,7 @@ namespace PhoenixNextGen.Tests
         [Fact]
         public void ScheduledSitePollThenPollsItsPVGauge()
         {
-            StartGauge(5, "4");
+            StartGauge(5, "4", 3);
             int pollId = ScheduleEvent("Poll and tanks", "21");
             Db.Exec("UPDATE Event_Master SET PollTank = true WHERE Poll_Id = " + pollId);
             StartEngine();
@@ -406,6 +407,7 @@ namespace PhoenixNextGen.Tests
             Assert.Equal(2L, Scalar("SELECT count(*) FROM Transactions WHERE SiteId = 21"));
             Assert.Equal(5180.25m, Scalar("SELECT Net FROM ATGInventory WHERE SiteId = 21 AND TankId = '1'"));
             Assert.Equal(2L, Scalar("SELECT count(*) FROM ATGInventory WHERE SiteId = 21"));
+            Assert.Equal(3001.75m, Scalar("SELECT Net FROM ATGInventory WHERE SiteId = 21 AND TankId = '3'"));
             Assert.Equal(new DateTime(2026, 3, 1, 8, 45, 0), Scalar("SELECT EndDate FROM ATGDeliveries WHERE SiteId = 21 AND TankId = '1'"));
             Assert.Equal("05", Scalar("SELECT AlarmType FROM ATGAlarms WHERE SiteId = 21 AND TankId = '02'"));
         }

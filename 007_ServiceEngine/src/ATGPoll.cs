@@ -103,12 +103,18 @@ namespace ServiceEngine
                 ExceptionLogging.SaveExceptionToLogXML(theException, "ATGGeneral", "SerialportConnectionForPassThroughPort()", 0);
                 // Ctrl-Z is sent only if pass-through was switched on. A failure before that point
                 // goes straight to bye and close.
-                if (objClsCommon.IsPassThroughPortEnabled)
+                try
                 {
-                    DisablePassThroughPort();
+                    if (objClsCommon.IsPassThroughPortEnabled)
+                    {
+                        DisablePassThroughPort();
+                    }
+                    objClsCommon.SendByeCommand();
                 }
-                objClsCommon.SendByeCommand();
-                objClsCommon.ClosePort();
+                finally
+                {
+                    objClsCommon.ClosePort();
+                }
                 throw;
             }
 
@@ -755,9 +761,9 @@ namespace ServiceEngine
                             objstInventory.sTemperature.PadRight(8, '0') + "|" +
                             objstInventory.sWater.PadRight(8, '0');
                         objATGInventory.SaveInventoryTrans(sMessage);
-                        iSleepCounter = iSleepCounter + 1;
                         inventoryCount = inventoryCount + 1;
                     }
+                    iSleepCounter = iSleepCounter + 1;
                 }
                 objATGInventory.SaveATGPollSummary(inventoryCount,0,0, sSiteId);
             }
