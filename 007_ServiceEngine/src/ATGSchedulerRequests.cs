@@ -338,26 +338,27 @@ namespace ServiceEngine
         /// <param name="o"></param>
         private void ProcessPrintReportRequests(object o)
         {
+            CommonClass clsPrintCommon = new CommonClass();
             try
             {
                 DataTable dt = (DataTable)o;
-                // All print rows share the single objClsCommon. Only one log update is made, after
+                // All print rows share one CommonClass owned by this thread. Only one log update is made, after
                 // the last row, so the status recorded reflects the whole batch.
                 foreach (DataRow dr in dt.Rows)
                 {
-                    objClsCommon.InitializePrintReportProperty(dr);
-                    objClsCommon.PrintScheduleReports();
+                    clsPrintCommon.InitializePrintReportProperty(dr);
+                    clsPrintCommon.PrintScheduleReports();
                 }
                 // Success is recorded only if every row printed. The first failure stops the rest
                 // of the batch and logs it as failed.
-                objClsCommon.IsProcessSuccessful = true;
-                objClsCommon.UpdateATGSchedulerPollLog();
-                objClsCommon.PrintScheduleReportsIfLinkedToAnother(false);
+                clsPrintCommon.IsProcessSuccessful = true;
+                clsPrintCommon.UpdateATGSchedulerPollLog();
+                clsPrintCommon.PrintScheduleReportsIfLinkedToAnother(false);
             }
             catch (Exception ex)
             {
-                objClsCommon.IsProcessSuccessful = false;
-                objClsCommon.UpdateATGSchedulerPollLog();
+                clsPrintCommon.IsProcessSuccessful = false;
+                clsPrintCommon.UpdateATGSchedulerPollLog();
                 ExceptionLogging.SaveExceptionToLogXML(ex, "ATGGeneral", "ProcessPrintReportRequests(object o)", 0);
             }
             finally
