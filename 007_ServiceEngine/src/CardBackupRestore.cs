@@ -426,6 +426,8 @@ namespace ServiceEngine
                             }
 
                             objDatabaseMessage.CardBackupRestoreMessageStatus(iCBRequestId, "Card Restore done successfully...");                            
+
+                            objClsCommon.IsCardRestoreSuccess = true;
                         }
                         else if (strCheck.Contains("CARD/ACCOUNT STORAGE NOT YET DEFINED"))
                         {
