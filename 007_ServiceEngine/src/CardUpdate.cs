@@ -838,6 +838,7 @@ namespace ServiceEngine
                             isSendCommandSuccess = true;
                             break;
                         }
+                        iRetry++;
                     }
                 }
                 while (iRetry < 2);
@@ -1066,7 +1067,7 @@ namespace ServiceEngine
 
                                 string[] arrSitenameandcode = new string[2];
 
-                                if (dsCUToFSC.Tables[1].Rows.Count > 0)
+                                if (dsCUToFSC.Tables[1].Rows.Count > 0 || (dsCUToFSC.Tables.Count > 2 && dsCUToFSC.Tables[2].Rows.Count > 0))
                                 {
                                     objClsCommon.SendCommand("BACKUP\r\n");
                                     objResultData.Remove(0, objResultData.Length);
@@ -1103,9 +1104,9 @@ namespace ServiceEngine
 
                                 if (dsCUToFSC.Tables.Count > 1)
                                 {
-                                    if (dsCUToFSC.Tables[1].Rows.Count > 0)
+                                    if (dsCUToFSC.Tables[1].Rows.Count > 0 || (dsCUToFSC.Tables.Count > 2 && dsCUToFSC.Tables[2].Rows.Count > 0))
                                     {
-                                        // If table 1 is empty no BACKUP was done and the array
+                                        // If tables 1 and 2 are empty no BACKUP was done and the array
                                         // holds nulls, but this block is then skipped as well.
                                         string sUpdateSinglesAccount = "RESTORE " + arrSitenameandcode[0] + "/" + arrSitenameandcode[1] +
                                         "/" + objClsCommon.CalculateCheckSum("RESTORE " + arrSitenameandcode[0] + "/" +
@@ -1161,9 +1162,9 @@ namespace ServiceEngine
                                         WaitForFscReplyForResendCard(objSerialPort, sUserID, sSiteID, "CardResend");
                                     }
 
-                                    // The success message depends only on table 1 having had rows,
+                                    // The success message depends only on table 1 or 2 having had rows,
                                     // not on how many records the FSC accepted.
-                                    if (dsCUToFSC.Tables[1].Rows.Count > 0)
+                                    if (dsCUToFSC.Tables[1].Rows.Count > 0 || (dsCUToFSC.Tables.Count > 2 && dsCUToFSC.Tables[2].Rows.Count > 0))
                                     {
                                         //Send SORT command to FSC
                                         SendSortCommandForResend();
