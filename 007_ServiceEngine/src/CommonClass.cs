@@ -1163,7 +1163,9 @@ namespace ServiceEngine
                                 }
                                 else
                                 {
-                                    CustomExport(sExportFileName, sCustomReportName[1].ToString());
+                                    string sFormat = sFileName;
+                                    sFileName = sExportFileName;
+                                    CustomExport(sFormat, sCustomReportName[1].ToString());
                                 }
                                
 
@@ -1759,8 +1761,8 @@ namespace ServiceEngine
                             // Previous quarter. On the 15th of May, four months back and then to
                             // day 1 gives the 1st of January. One month back and then minus 15
                             // days gives the 31st of March.
-                            sFromDate = Convert.ToString(mydatetime.AddMonths(-FindQuarterOfYear()).AddDays(-mydatetime.Day + 1));
-                            sToDate = Convert.ToString(mydatetime.AddMonths(-FindQuarterOfYear() + 3).AddDays(-mydatetime.Day));
+                            sFromDate = Convert.ToString(mydatetime.AddMonths(-FindQuarterOfYear()).AddDays(-mydatetime.Day + 1).ToShortDateString()) + " 00:00:00";
+                            sToDate = Convert.ToString(mydatetime.AddMonths(-FindQuarterOfYear() + 3).AddDays(-mydatetime.Day).ToShortDateString()) + " 23:59:59";
                             break;
                         }
                     case "16": //This Year
@@ -2226,14 +2228,6 @@ namespace ServiceEngine
                     {
                         sWriter.Append(row[column.ColumnName].ToString() + "/");
                     }
-                }
-            }
-
-            for (int iRow = 0; iRow <= dsExport.Tables[0].Rows.Count - 1; iRow++)
-            {
-                for (int iCol = 0; iCol <= dsExport.Tables[0].Columns.Count - 1; iCol++)
-                {
-                    sWriter.Append(dsExport.Tables[0].Rows[iRow][iCol].ToString() + "/");
                 }
                 sWriter.Append("\r\n");
             }
@@ -4473,6 +4467,8 @@ namespace ServiceEngine
                 Thread.Sleep(Convert.ToInt32(ConfigurationManager.AppSettings["ConnectionTimeout"].ToString()));
                 byte[] rb = new byte[2048];
                 int x = NetworkLink != null ? NetworkLink.Read(rb, 0, rb.Length) : CommPort.Read(rb, 0, rb.Length);
+                if (x == 0)
+                    throw new Exception("Connection lost or timeout expired, So disconnected from site");
                 return Encoding.ASCII.GetString(rb, 0, x);
             }
             catch (TimeoutException ex)
@@ -4852,8 +4848,11 @@ namespace ServiceEngine
                         {
                             objLog.WriteTrnFile(sSiteId, sSiteId);
                             int iConnectionType = -1;
-                            iConnectionType = FSC_ConfigurationIndex(sTemp[1]);
-                            sTemp[1] = sTemp[1].Substring(iConnectionType, Convert.ToInt32(sTemp[1].IndexOf(sOpenParen)) - iConnectionType);
+                            if (sTemp.Length > 1)
+                            {
+                                iConnectionType = FSC_ConfigurationIndex(sTemp[1]);
+                                sTemp[1] = sTemp[1].Substring(iConnectionType, Convert.ToInt32(sTemp[1].IndexOf(sOpenParen)) - iConnectionType);
+                            }
                         }
                         else
                             if (!sTemp1.EndsWith(sPrompt) && strTemp != string.Empty)
