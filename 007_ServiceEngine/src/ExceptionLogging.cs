@@ -56,16 +56,22 @@ public static class ExceptionLogging
         ErrorlineNo = ex.StackTrace;
         Errormsg = ex.GetType().Name.ToString();
         extype = ex.GetType().ToString();
-        // This also writes into the shared XML element. TargetSite is null for exceptions that
-        // were never thrown, which makes ToString throw here.
-        exurl = ErrorPageUrl.InnerText = ex.TargetSite.ToString();
+        // This also writes into the shared XML element when one exists. TargetSite is null for
+        // exceptions that were never thrown, and then the url is left empty.
+        exurl = ex.TargetSite != null ? ex.TargetSite.ToString() : string.Empty;
+        if (ErrorPageUrl != null)
+            ErrorPageUrl.InnerText = exurl;
         ErrorLocation = ex.Message.ToString();
 
         if (ex.InnerException != null)
         {
-            // InnerExp is only set, never cleared, so an exception without an inner exception logs
-            // the previous one's inner message.
+            // InnerExp is cleared when there is no inner exception, so no earlier message is
+            // carried over.
             InnerExp = ex.InnerException.Message;
+        }
+        else
+        {
+            InnerExp = string.Empty;
         }
 
         MName = ModuleName;
@@ -140,10 +146,10 @@ public static class ExceptionLogging
 
         System.Net.IPHostEntry host;
         host = System.Net.Dns.GetHostEntry(System.Net.Dns.GetHostName());
-        // Takes the fourth address in the list; hosts with fewer than four addresses throw
-        // IndexOutOfRangeException.
-        System.Net.IPAddress localIP = host.AddressList[3];
-        sIpAddress = localIP.ToString();
+        // Takes the fourth address in the list; hosts with fewer than four addresses give an
+        // empty string.
+        System.Net.IPAddress localIP = host.AddressList.ElementAtOrDefault(3);
+        sIpAddress = localIP != null ? localIP.ToString() : string.Empty;
         return sIpAddress;
     }
     #endregion
@@ -220,13 +226,15 @@ public static class ExceptionLogging
         catch (XmlException xe)
         {
             // A failure here calls this method again while still holding the lock. Monitor is
-            // re-entrant, but if the same failure repeats, the recursion never ends.
-            SaveExceptionToLogXML(xe, "ExceptionLogging", "SaveExceptionToLogXML", 0);
+            // re-entrant; a failure while logging this method's own failure is not logged again.
+            if (EventName != "SaveExceptionToLogXML")
+                SaveExceptionToLogXML(xe, "ExceptionLogging", "SaveExceptionToLogXML", 0);
 
         }
         catch (Exception ex1)
         {
-            SaveExceptionToLogXML(ex1, "ExceptionLogging", "SaveExceptionToLogXML", 0);
+            if (EventName != "SaveExceptionToLogXML")
+                SaveExceptionToLogXML(ex1, "ExceptionLogging", "SaveExceptionToLogXML", 0);
 
         }
         finally
