@@ -318,10 +318,10 @@ namespace ServiceEngine
             {
                 if (File.Exists(fileName))
                 {
-                    FileSystemRights accessRule = FileSystemRights.FullControl;
+                    FileSystemRights accessRule = rights;
                     InheritanceFlags iFlags = InheritanceFlags.None;
                     iFlags = InheritanceFlags.None;
-                    FileSystemAccessRule fsRule = new FileSystemAccessRule(useraccount, accessRule, iFlags, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
+                    FileSystemAccessRule fsRule = new FileSystemAccessRule(useraccount, accessRule, iFlags, PropagationFlags.NoPropagateInherit, controlType);
                     DirectoryInfo diInfo = new DirectoryInfo(fileName);
                     DirectorySecurity dSecurity = diInfo.GetAccessControl();
                     bool isModified = false;
@@ -329,7 +329,7 @@ namespace ServiceEngine
 
                     InheritanceFlags iFlags1 = InheritanceFlags.None;
                     iFlags1 = InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit;
-                    FileSystemAccessRule fsRule_Inherit = new FileSystemAccessRule(useraccount, accessRule, iFlags1, PropagationFlags.InheritOnly, AccessControlType.Allow);
+                    FileSystemAccessRule fsRule_Inherit = new FileSystemAccessRule(useraccount, accessRule, iFlags1, PropagationFlags.InheritOnly, controlType);
                     dSecurity.ModifyAccessRule(System.Security.AccessControl.AccessControlModification.Add, fsRule_Inherit, out isModified);
                     diInfo.SetAccessControl(dSecurity);
                 }
@@ -371,7 +371,7 @@ namespace ServiceEngine
 
                 // File access rules are Windows-only.
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-                    this.AddFileSecurity(sSourcePath, "Authenticated Users", FileSystemRights.FullControl, AccessControlType.Allow);
+                    this.AddFileSecurity(sSourcePath, System.Security.Principal.WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow);
 
 
                 if (File.Exists(sSourcePath))
@@ -458,13 +458,17 @@ namespace ServiceEngine
                     {
                         cl.Send(message);
                     }
-                    if (sOsVersion.Contains("7 Ultimate") || sOsVersion.Contains("Vista Business") || sOsVersion.Contains("Professional 32-bit") || sOsVersion.Contains("Professional 64-bit") || sOsVersion.Contains("Windows 7") || sOsVersion.Contains("Windows 8"))
+                    else if (sOsVersion.Contains("7 Ultimate") || sOsVersion.Contains("Vista Business") || sOsVersion.Contains("Professional 32-bit") || sOsVersion.Contains("Professional 64-bit") || sOsVersion.Contains("Windows 7") || sOsVersion.Contains("Windows 8"))
                     {
 
                         cl.DeliveryMethod = SmtpDeliveryMethod.Network;
                         cl.Port = 25;
                         cl.UseDefaultCredentials = false;
                         cl.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["FROM"].ToString(), "password");
+                        cl.Send(message);
+                    }
+                    else
+                    {
                         cl.Send(message);
                     }
                 }
