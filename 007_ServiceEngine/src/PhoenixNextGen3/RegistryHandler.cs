@@ -95,9 +95,9 @@ namespace PhoenixNextGen3
             // If the RegistrySubKey doesn't exist -> (empty string)
             if (sk1 != null)
             {
-                // When the subkey exists but has no value of this name, GetValue returns null and
-                // ToString throws; the empty-string result covers only a missing subkey.
-                return sk1.GetValue(sKeyName).ToString();
+                // When the subkey exists but has no value of this name, the empty string is
+                // returned as well.
+                return sk1.GetValue(sKeyName, string.Empty).ToString();
             }
             else
             {
