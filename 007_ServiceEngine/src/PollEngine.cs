@@ -99,7 +99,7 @@ namespace ServiceEngine
                 bUpdateCardAfterPoll = false;
                 // Reached only when no step threw, so the finally block logs the poll as failed
                 // whenever any step above raised an exception.
-                objClsCommon.IsPollSuccess = true;               
+                objClsCommon.IsPollSuccess = !(Mode == "MODEM" && sPollingResult == "");               
             }
             catch (Exception ex)
             {
