@@ -668,6 +668,7 @@ namespace ServiceEngine
                     String Backup = "BACKUP DATABASE @DatabaseName TO DISK = @BackupPath";
                     using (SqlCommand command = new SqlCommand(Backup, connection))
                     {
+                        command.CommandTimeout = 0;
                         command.Parameters.Add(new SqlParameter("@DatabaseName", sDatabaseName));
                         command.Parameters.Add(new SqlParameter("@BackupPath", sPath + sFileName));
                         connection.Open();
