@@ -1088,6 +1088,11 @@ namespace ServiceEngine
                     // passes read only while bytes are already waiting, so a reply split by a
                     // delay arrives over several calls.
                     iRx = m_clientSocket.Receive(theSocPkt.dataBuffer, theSocPkt.dataBuffer.Length, SocketFlags.None);
+                    if (iRx == 0)
+                    {
+                        throw new Exception("Connection lost or timeout expired, So disconnected from site");
+                    }
+
                     // The reply is decoded as ASCII, so bytes above 127 become "?". Text is added
                     // to Response and never replaces it.
                     Response += Encoding.ASCII.GetString(theSocPkt.dataBuffer, 0, iRx);
