@@ -10,8 +10,8 @@ namespace ServiceEngine
     {
         private System.Timers.Timer lTimer;
         /// <summary>
-        /// This flag is only ever set to true. Enabling the timer again does not reset it, so an
-        /// instance reports expiry only once.
+        /// This flag is set to true when the timer elapses. Enabling the timer resets it to false,
+        /// so an instance can time more than one wait.
         /// </summary>
         private bool bExpired;		// flag indicating if timer has expired
 
@@ -49,6 +49,8 @@ namespace ServiceEngine
         {
             set
             {
+                if (value)
+                    bExpired = false;
                 lTimer.Enabled = value;
             }
         }
