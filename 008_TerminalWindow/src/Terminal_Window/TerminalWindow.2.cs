@@ -488,12 +488,12 @@ namespace Terminal_Window
                 {
                     if (Keyboard.Modifiers == ModifierKeys.Control && e.Key == Key.L)
                     {
-                        iPassThroughAsciiValue = iPassThroughAsciiValue - iDefautlVal;
+                        iPassThroughAsciiValue = 'L' - iDefautlVal;
                         sEnterdStr = sEnterdStr + Convert.ToChar(iPassThroughAsciiValue).ToString();
                     }
                     else if (Keyboard.Modifiers == ModifierKeys.Control && e.Key == Key.R)
                     {
-                        iPassThroughAsciiValue = iPassThroughAsciiValue - iDefautlVal;
+                        iPassThroughAsciiValue = 'R' - iDefautlVal;
                         sEnterdStr = sEnterdStr + Convert.ToChar(iPassThroughAsciiValue).ToString();
                     }
                     else if (Keyboard.Modifiers == ModifierKeys.Control && e.Key == Key.A)
@@ -753,8 +753,8 @@ namespace Terminal_Window
                 if (!IPAddress.TryParse(sIpAddress, out IpAddress))
                 {
                     // A name that is not an IP literal is looked up through DNS, and the first
-                    // address in the returned list is used.
-                    IpAddress = Dns.GetHostEntry(sIpAddress).AddressList[0];
+                    // IPv4 address in the returned list is used.
+                    IpAddress = Dns.GetHostEntry(sIpAddress).AddressList.First(a => a.AddressFamily == AddressFamily.InterNetwork);
                 }
                 else
                 {
@@ -849,6 +849,10 @@ namespace Terminal_Window
                 // thread.
                 SocketPacket theSockId = (SocketPacket)asyn.AsyncState;
                 int iRx = theSockId.thisSocket.EndReceive(asyn);
+                if (iRx == 0)
+                {
+                    return;
+                }
                 char[] chars = new char[iRx];
                 System.Text.Decoder d = System.Text.Encoding.UTF8.GetDecoder();
                 // Only the iRx bytes actually received are decoded.
@@ -869,8 +873,9 @@ namespace Terminal_Window
                 sData = sData + Response;
                 SetText(Response);
                 // The next receive is armed from inside this callback, and this chain is what
-                // keeps reading going. It ends when Disconnect closes the socket and EndReceive
-                // throws ObjectDisposedException.
+                // keeps reading going. It ends when the remote side closes (a zero-byte receive),
+                // or when Disconnect closes the socket and EndReceive throws
+                // ObjectDisposedException.
                 WaitForData();
             }
             catch (ObjectDisposedException)
@@ -1383,6 +1388,7 @@ namespace Terminal_Window
                         cCommPort.StopBits = eStopbits;
                         // Reads time out after 60 000 ms, i.e. 60 s.
                         cCommPort.ReadTimeout = 60000;
+                        cCommPort.DataReceived -= new SerialDataReceivedEventHandler(cCommPort_DataReceived);
                         cCommPort.DataReceived += new SerialDataReceivedEventHandler(cCommPort_DataReceived);
                         // DTR is raised and RTS/CTS flow control is used, the same as on the modem
                         // port.
@@ -1406,6 +1412,7 @@ namespace Terminal_Window
                         }
                         cCommPort.Open();
                         txtChatWindow.Text = "";
+                        mModemOP = string.Empty;
                         SetText(strData);
                     }
                 }
@@ -1466,7 +1473,6 @@ namespace Terminal_Window
                         serialPort1.Parity = eParity;
                         serialPort1.DataBits = iDataBits;
                         serialPort1.StopBits = eStopbits;
-                        serialPort1.DataReceived += new SerialDataReceivedEventHandler(serialPort1_DataReceived);
                         serialPort1.DtrEnable = true;
                         serialPort1.Handshake = Handshake.RequestToSend;
                         if (serialPort1.IsOpen)
@@ -1484,6 +1490,7 @@ namespace Terminal_Window
                         serialPort1.Write(sModemcmd + Convert.ToChar(13) + Convert.ToChar(10));
                         #endregion
                         txtChatWindow.Text = "";
+                        mModemOP = string.Empty;
                         // Polls the port on the calling thread until the reply ends in a prompt,
                         // ':' or '?', or reports BUSY or NO CARRIER. Nothing else ends the loop.
                         do
@@ -1495,6 +1502,7 @@ namespace Terminal_Window
                         // The whole dial reply goes to the text box through the shared field g.
                         g = strData;
                         AddTextToTextBox();
+                        serialPort1.DataReceived += new SerialDataReceivedEventHandler(serialPort1_DataReceived);
                     }
                 }
                 catch (Exception)
