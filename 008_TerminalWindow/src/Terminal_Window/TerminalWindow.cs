@@ -198,11 +198,6 @@ namespace Terminal_Window
                         // unreachable server leaves the last cached file for the fallback in the
                         // catch below.
                         conn.Open();
-                        // Truncates SiteInfo.xml. A failure between here and the rewrite below
-                        // leaves the file without site data, and the fallback ReadXml then throws
-                        // into the outer catch.
-                        XmlWriter writer = XmlWriter.Create(AppDomain.CurrentDomain.BaseDirectory + "SiteInfo.xml");
-                        writer.Close();
 
                         //create an adapter which runs the SELECT statement
                         adapSites = new SqlDataAdapter(@"Select [SiteConnectInfo].comport,[SiteConnectInfo].defaultconn,[SiteConnectInfo].phoneport,[SiteConnectInfo].ipaddress,[SiteGauge].ConnectMethod,[SiteConnectInfo].SiteId,[SiteConnectInfo].Baud,[SiteConnectInfo].Parity,[SiteConnectInfo].Length,[SiteConnectInfo].StopBits,[SiteConnectInfo].port,[SiteConnectInfo].SitePhone,[SiteConnectInfo].LoginName,[SiteConnectInfo].Password1,[SiteConnectInfo].Password2,[SiteConnectInfo].ModemName,[SiteConnectInfo].PreDialStr,[SiteConnectInfo].PostDialStr,[SiteConnectInfo].ModemInitString From [SiteConnectInfo] inner join [SiteGauge] on SiteGauge.siteID=SiteConnectInfo.siteID", connStr);
@@ -220,6 +215,11 @@ namespace Terminal_Window
 
                         DataSet dsSite = new DataSet();
                         adapSites.Fill(dsSite);
+                        // Truncates SiteInfo.xml. A failure between here and the rewrite below
+                        // leaves the file without site data, and the fallback ReadXml then throws
+                        // into the outer catch.
+                        XmlWriter writer = XmlWriter.Create(AppDomain.CurrentDomain.BaseDirectory + "SiteInfo.xml");
+                        writer.Close();
                         DataTable dtInformation = new DataTable();
                         DataTable dtConnInfo = new DataTable();
                         dtInformation = dsSite.Tables[0];
@@ -517,18 +517,18 @@ namespace Terminal_Window
                 }
                 if (!isCtrlCharAdded)
                 {
-                    // Ctrl+L and Ctrl+R apply the same 64 offset to the stored code whether or not
-                    // pass-through is on. A stored 76 gives 12, a stored 82 gives 18.
+                    // Ctrl+L and Ctrl+R apply the 64 offset to 'L' and 'R', whether or not
+                    // pass-through is on. Ctrl+L gives 12, and Ctrl+R gives 18.
                     if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.L))
                     {
                         // The subtraction changes iPassThroughAsciiValue itself. Only the next
                         // FilterFSCCommand call resets it.
-                        iPassThroughAsciiValue = iPassThroughAsciiValue - iDefautlVal;
+                        iPassThroughAsciiValue = 'L' - iDefautlVal;
                         sEnterdStr = sEnterdStr + (Convert.ToChar(iPassThroughAsciiValue)).ToString();
                     }
                     else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.R))
                     {
-                        iPassThroughAsciiValue = iPassThroughAsciiValue - iDefautlVal;
+                        iPassThroughAsciiValue = 'R' - iDefautlVal;
                         sEnterdStr = sEnterdStr + (Convert.ToChar(iPassThroughAsciiValue)).ToString();
                     }
                     else if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.A))
@@ -1552,10 +1552,10 @@ namespace Terminal_Window
                 // Close.
                 m_clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 IPAddress hostadd;
-                // A host name is resolved by DNS, and the first address returned is used.
+                // A host name is resolved by DNS, and the first IPv4 address returned is used.
                 if (!IPAddress.TryParse(sIpAddress, out hostadd))
                 {
-                    hostadd = Dns.GetHostEntry(sIpAddress).AddressList[0];
+                    hostadd = Dns.GetHostEntry(sIpAddress).AddressList.First(a => a.AddressFamily == AddressFamily.InterNetwork);
                 }
                 else
                 {
@@ -1652,6 +1652,12 @@ namespace Terminal_Window
                 // EndReceive returns this chunk's byte count, and only that many bytes of
                 // dataBuffer are decoded.
                 int iRx = theSockId.thisSocket.EndReceive(asyn);
+                // A zero-byte receive means the remote side closed the connection, which ends the
+                // receive chain.
+                if (iRx == 0)
+                {
+                    return;
+                }
                 char[] chars = new char[iRx];
 
                 // A new decoder is created per chunk, so each chunk is decoded on its own.
@@ -2279,6 +2285,7 @@ namespace Terminal_Window
                     // Reads block for up to 60000 ms, i.e. one minute.
                     cCommPort.ReadTimeout = 60000;
 
+                    cCommPort.DataReceived -= new SerialDataReceivedEventHandler(cCommPort_DataReceived);
                     cCommPort.DataReceived += new SerialDataReceivedEventHandler(cCommPort_DataReceived);
                     cCommPort.DtrEnable = true;
                     // RTS/CTS flow control, with DTR raised.
@@ -2301,6 +2308,7 @@ namespace Terminal_Window
                     // block then re-enables Connect.
                     cCommPort.Open();
                     txtChatWindow.Text = "";
+                    mModemOP = string.Empty;
                     SetText(strData);
                 }
             }
@@ -2369,7 +2377,6 @@ namespace Terminal_Window
                     serialPort1.DataBits = Length;
                     serialPort1.StopBits = Stopbits;
 
-                    serialPort1.DataReceived += new SerialDataReceivedEventHandler(serialPort1_DataReceived);
                     serialPort1.DtrEnable = true;
                     serialPort1.Handshake = Handshake.RequestToSend;
                     if (serialPort1.IsOpen == true)
@@ -2385,6 +2392,7 @@ namespace Terminal_Window
                     serialPort1.Write(strPhNo + Convert.ToChar(13) + Convert.ToChar(10));
 
                     txtChatWindow.Text = "";
+                    mModemOP = string.Empty;
 
                     // TimerControl is given 90000 and polled through Expired.
                     TimerControl tc = new TimerControl(90000);
@@ -2415,6 +2423,7 @@ namespace Terminal_Window
                     // Everything read while dialling goes to the box through AddTextToTextBox.
                     g = strData;
                     AddTextToTextBox();
+                    serialPort1.DataReceived += new SerialDataReceivedEventHandler(serialPort1_DataReceived);
                 }
             }
             catch (Exception ex)
