@@ -548,8 +548,8 @@ namespace ServiceEngine
             }
         }
 
-        // A record is accepted when the reply's checksum is right; 'R' asks for it again (twice at
-        // most), 'X' aborts.
+        // A record is accepted when the reply's checksum is right; 'R' or a wrong checksum sends it
+        // again (twice at most), 'X' aborts.
         private bool SendRecord(string sRecord)
         {
             int iRetry = 0;
@@ -572,6 +572,7 @@ namespace ServiceEngine
                 {
                     return true;
                 }
+                iRetry++;
             }
             while (iRetry < 2);
             return false;
