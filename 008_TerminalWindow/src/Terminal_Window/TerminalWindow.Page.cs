@@ -1486,9 +1486,7 @@ namespace Terminal_Window
                             throw new Exception("Port has been opened already");
                         }
                         serialPort1.Open();
-                        #region CodeReviewFix Ug413
                         serialPort1.Write(sModemcmd + Convert.ToChar(13) + Convert.ToChar(10));
-                        #endregion
                         txtChatWindow.Text = "";
                         mModemOP = string.Empty;
                         // Polls the port on the calling thread until the reply ends in a prompt,
