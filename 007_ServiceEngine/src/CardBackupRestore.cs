@@ -405,8 +405,8 @@ namespace ServiceEngine
                                 string strHead = "RESTORE " + dsBackup.Tables[0].Rows[0][0].ToString().Split(new char[] { '/' })[0] + "/" + dsBackup.Tables[0].Rows[0][0].ToString().Split(new char[] { '/' })[1] + "/";
                                 SendCommandToFSC(strHead + objClsCommon.CalculateCheckSum(strHead));
 
-                                // Delete() only marks the row, and foreach over Rows skips rows
-                                // marked deleted, so the header is not sent twice.
+                                // Rows read by ReadXml are new (Added), so Delete() takes the row
+                                // out of Rows, and the header is not sent twice.
                                 dsBackup.Tables[0].Rows[0].Delete();
 
                                 foreach (DataRow dr in dsBackup.Tables[0].Rows)
