@@ -1067,7 +1067,10 @@ namespace ServiceEngine
 
                                 string[] arrSitenameandcode = new string[2];
 
-                                if (dsCUToFSC.Tables[1].Rows.Count > 0 || (dsCUToFSC.Tables.Count > 2 && dsCUToFSC.Tables[2].Rows.Count > 0))
+                                // Cards in table 1 or accounts in table 2 are to be resent.
+                                bool bRecordsToResend = dsCUToFSC.Tables[1].Rows.Count > 0 || (dsCUToFSC.Tables.Count > 2 && dsCUToFSC.Tables[2].Rows.Count > 0);
+
+                                if (bRecordsToResend)
                                 {
                                     objClsCommon.SendCommand("BACKUP\r\n");
                                     objResultData.Remove(0, objResultData.Length);
@@ -1104,7 +1107,7 @@ namespace ServiceEngine
 
                                 if (dsCUToFSC.Tables.Count > 1)
                                 {
-                                    if (dsCUToFSC.Tables[1].Rows.Count > 0 || (dsCUToFSC.Tables.Count > 2 && dsCUToFSC.Tables[2].Rows.Count > 0))
+                                    if (bRecordsToResend)
                                     {
                                         // If tables 1 and 2 are empty no BACKUP was done and the array
                                         // holds nulls, but this block is then skipped as well.
@@ -1164,7 +1167,7 @@ namespace ServiceEngine
 
                                     // The success message depends only on table 1 or 2 having had rows,
                                     // not on how many records the FSC accepted.
-                                    if (dsCUToFSC.Tables[1].Rows.Count > 0 || (dsCUToFSC.Tables.Count > 2 && dsCUToFSC.Tables[2].Rows.Count > 0))
+                                    if (bRecordsToResend)
                                     {
                                         //Send SORT command to FSC
                                         SendSortCommandForResend();
