@@ -309,13 +309,17 @@ namespace PhoenixNextGen.Tests
             string folder = "/tmp/ServiceEngine/Export";
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
             Db.Exec("INSERT INTO Transactions (SiteId, SequenceNumber, TransDate, Record, PollDate) VALUES (21, '000301', '2026-03-01', '000301/10001/03012026/', localtimestamp)");
-            int pollId = ScheduleEvent("Exports", "21");
+            int pollId = ScheduleEvent("Exports", "21"), pollId2;
+            string[] second = AdminTests.Event("More exports", "Insert", "0", "0");
+            second[19] = "21";
+            new Admin().SaveScheduledEvents(second, out pollId2);
             string reports = "";
             foreach (string type in new[] { "Xml", "Excel", "CSVFile", "txt", "sdf" })
                 reports += type + ";All;All;0;0;0;1;;;1;False;sysadmin;Daily" + type + ";False;&";
             Db.Exec("UPDATE Event_Master SET Type = 'PrintReport', ReportParameters = '" + reports + "' WHERE Poll_Id = " + pollId);
+            Db.Exec("UPDATE Event_Master SET Type = 'PrintReport', ReportParameters = 'Xml;All;All;0;0;0;1;;;1;False;sysadmin;MoreXml;False;&' WHERE Poll_Id = " + pollId2);
             StartEngine();
-            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId).Rows.Count > 0, 120));
+            Assert.True(WaitUntil(() => Db.Query("SELECT DISTINCT PollId FROM SchedulerLog WHERE PollId IN (" + pollId + ", " + pollId2 + ")").Rows.Count == 2, 120));
             foreach (string type in new[] { "Xml", "Excel", "CSVFile", "txt", "sdf" })
                 Assert.Contains(Directory.GetFiles(folder, "*", SearchOption.AllDirectories), f => Path.GetFileName(f).StartsWith("Daily" + type)
                     && File.ReadAllText(f).Contains("000301"));
@@ -325,15 +329,18 @@ namespace PhoenixNextGen.Tests
         public void ScheduledRepriceSendsTheZonesChangedPricesAndRecordsThePriceState()
         {
             Db.Exec("DELETE FROM PriceZones");
+            string data2 = AddSecondSite();
             Admin admin = new Admin();
             string zone = admin.CreateNewPriceZone("Coast", "sysadmin", "21", "", "0");
             admin.UpdatePriceZone("1459T,1399F,1529T", false, zone);
-            int pollId = ScheduleEvent("Reprice", "21");
-            Db.Exec("UPDATE Event_Master SET Type = 'Reprice', Options = 'SendPrices;" + zone + "' WHERE Poll_Id = " + pollId);
+            string zone2 = admin.CreateNewPriceZone("Inland", "sysadmin", "22", "", "0");
+            admin.UpdatePriceZone("1389T", false, zone2);
+            int pollId = ScheduleEvent("Reprice", "21,22");
+            Db.Exec("UPDATE Event_Master SET Type = 'Reprice', Options = 'SendPrices;" + zone + "," + zone2 + "' WHERE Poll_Id = " + pollId);
             StartEngine();
-            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count > 0, 120));
-            string state = File.ReadAllText(data);
-            Assert.Contains("\"Prices\":{\"1\":\"1459\",\"3\":\"1529\"}", state);
+            Assert.True(WaitUntil(() => Db.Query("SELECT * FROM SchedulerLog WHERE PollId = " + pollId + " AND IsSuccess").Rows.Count == 2, 120));
+            Assert.Contains("\"Prices\":{\"1\":\"1459\",\"3\":\"1529\"}", File.ReadAllText(data));
+            Assert.Contains("\"Prices\":{\"1\":\"1389\"}", File.ReadAllText(data2));
             Assert.True(WaitUntil(() => Scalar("SELECT Reprice FROM SitePollLog WHERE Reprice IS NOT NULL ORDER BY LogId DESC LIMIT 1").ToString() == "Pass"));
         }
 

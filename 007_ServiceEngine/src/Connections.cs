@@ -1058,7 +1058,7 @@ namespace ServiceEngine
                     BackupSystemFile(sSiteId, sUserName);
                     break;
                 case CommonClass.Reprice:
-                    SendPrices(SchedulerRequests.sReprcValues);
+                    SendPrices(Convert.ToString(DataBaseLayer.SqlHelper.ExecuteScalar(_ConnString, "stp_GetRepriceValues", drRequest["ZoneName"].ToString())));
                     break;
             }
             isSuccess = true;
@@ -1068,7 +1068,7 @@ namespace ServiceEngine
             }
         }
 
-        /// <summary>A scheduled reprice (stp_GetSchedulerRequests table 4) of the zone prices SchedulerRequests read last.</summary>
+        /// <summary>A scheduled reprice (stp_GetSchedulerRequests table 4) of the prices of the site's zone.</summary>
         public void SchedulerMultipleRequestForReprice(object objRequest)
         {
             SchedulerMultipleRequest(objRequest);

@@ -26,15 +26,13 @@ namespace ServiceEngine
         /// </summary>
         public static List<Thread> threadsList = new List<Thread>();
         /// <summary>
-        /// This field is shared by all threads. GetRepriceValues overwrites it only when the
-        /// procedure returns a non-empty value, so after an empty result it still holds the
-        /// previous zone's prices.
+        /// This field is shared by all threads. GetRepriceValues clears it, then sets it when the
+        /// procedure returns a non-empty value, so after an empty result it is empty.
         /// </summary>
         public static string sReprcValues = string.Empty;
         /// <summary>
-        /// This field is set from the first serial request's column 34 and read by DoReprice.
-        /// DoReprice also appends "/False," to it when a poll fails, so every later reprice on that
-        /// loop sees the longer name.
+        /// This field is set from the first serial request's column 34, then from each serial
+        /// reprice job's own ZoneName before it runs, and read by DoReprice.
         /// </summary>
         public static string sZoneName = string.Empty;
         public static string Comm_Zname = string.Empty;
@@ -428,6 +426,7 @@ namespace ServiceEngine
                 SqlParameter parmZoneName = new SqlParameter("@nZoneName", SqlDbType.NVarChar,100);
 
                 parmZoneName.Value = sZoneName;
+                sReprcValues = string.Empty;
                 dsPrRepriceValues = SqlHelper.ExecuteDataset(Connections._ConnString, "stp_GetRepriceValues", parmZoneName);
 
                 if (dsPrRepriceValues.Tables.Count > 0 && dsPrRepriceValues.Tables[0].Rows.Count > 0
@@ -444,11 +443,12 @@ namespace ServiceEngine
         }
 
         /// <summary>
-        /// Runs all report rows one after another on one shared CommonClass. The poll log is
-        /// updated once for the whole batch, and it uses only the properties of the last row.
+        /// Runs all report rows one after another on a CommonClass of this thread's own, so the
+        /// serial jobs' common object is not touched. The poll log is updated for each row.
         /// </summary>
         private void ProcessPrintReportRequests(object o)
         {
+            CommonClass objClsCommon = new CommonClass();
             try
             {
                 DataTable dtRequests = (DataTable)o;
@@ -458,11 +458,11 @@ namespace ServiceEngine
                 {
                     objClsCommon.InitializePrintReportProperty(dr);
                     objClsCommon.PrintScheduleReports();
-                }
 
-                objClsCommon.IsProcessSuccessful = true;
-                objClsCommon.UpdateSchedulerPollLog();
-                objClsCommon.PrintScheduleReportsIfLinkedToAnother(true);
+                    objClsCommon.IsProcessSuccessful = true;
+                    objClsCommon.UpdateSchedulerPollLog();
+                    objClsCommon.PrintScheduleReportsIfLinkedToAnother(true);
+                }
             }
             catch (Exception exc)
             {
@@ -580,6 +580,7 @@ namespace ServiceEngine
                     //allow the reprice poll to go ahead only if the poll status is changed.
                     if (dr["Process"].ToString() == "Reprice")
                     {
+                        sZoneName = dr["ZoneName"].ToString();
                         DataSet dsStatus = new DataSet();
 
                         SqlParameter[] param2 ={
@@ -942,9 +943,7 @@ namespace ServiceEngine
 
                 if (!objClsCommon.IsPollSuccess && RpVal.Length > 1)
                 {
-                    // This also changes sZoneName itself, so later reprices in the same pass use
-                    // the longer name.
-                    string s = sZoneName = sZoneName + "/False,";
+                    string s = sZoneName + "/False,";
 
                     Comm_Zname += s;
                 }
