@@ -78,6 +78,7 @@ namespace ServiceEngine
                 // Sites are handled one at a time in list order. An empty list yields a single
                 // empty site id, which is still looked up.
                 string[] siteids = objSqlParam1[1].Value.ToString().Split(',');
+                UpdatedSites = string.Empty;
 
                 foreach (string siteid in siteids)
                 {
@@ -329,10 +330,9 @@ namespace ServiceEngine
                     // untouched.
                     string sRepricedValues = sPriceValues.Replace('t', 'F').Replace('T', 'F');
 
-                    // UpdatedSites and Zname are static and are rebuilt on every call, so
-                    // afterwards they hold only this site's result. That is "North/S7," in
-                    // UpdatedSites on success, or "North/False," in Zname on failure.
-                    UpdatedSites = string.Empty;
+                    // UpdatedSites gathers "North/S7," for each site of the request that took
+                    // its prices; Zname is rebuilt on every call and holds "North/False," when
+                    // this site failed.
                     if (objClsCommon.IsPollSuccess && sRepricedValues.Length > 1)
                     {                        
                         if (!UpdatedSites.Contains(sZName+ "/" + sSiteId +","))
@@ -492,9 +492,6 @@ namespace ServiceEngine
 
                 if (objClsCommon.IsPollSuccess && sRepricedValues.Length > 1)
                 {
-                    // In this path the list is cleared only on success, so on failure its earlier
-                    // content stays.
-                    UpdatedSites = string.Empty;
                     if (!UpdatedSites.Contains(sZName + "/" + sSiteId + ","))
                     {
                         UpdatedSites = UpdatedSites + sZName + "/" + sSiteId +",";
@@ -558,7 +555,6 @@ namespace ServiceEngine
 
                 if (objClsCommon.IsPollSuccess && sRepricedValues.Length > 1)
                 {
-                    UpdatedSites = string.Empty;
                     if (!UpdatedSites.Contains(sZName + "/" + sSiteId + ","))
                     {
                         UpdatedSites = UpdatedSites + sZName + "/" + sSiteId +",";
