@@ -147,9 +147,8 @@ namespace ServiceEngine
         }
 
         /// <summary>
-        /// Saves every populated slot. The tank number written is a running count of populated
-        /// slots, not the slot's index. With only slots 2 and 5 filled, they are saved as tanks 01
-        /// and 02.
+        /// Saves every populated slot under its tank number, the slot's index plus one. With only
+        /// slots 2 and 5 filled, they are saved as tanks 02 and 05.
         /// </summary>
         private void WriteInventoryFor1500(string sSiteId)
         {
@@ -165,15 +164,14 @@ namespace ServiceEngine
                     if (objst.sGrossVol != null && objst.sGrossVol != String.Empty)
                     {
                         // The field order must match the split in SaveInventoryTrans: gross, net,
-                        // ullage, height, water height, temperature, water volume. The literal
-                        // -1.00000 fills water height and water volume. PadRight appends zeros to
-                        // short values, so "12.5" becomes "12.50000".
-                        strInsert = strInsert + "|" + inttank.ToString().PadLeft(2, '0') + "|" + objst.sDateTime + "|" + objst.sGrossVol.PadRight(8, '0') + "|" + objst.sNetVol.PadRight(8, '0') + "|" + objst.sUllage.PadRight(8, '0') + "|" + objst.sHeight.PadRight(8, '0') + "|-1.00000|" + objst.sTemperature.PadRight(8, '0') + "|-1.00000";
+                        // ullage, height, water height, temperature, water volume. PadRight
+                        // appends zeros to short values, so "12.5" becomes "12.50000".
+                        strInsert = strInsert + "|" + inttank.ToString().PadLeft(2, '0') + "|" + objst.sDateTime + "|" + objst.sGrossVol.PadRight(8, '0') + "|" + objst.sNetVol.PadRight(8, '0') + "|" + objst.sUllage.PadRight(8, '0') + "|" + objst.sHeight.PadRight(8, '0') + "|" + objst.sWater.PadRight(8, '0') + "|" + objst.sTemperature.PadRight(8, '0') + "|" + objst.sWaterVolume.PadRight(8, '0');
 
                         SaveInventoryTrans(strInsert);
-                        inttank = inttank + 1;
                         noOfInsertions += 1;
                     }
+                    inttank = inttank + 1;
                 }
 
                 this.SaveATGPollSummary(noOfInsertions, 0, 0, sSiteId);
