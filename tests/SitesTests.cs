@@ -42,7 +42,7 @@ namespace PhoenixNextGen.Tests
         public void SiteWithConnectInfoIsListedEditedReadByTheServicesAndDeleted()
         {
             Assert.Equal("FSC", site.RetriveSystemTypesDescription().Tables[0].Rows[1]["Description"]);
-            int stamp = site.InsertSiteDatas(SiteRow("7", "Depot", "Insert", "0"));
+            long stamp = site.InsertSiteDatas(SiteRow("7", "Depot", "Insert", "0"));
             Assert.True(stamp > 0);
             Assert.Equal(0, site.InsertSiteDatas(SiteRow("7", "Depot", "Insert", "0")));
             using (SqlDataReader dup = com.CheckDupSiteId(new[] { new SqlParameter("@SiteId", "7") }))
@@ -57,6 +57,8 @@ namespace PhoenixNextGen.Tests
 
             Assert.Equal(0, site.InsertSiteDatas(SiteRow("7", "Depot North", "Update", (stamp + 5).ToString())));
             Assert.True(site.InsertSiteDatas(SiteRow("7", "Depot North", "Update", stamp.ToString())) > stamp);
+            Db.Exec("UPDATE Site SET TimeStamp = 3000000000 WHERE SiteId = 7");
+            Assert.Equal(3000000001L, site.InsertSiteDatas(SiteRow("7", "Depot North", "Update", "3000000000")));
             com.InsertSiteConnectInfo(ConnectInfo("7", "TCPIP"));
             DataSet info = site.GetSiteInformation("7");
             Assert.Equal("Depot North", info.Tables[0].Rows[0]["Name"]);

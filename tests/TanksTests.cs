@@ -45,6 +45,8 @@ namespace PhoenixNextGen.Tests
             Assert.Equal(0, pumps.InsertSitePumps(Pump("1", "2", "Insert", "0", "")));
             Assert.Equal(2, pumps.InsertSitePumps(Pump("3", "2", "Update", "1", "1")));
             Assert.Equal(0, pumps.InsertSitePumps(Pump("3", "2", "Update", "1", "3")));
+            Db.Exec("UPDATE SitePumps SET TimeStamp = 3000000000 WHERE SiteId = 41 AND PumpId = '3'");
+            Assert.Equal(3000000001L, pumps.InsertSitePumps(Pump("3", "2", "Update", "3000000000", "3")));
             int total;
             Assert.Equal("3", pumps.GetSitePumps(0, 10, out total, "41", "pumpid", "ASC", "1").Tables[0].Rows[0]["pumpid"]);
             Assert.Equal("02", pumps.GetHose("41").Tables[0].Rows[0]["ProdId"]);

@@ -246,7 +246,7 @@ namespace PhoenixNextGen.PhoenixCore
         /// </summary>
         /// <param name="arInputParms"></param>
         /// <returns></returns>
-        public int InsertSitePumps(string[] arInputParms)
+        public long InsertSitePumps(string[] arInputParms)
         {
             try
             {
@@ -291,11 +291,9 @@ namespace PhoenixNextGen.PhoenixCore
                 arParms[15].Direction = ParameterDirection.Output;
 
                 SqlHelper.ExecuteNonQuery(_ConnString, CommandType.StoredProcedure, "stp_SavePumpConfiguration", arParms);
-                // The output timestamp is declared BigInt but returned as int; a value above
-                // int.MaxValue makes Convert.ToInt32 throw an OverflowException.
                 if (System.DBNull.Value != arParms[15].Value)
                 {
-                    return (System.Convert.ToInt32(arParms[15].Value));
+                    return (System.Convert.ToInt64(arParms[15].Value));
                 }
                 else
                 {

@@ -54,9 +54,9 @@ namespace PhoenixNextGen.PhoenixCore
         /// <summary>
         /// arInputParms is positional and needs at least 64 entries, since index 63 is read.
         /// Entries 0 to 56 go to the SQL parameter of the same index. Returns the output timestamp
-        /// as an int, or 0 when the procedure leaves it NULL.
+        /// as a long, or 0 when the procedure leaves it NULL.
         /// </summary>
-        public int InsertSiteDatas(string[] arInputParms)
+        public long InsertSiteDatas(string[] arInputParms)
         {
             try
             {
@@ -204,11 +204,10 @@ namespace PhoenixNextGen.PhoenixCore
                 arParms[63].Value = Convert.ToInt32(arInputParms[63]);
                 SqlHelper.ExecuteNonQuery(_ConnString, CommandType.StoredProcedure, "stp_Site", arParms);
 
-                // A NULL output comes back as DBNull.Value and is mapped to 0 here. A BigInt above
-                // 2,147,483,647 makes Convert.ToInt32 throw OverflowException.
+                // A NULL output comes back as DBNull.Value and is mapped to 0 here.
                 if (DBNull.Value != arParms[57].Value)
                 {
-                    return Convert.ToInt32(arParms[57].Value);
+                    return Convert.ToInt64(arParms[57].Value);
                 }
                 else
                 {
