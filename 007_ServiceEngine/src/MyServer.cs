@@ -27,11 +27,14 @@ namespace ServiceEngine
        private static extern bool SetConsoleCtrlHandler(ControlEventHandler handler, bool add);
         // The minute stp_Scheduler last ran in, kept across passes so that it runs once a minute.
         private static int iSchedulerMinute = -1;
+        // The console handler, kept for the life of the process so native code never calls a
+        // collected delegate.
+        private static ControlEventHandler controlEventHandler;
 
         /// <summary>
         /// Each call creates its own local state. blnServiceEngineStatus starts false, and
-        /// serviceStatus is the minute read just before. So stp_Scheduler runs only if the minute
-        /// changed during this call and more than 15 seconds of the new minute have passed.
+        /// serviceStatus is the minute stp_Scheduler last ran in. So stp_Scheduler runs once in
+        /// each minute, on the first pass after more than 15 seconds of it have passed.
         /// </summary>
         public void start()
         {
@@ -51,11 +54,12 @@ namespace ServiceEngine
 
             try
             {
-                // Registers the handler on every call. Each pass adds a new delegate to the
-                // process list, and nothing keeps that delegate alive after the call, so the
-                // garbage collector may collect it while native code still holds it.
-                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-                    SetConsoleCtrlHandler(new ControlEventHandler(OnControlEvent), true);
+                // Registers the handler once, on the first pass.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && controlEventHandler == null)
+                {
+                    controlEventHandler = new ControlEventHandler(OnControlEvent);
+                    SetConsoleCtrlHandler(controlEventHandler, true);
+                }
                 //start of service
 
                 SqlParameter[] aParametersRetrieves = new SqlParameter[36];
