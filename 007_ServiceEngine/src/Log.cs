@@ -464,7 +464,7 @@ namespace ServiceEngine
                         cl.DeliveryMethod = SmtpDeliveryMethod.Network;
                         cl.Port = 25;
                         cl.UseDefaultCredentials = false;
-                        cl.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["FROM"].ToString(), "password");
+                        cl.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["FROM"].ToString(), ConfigurationManager.AppSettings["SMTPPASSWORD"]);
                         cl.Send(message);
                     }
                     else
