@@ -80,6 +80,7 @@ namespace PhoenixNextGen.Tests
         {
             Guid id = AddPerson("Bo", "Ray");
             Assert.Equal("Ray", users.GetAddressBookUserData(id.ToString()).LastName);
+            Assert.Null(users.GetAddressBookUserData(Guid.NewGuid().ToString()));
             Assert.Equal(1, users.GetAddressBookFilterData().Tables[0].Rows.Count);
             Assert.Equal("1", users.UpdateAddressBook("Bo", "Wray", "2 Oak St", "", "Springfield", "IL", "62701", "US", "North Fuels",
                 "E1", "", "bo@example.com", "555-1", "", "", "", id, "sysadmin", "1", "Mr"));

@@ -136,7 +136,7 @@ namespace PhoenixNextGen.CommonServices
                 // Init user object and set property values
 
                 userInfo = LoadAddressBookArray(sqlDataReader);
-                return (userInfo[0]);
+                return (userInfo.Length > 0 ? userInfo[0] : null);
 
             }
             finally
