@@ -1490,9 +1490,12 @@ namespace Terminal_Window
                         txtChatWindow.Text = "";
                         mModemOP = string.Empty;
                         // Polls the port on the calling thread until the reply ends in a prompt,
-                        // ':' or '?', or reports BUSY or NO CARRIER. Nothing else ends the loop.
+                        // ':' or '?', or reports BUSY or NO CARRIER; after 90 s without one it
+                        // throws "Carrier is not Detected".
+                        DateTime dtDialEnd = DateTime.Now.AddMilliseconds(90000);
                         do
                         {
+                            if (DateTime.Now > dtDialEnd) throw new Exception("Carrier is not Detected");
                             strTemp = serialPort1.ReadExisting();
                             strData = strData + strTemp;
                         } while (!strData.ToUpper().Contains("r>") && !strData.ToUpper().Contains("R>") && !strData.Trim().EndsWith(":") && !strData.Trim().EndsWith("?") && !strData.ToUpper().Contains("BUSY") && !strData.ToUpper().Contains("NO CARRIER"));
